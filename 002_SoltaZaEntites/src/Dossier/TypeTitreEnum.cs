@@ -1,0 +1,15 @@
+using System.Runtime.InteropServices;
+
+namespace SoltaZa.Entites.Dossier
+{
+    /// <summary>
+    /// Hidden from COM; keep the values 87 to 89, since stored codes depend on them.
+    /// </summary>
+    [ComVisible(false)]
+    public enum TypeTitreEnum
+    {
+        ActionGratuite = 87,
+        StockOptions = 88,
+        Bspce = 89,
+    }
+}

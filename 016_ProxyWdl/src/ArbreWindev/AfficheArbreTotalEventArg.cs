@@ -1,0 +1,12 @@
+namespace ProxyWdl.ArbreWindev
+{
+    /// <summary>
+    /// Carries no data.
+    /// </summary>
+    public class AfficheArbreTotalEventArg
+    {
+        public AfficheArbreTotalEventArg()
+        {
+        }
+    }
+}

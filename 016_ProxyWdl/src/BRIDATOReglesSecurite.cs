@@ -1,0 +1,16 @@
+namespace ProxyWdl
+{
+    /// <summary>
+    /// Contient les règles de sécurité
+    /// </summary>
+    public class BRIDATOReglesSecurite
+    {
+        /// <summary>
+        /// Constructeur
+        /// </summary>
+        public BRIDATOReglesSecurite()
+        {
+
+        }
+    }
+}
