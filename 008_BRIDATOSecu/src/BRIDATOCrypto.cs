@@ -35,6 +35,8 @@ namespace BRIDATO.Secu
                 System.Security.Cryptography.SHA256 hashAlg = SHA256.Create();
                 hash = hashAlg.ComputeHash(encodedval);
             }
+            else if (version == version_Hash.SHA512v2)
+                hash = SHA512.Create().ComputeHash(encodedval);
             else throw new Exception("Version de hash non gérée");
 
             if (hash.Length == 0)

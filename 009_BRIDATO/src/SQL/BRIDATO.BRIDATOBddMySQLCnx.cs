@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using BRIDATO.Log;
 using MySqlConnector;
 using BRIDATO;
-using BRIDATO.BDD;
 using System.Data.Common;
 
 

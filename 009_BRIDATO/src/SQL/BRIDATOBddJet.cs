@@ -55,6 +55,15 @@ namespace BRIDATO.SQL
         }
 
         /// <summary>
+        /// Jet has no AZUUID function: 0 is returned, as the MySQL connection does when no row
+        /// comes back, and the key is left to the table's counter.
+        /// </summary>
+        public override long getAZUUID(String sNomTable, int idPlageMin, int idPlageMax, int iPasIncrementation = 1)
+        {
+            return 0;
+        }
+
+        /// <summary>
         /// Requête sans résultat
         /// </summary>
         /// <param name="maRequeteSQL">Chaine de la requête SQL</param>

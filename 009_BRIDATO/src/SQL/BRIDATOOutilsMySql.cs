@@ -49,8 +49,8 @@ namespace BRIDATO.SQL
             // and start with "acdsys" (case-insensitive), or the constructor throws before
             // connecting.
             if (user.ToLower() == "admin" || user.ToLower() == "root") { user = "root"; }
-            else if(user.Length < 6) { throw new BRIDATOUtil.BRIDATOException("Connexion impossible avec l'utilisateur " + user + ". Une connexion ADMIN est necessaire."); }
-            else if(user.ToLower().Substring(0,6) != "acdsys") { throw new BRIDATOUtil.BRIDATOException("Connexion impossible avec l'utilisateur " + user + ". Une connexion ADMIN est necessaire."); }
+            else if(user.Length < 6) { throw new BRIDATO.Util.BRIDATOException("Connexion impossible avec l'utilisateur " + user + ". Une connexion ADMIN est necessaire."); }
+            else if(user.ToLower().Substring(0,6) != "acdsys") { throw new BRIDATO.Util.BRIDATOException("Connexion impossible avec l'utilisateur " + user + ". Une connexion ADMIN est necessaire."); }
 
             _cnx = new BRIDATOBddMySQLCnx();
             // The password is kept only when the connection succeeds, because mysqldump and mysql

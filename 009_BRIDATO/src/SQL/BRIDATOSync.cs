@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BRIDATO.SQL.BRIDATOData;
 using BRIDATO.Util;
 
 namespace BRIDATO.SQL
@@ -110,7 +109,7 @@ namespace BRIDATO.SQL
                     // One-element array only to give getShemaClass a char to pass by reference;
                     // the value it writes back is not used here.
                     char[] uneTable = { 'A' };
-                    BRIDATOAttributTableBdd shema = BRIDATOTable<BRIDATOEnr>.getShemaClass(type, ref uneTable[0]);
+                    BRIDATOAttributTableBdd shema = BRIDATOTable<BRIDATOEnr>.getShemaClass(type, ref uneTable[0], false);
                     // Throws if the primary key value is null, so every logged record needs its
                     // key set.
                     string cleprimaire = shema.rubriqueClePrimaire.property.GetValue(enregistrement).ToString();

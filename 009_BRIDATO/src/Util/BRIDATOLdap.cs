@@ -114,7 +114,7 @@ namespace BRIDATO.Util
             if (!String.IsNullOrEmpty(logon))
             {
                 string machineGuid = (string)Registry.GetValue(REGISTRE_MACHINEGUID, "MachineGuid", string.Empty);
-                logon = BRIDATOWdCrypt.DecryptToString(logon, machineGuid, BRIDATOWdCrypt.TypeCryptage.Securise);
+                logon = BRIDATOWdCrypt.DecryptToString(logon, machineGuid, BRIDATOWdCrypt.TypeCryptage.cryptSecure);
                 if (logon.Equals("SSO=NON"))
                 {
                     IsSSOActive = false;
