@@ -22,7 +22,13 @@ namespace BRIDATO.Log
         EnvoiMail,
         iADMIN,
         Information,
-        Erreur
+        Erreur,
+        // Other names that the parts use.
+        info = Information,
+        erreur = Erreur,
+        _ERREUR = Erreur,
+        BRIDATO_EL_Error = Erreur,
+        chat = Erreur
     }
 
     /// <summary>
@@ -52,6 +58,16 @@ namespace BRIDATO.Log
         OutilsSQL,
         Cecurity,
         JSE,
-        JeFacture
+        JeFacture,
+        Aucun_metier,
+        // Other names that the parts use.
+        Compta = ICompte,
+        paieExpert = BridatoPaie,
+        _MEGCREMAJ = OutilsSQL,
+        _IMPOTS = Meg,
+        METIER_JSE = JSE,
+        Cecurity_metier = Cecurity,
+        BRIDATO_EL_GESTION = Sécurité,
+        BridatoSysteme_metier = General
     }
 }

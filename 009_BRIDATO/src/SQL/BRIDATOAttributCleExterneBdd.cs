@@ -47,6 +47,20 @@ namespace BRIDATO.SQL
             iVersionBase = piVersionBase;
         }
 
+        /// <summary>Column type codes that some parts give in the join slot: each means a LEFT join.</summary>
+        public enum BRINORELType
+        {
+            INT64 = TYPE_JOINTURE_LEFT
+        }
+
+        public BRIDATOAttributCleExterneBdd(string psNomArrayAUtiliser, string psNomRubriqueLocal, string psNomRubriqueTableLie, BRINORELType pTypeColonne, int piVersionBase)
+            : this(psNomArrayAUtiliser, psNomRubriqueLocal, psNomRubriqueTableLie, (int)pTypeColonne, piVersionBase)
+        {
+        }
+
+        /// <summary>Other name of the schema version, set by the parts.</summary>
+        public int Index { get { return iVersionBase; } set { iVersionBase = value; } }
+
         /// <summary>
         /// Builds "local=linked" and swaps each "table." prefix for "alias." when an alias is set,
         /// e.g. "CLIENT.ID=CMD.IDCLIENT" with alias C for CLIENT gives "C.ID=CMD.IDCLIENT". Replace

@@ -61,7 +61,12 @@ namespace BRIDATO.SQL
 
         private bool bModeArchive;
 
-        public BRIDATOAttributTableBdd(string psNomTable, bool bArchiveExist = false)
+        public bool Transaction { get; set; }
+        public bool displayName { get; set; }
+        public bool modeleNumerateur { get; set; }
+
+        /// <summary>hasIdLocal, Transaction, displayName and modeleNumerateur are set by the parts with no effect.</summary>
+        public BRIDATOAttributTableBdd(string psNomTable, bool bArchiveExist = false, bool hasIdLocal = false)
         {
             _sNomTable = psNomTable;
             bRecupValeursTablesLies = true;

@@ -42,6 +42,14 @@ namespace BRIDATO.Util
             MMAAAA,
             /// <summary>date iso</summary>
             ISO,
+            // Other names that the parts use for the 8-character yyyyMMdd strings of their date
+            // columns, and for the yyyyMMddHHmm ones.
+            YYYYMMDD = AAAAMMJJ, JJ_MM_AAAA = AAAAMMJJ, SQL = AAAAMMJJ, DDMMYYYY = AAAAMMJJ, Date8 = AAAAMMJJ,
+            DDSMMSYYYY = AAAAMMJJ, DateSQL = AAAAMMJJ, FORMAT_AAAAMMJJ = AAAAMMJJ, DATE_YYYYMMDD = AAAAMMJJ,
+            JJMMAAAAsansSlash = AAAAMMJJ, yyyyMMdd = AAAAMMJJ, DATE_8 = AAAAMMJJ, DDMMAA = AAAAMMJJ,
+            ISO_8601 = AAAAMMJJ, JJMMAAAA_avec_separateur = AAAAMMJJ, SANS_TIRET = AAAAMMJJ, jj_mm_aaaa = AAAAMMJJ,
+            shortDate = AAAAMMJJ, MYSQL = AAAAMMJJ,
+            YYYYMMDD_HH24MI = AAAAMMJJHHMM, AAAAMMJJ_HHMM = AAAAMMJJHHMM,
         };
 
         /// <summary>

@@ -5,7 +5,9 @@ namespace BRIDATO.Util
     {
         public enum Format
         {
-            HHMM = 0, HHMMSS, HHMMSSCC, HHHMM
+            HHMM = 0, HHMMSS, HHMMSSCC, HHHMM,
+            // Other name that the parts use.
+            HH24MI = HHMM
         }
         /// <summary>
         /// Only the length is checked per format; HHHMM has no length rule, so its value is read as
@@ -86,7 +88,7 @@ namespace BRIDATO.Util
             return timespan; 
         }
 
-        public static TimeSpan HeureToTimeSpan(String sval, Format format)
+        public static TimeSpan HeureToTimeSpan(String sval, Format format = Format.HHMM)
         {
             // Validation runs first so that a clock time above 23:59 is rejected here, while
             // DureeToTimeSpan alone would accept it as a duration.

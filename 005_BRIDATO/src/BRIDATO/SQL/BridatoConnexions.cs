@@ -33,25 +33,25 @@ namespace BRIDATO.SQL
 
     public static class BridatoEntityExtension
     {
-        public static string NomTable(Type t)
+        public static string NomTable(this Type t)
         {
             // Throws if the type carries no BRIDATOAttributTableBdd.
             return ((BRIDATOAttributTableBdd)Attribute.GetCustomAttributes(t).Where(a => a.GetType() == typeof(BRIDATOAttributTableBdd)).First()).sNomTable;
         }
-        public static string NomChamp(Type t, string nomProperty)
+        public static string NomChamp(this Type t, string nomProperty)
         {
             // Looks up the "private_" backing field of the property; a missing field or attribute
             // makes the lookup throw.
             return ((BRIDATOAttributRubriqueBdd)Attribute.GetCustomAttributes(t.GetField("private_" + nomProperty, BindingFlags.Instance | BindingFlags.NonPublic)).Where(a => a.GetType() == typeof(BRIDATOAttributRubriqueBdd)).First()).sNomRubrique;
         }
-        public static string ChampPourRequete(Type t, string nomProperty)
+        public static string ChampPourRequete(this Type t, string nomProperty)
         {
             string nomTable = NomTable(t);
             string NomChamp = BridatoEntityExtension.NomChamp(t, nomProperty);
 
             return nomTable + "." + NomChamp;
         }
-        public static string CleExternePourRequete(Type t, string nomProperty)
+        public static string CleExternePourRequete(this Type t, string nomProperty)
         {
             return ((BRIDATOAttributCleExterneBdd)Attribute.GetCustomAttributes(t.GetField("private_" + nomProperty, BindingFlags.Instance | BindingFlags.NonPublic)).Where(a => a.GetType() == typeof(BRIDATOAttributCleExterneBdd)).First()).sNomRubriqueLocal;
         }
