@@ -838,7 +838,7 @@ namespace BRIDATO.SQL
                 {
                     schemaAUtiliser.enregistrements = new Dictionary<string, BRIDATOEnr>();
                 }
-                schemaAUtiliser.enregistrements.Add(enregistrement.ToString(), (BRIDATOEnr)enregistrement);
+                schemaAUtiliser.enregistrements[enregistrement.ToString()] = (BRIDATOEnr)enregistrement;
             }
         }
 
@@ -902,7 +902,7 @@ namespace BRIDATO.SQL
                                 }
                                 cle++;
                                 // et on ajoute en cache la valeur qu'elle qu'elle soit aussi sinon file des exceptions après
-                                schemaAUtiliser.enregistrements.Add(((object)entite).ToString(), (BRIDATOEnr)entite);
+                                schemaAUtiliser.enregistrements[((object)entite).ToString()] = (BRIDATOEnr)entite;
                             }
                         }
                     }
