@@ -17,6 +17,8 @@ namespace Hote
     ///   objet.Propriete = valeur              sets a property or field
     ///   objet.Propriete                       reads it
     ///   # ...                                 comment
+    /// A method is looked for among the public ones, then the internal ones, which the library's own
+    /// classes call: so a script can play such a class's part (filling an ArbreWindev as ProxyGed does).
     /// Arguments: "text" (\" and \\ inside), numbers, true, false, null, or a kept object's name;
     /// each is converted to the parameter's type (enums by name). Each result is printed with the
     /// out/ref values and, where the class has one, its error message property.
@@ -101,7 +103,8 @@ namespace Hote
             else
             {
                 object[] valeurs = Arguments(m.Groups["args"].Value);
-                MethodInfo methode = t.GetMethods(portee).Where(x => x.Name == membre)
+                MethodInfo methode = t.GetMethods(portee).Concat(t.GetMethods(portee & ~BindingFlags.Public | BindingFlags.NonPublic).Where(x => x.IsAssembly))
+                    .Where(x => x.Name == membre)
                     .FirstOrDefault(x => Convertir(x.GetParameters(), valeurs, out _))
                     ?? throw new MissingMethodException(t.Name, membre);
                 Convertir(methode.GetParameters(), valeurs, out object[] param);

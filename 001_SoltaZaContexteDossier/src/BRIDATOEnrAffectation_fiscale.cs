@@ -1,7 +1,6 @@
 using System;
 using BRIDATO.SQL;
 using BRIDATO;
-using BRIDATO.Utils;
 using System.Data.SqlTypes;
 
 namespace SoltaZa.Contexte.Dossier

@@ -1,9 +1,5 @@
 using System;
 using BRIDATO.SQL;
-using BRIDATO.SQL.BridatoExtensionCommun;
-using BRIDATO.SQL.BridatoExtensionMetier;
-using BRIDATO.SQL.BridatoInterfaceExtension;
-using BRIDATO.SQL.Logique.BridatoInterfaceExtension;
 using SoltaZa.Entites.Dossier;
 
 namespace SoltaZa.Contexte.Dossier

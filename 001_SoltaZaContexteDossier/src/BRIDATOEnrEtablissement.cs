@@ -1,6 +1,5 @@
 using System;
 using BRIDATO.SQL;
-using BRIDATO.UtilsDivers;
 
 namespace SoltaZa.Contexte.Dossier
 {

@@ -1,9 +1,7 @@
 using BRIDATO.SQL;
-using BRIDATO.SQL.Manager;
 using BRIDATO.Util;
 using System;
 using SoltaZa.Entites.Dossier;
-using SoltaZa.Contexte.Structure;
 
 namespace SoltaZa.Contexte.Dossier
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BRIDATO.SQL;
 using BRIDATO;
-using BRIDATO.Utils;
 using System.Data.SqlTypes;
 using SoltaZa.Entites.Dossier;
 

@@ -2,7 +2,7 @@ using SoltaZa.Entites.Dossier;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CyriNix = BRIDATO.SQL.BridatoEntityExtension;
+using CyriNixExt = BRIDATO.SQL.BridatoEntityExtension;
 namespace SoltaZa.Contexte.Dossier
 {
     ///<summary> 
@@ -341,7 +341,7 @@ namespace SoltaZa.Contexte.Dossier
         {
             // The key is a long, so building the condition by concatenation only ever inserts
             // digits and an optional minus sign.
-            SQLSelectEnregistrements("(" + CyriNix.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idDcc") + "=" + declarationContratCaisseId + ")");
+            SQLSelectEnregistrements("(" + CyriNixExt.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idDcc") + "=" + declarationContratCaisseId + ")");
             return this.enregistrements;
         }
 
@@ -365,7 +365,7 @@ namespace SoltaZa.Contexte.Dossier
             {
                 stringIds += "," + idlie.ToString();
             }
-            SQLSelectEnregistrements("(" + CyriNix.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idDcc") + $" IN ({stringIds.Substring(1)}))");
+            SQLSelectEnregistrements("(" + CyriNixExt.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idDcc") + $" IN ({stringIds.Substring(1)}))");
             return this.enregistrements;
         }
 
@@ -384,10 +384,10 @@ namespace SoltaZa.Contexte.Dossier
             // Finds one slip by its four index fields; the string values go through EchapperChaine
             // before being put between double quotes.
             SQLSelectEnregistrements(
-                $"({CyriNix.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idDcc")}={declarationContratCaisseId}) " +
-                $"AND ({CyriNix.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "dDateDebRatt")}=\"{EchapperChaine(dateDebRatt)}\") " +
-                $"AND ({CyriNix.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "dDateFinRatt")}=\"{EchapperChaine(dateFinRatt)}\") " +
-                $"AND ({CyriNix.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "sIdCrmReg")}=\"{EchapperChaine(idCrmReg)}\")");
+                $"({CyriNixExt.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idDcc")}={declarationContratCaisseId}) " +
+                $"AND ({CyriNixExt.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "dDateDebRatt")}=\"{EchapperChaine(dateDebRatt)}\") " +
+                $"AND ({CyriNixExt.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "dDateFinRatt")}=\"{EchapperChaine(dateFinRatt)}\") " +
+                $"AND ({CyriNixExt.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "sIdCrmReg")}=\"{EchapperChaine(idCrmReg)}\")");
             // More than one match means the index fields are not unique in the data, which is
             // treated as an error rather than picking one record.
             if (enregistrements.Count() > 1)
@@ -514,7 +514,7 @@ namespace SoltaZa.Contexte.Dossier
         public bool DeleteEnregistrement(long id)
         {
             return DeleteEnregistrements(
-                $"({CyriNix.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idId")}={id})");
+                $"({CyriNixExt.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idId")}={id})");
         }
 
         /// <summary> Supprime les enregistrements dont les clés étrangères correspondent à la clé primaire de l'objet déclarationContratCaisseId. 
@@ -524,7 +524,7 @@ namespace SoltaZa.Contexte.Dossier
         public bool DeleteParDeclarationContratCaisseId(long declarationContratCaisseId)
         {
             return DeleteEnregistrements(
-                $"({CyriNix.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idDcc")}={declarationContratCaisseId})");
+                $"({CyriNixExt.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idDcc")}={declarationContratCaisseId})");
         }
 
         /// <summary> Supprime les enregistrements dont les clés étrangères correspondent aux clés primaires des déclarations de contrat de caisse. 
@@ -546,7 +546,7 @@ namespace SoltaZa.Contexte.Dossier
                 stringIds += "," + idlie.ToString();
             }
             return DeleteEnregistrements(
-                $"({CyriNix.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idDcc")} IN ({stringIds.Substring(1)}))");
+                $"({CyriNixExt.ChampPourRequete(typeof(BRIDATOEnrBordereau_cotisation), "idDcc")} IN ({stringIds.Substring(1)}))");
         }
 
 

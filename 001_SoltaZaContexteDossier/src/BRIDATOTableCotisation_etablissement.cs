@@ -3,7 +3,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Collections.Generic;
 using CyriNix;
-using CyriNixLibrairie;
 using BRIDATO.SQL;
 using BRIDATO.Util;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using BRIDATO;
 using BRIDATO.SQL;
-using BRIDATO.Voc;
 using SoltaZa.Entites.Dossier;
 
 namespace SoltaZa.Contexte.Dossier

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRIDATO.SQL;
-using BRIDATO.SQL.BridatoExtensionCommun;
-using BRIDATO.SQL.BridatoExtensionMetier;
-using BRIDATO.SQL.BridatoInterfaceExtension;
-using BRIDATO.SQL.Logique.BridatoInterfaceExtension;
 using SoltaZa.Entites.Dossier;
 
 namespace SoltaZa.Contexte.Dossier

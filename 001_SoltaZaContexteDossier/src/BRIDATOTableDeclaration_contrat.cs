@@ -4,15 +4,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Bridato.Com.DataAccess;
-using Bridato.Com.Dotnet.Utils;
 
 
 using SoltaZa.Entites;
-using SoltaZa.Entites.Ref;
 using SoltaZa.Entites.Dossier;
-using SoltaZa.Entites.Sal;
-using SoltaZa.Entites.Cmp;
 
 using BRIDATO.SQL;
 

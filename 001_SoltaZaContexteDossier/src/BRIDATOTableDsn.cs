@@ -84,7 +84,11 @@ namespace SoltaZa.Contexte.Dossier
         {
             // The entity is converted to a record first, so every rule of EntiteToEnr applies
             // here. That includes throwing when a positive Id is not found among the records.
-            return EnrToEntite(TrouverDerniereDeclarationLiee(EntiteToEnr(dsn)));
+            // EntiteToEnr leaves only that record loaded, so the table is read again before the
+            // chain is followed.
+            BRIDATOEnrDsn enr = EntiteToEnr(dsn);
+            recupAll();
+            return EnrToEntite(TrouverDerniereDeclarationLiee(enr));
         }
 
         public BRIDATOEnrDsn TrouverDeclarationMoisPrecedent(BRIDATOEnrDsn dsn)
@@ -111,7 +115,9 @@ namespace SoltaZa.Contexte.Dossier
 
         public Dsn TrouverDeclarationMoisPrecedent(Dsn dsn)
         {
-            return EnrToEntite(TrouverDeclarationMoisPrecedent(EntiteToEnr(dsn)));
+            BRIDATOEnrDsn enr = EntiteToEnr(dsn);
+            recupAll();
+            return EnrToEntite(TrouverDeclarationMoisPrecedent(enr));
         }
 
         private BRIDATOTableResultat_ctrl TableResultatLiee

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BRIDATO.SQL;
-using BRIDATO.SQL.Transaction;
-using BRIDATO.UtilsDivers;
 using System.Linq;
 
 namespace SoltaZa.Contexte.Dossier

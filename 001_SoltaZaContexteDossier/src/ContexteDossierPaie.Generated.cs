@@ -8,7 +8,6 @@ namespace SoltaZa.Contexte.Dossier
 
     using BRIDATO.SQL;
     using Bridato.UtilsDivers;
-    using SoltaZa.Entites.Controles;
     using SoltaZa.Entites.Autres;
     using SoltaZa.Entites.Dossier;
     using SoltaZa.Entites.Autres.Dsn;

@@ -1,12 +1,10 @@
 using BRIDATO.SQL;
-using BRIDATO.SQL.Manager;
 using BRIDATO.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using SoltaZa.Entites.Dossier;
-using SoltaZa.Contexte.Structure;
 
 namespace SoltaZa.Contexte.Dossier
 {

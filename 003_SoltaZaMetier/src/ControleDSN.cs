@@ -9,11 +9,7 @@ using SoltaZa.Entites.Autres;
 using SoltaZa.Entites.Autres.Dsn;
 using SoltaZa.Entites.Standard;
 using SoltaZa.Contexte.Dossier;
-using SoltaZa.Metier.Ar.Commun;
-using SoltaZa.Metier.MultipleDsn;
 
-using SoltaZa.Metier.Bridato.Metier.Res;
-using SoltaZa.Metier.Properties;
 
 namespace SoltaZa.Metier
 {
@@ -53,16 +49,16 @@ namespace SoltaZa.Metier
 
             var listeCaissesDeclaration = metierDsn.MetierAccesDonnees.ContexteDossier.TableDeclarationCaisse.enregistrements.Where(t => t.idDsn == dsn.idId).ToList();
 
-            var listeDeclContratCaisse = metierDsn.MetierAccesDonnees.ContexteDossier.TableDeclarationContratCaisse.enregistrements.Where(t => t.idDsn == dsn.idId).ToList();
+            var listeDeclContratCaisse = metierDsn.MetierAccesDonnees.ContexteDossier.TableDeclarationContratCaisse.enregistrements.Where(t => listeCaissesDeclaration.Any(dc => dc.idId == t.idDc)).ToList();
 
             foreach (BRIDATOEnrDeclaration_caisse declCaisse in listeCaissesDeclaration.Where(t => t.sType.ToTypeCaisse() != TypeCaisse.Aucune))
             {
-                foreach (BRIDATOEnrDeclaration_contrat_caisse declContratCaisse in listeDeclContratCaisse.Where(t => t.idCaisse == declCaisse.idId))
+                foreach (BRIDATOEnrDeclaration_contrat_caisse declContratCaisse in listeDeclContratCaisse.Where(t => t.idDc == declCaisse.idId))
                 {
                     DateTime moisPrincipalDeclare, dateDsn;
                     List<BRIDATOEnrBordereau_cotisation> bordereaux;
                     List<BRIDATOEnrDeclaration_caisse> listeDeclCaisse = new List<BRIDATOEnrDeclaration_caisse>() { declCaisse };
-                    List<BRIDATOEnrDeclaration_contrat_caisse> listeDeclContratCaisse = new List<BRIDATOEnrDeclaration_contrat_caisse>() { declContratCaisse };
+                    List<BRIDATOEnrDeclaration_contrat_caisse> listeDeclContratCaisseLiees = new List<BRIDATOEnrDeclaration_contrat_caisse>() { declContratCaisse };
 
                     switch (declContratCaisse.sPeriodicitePaiement)
                     {
@@ -76,7 +72,7 @@ namespace SoltaZa.Metier
                             int decalage = 0;
 
                             //  Si le dernier bordereau de cotisation déjà soumis correspond à un trimestre, pas besoin de le décaler de 1 pour vérifier s'il est bien en fin de trimestre
-                            if (metierDsn.MetierAccesDonnees.ContexteDossier.TableBordereauCotisation.enregistrements.Where(t => t.sMois != moisPrincipalDeclare.ToString("yyyyMM")).Any())
+                            if (metierDsn.MetierAccesDonnees.ContexteDossier.TableBordereauCotisation.enregistrements.Where(t => t.dDateDebRatt.Substring(0, 6) != moisPrincipalDeclare.ToString("yyyyMM")).Any())
                                 decalage = 1;
 
                             // Only quarter-end months (3, 6, 9, 12) go on to the check. For
@@ -91,12 +87,12 @@ namespace SoltaZa.Metier
                             // every earlier internal DSN are added. TrouverDerniereDeclarationLiee
                             // supplies the last linked declaration, so each earlier period is
                             // counted through that one.
-                            foreach (BRIDATOEnrDsn dsnPrecedente in metierDsn.MetierAccesDonnees.ContexteDossier.TableDsn.enregistrements.Where(t => t.dDateMois.ToDateTime() < dateDsn && t.bDsnExterne == false))
+                            foreach (BRIDATOEnrDsn dsnPrecedente in metierDsn.MetierAccesDonnees.ContexteDossier.TableDsn.enregistrements.Where(t => t.dDateMois.ToDateTime() < dateDsn))
                             {
                                 BRIDATOEnrDsn dsnFinale = metierDsn.MetierAccesDonnees.ContexteDossier.TableDsn.TrouverDerniereDeclarationLiee(dsnPrecedente);
 
                                 listeDeclCaisse.AddRange(metierDsn.MetierAccesDonnees.ContexteDossier.TableDeclarationCaisse.enregistrements.Where(t => t.idDsn == dsnFinale.idId));
-                                listeDeclContratCaisse.AddRange(metierDsn.MetierAccesDonnees.ContexteDossier.TableDeclarationContratCaisse.enregistrements.Where(t => t.idDsn == dsnFinale.idId));
+                                listeDeclContratCaisseLiees.AddRange(metierDsn.MetierAccesDonnees.ContexteDossier.TableDeclarationContratCaisse.enregistrements.Where(t => listeDeclCaisse.Any(dc => dc.idDsn == dsnFinale.idId && dc.idId == t.idDc)));
                             }
 
                             break;
@@ -107,21 +103,18 @@ namespace SoltaZa.Metier
                     }
 
                     var listeTypeMontant = metierDsn.MetierAccesDonnees.ContexteDossier.TableVersementOps.enregistrements
-                                                   .Where(t => t.idVersementGlobal == 0
-                                                            && t.idContratCaisse == declContratCaisse.idId
-                                                            && t.sTypeMontant != TypeDeCotisation.FormationProfessionnelle)
-                                                   .GroupBy(t => t.dDateDebut + ";" + t.dDateFin, (key, grp) => new Tuple<string, double>(key, grp.Sum(t => t.dMontant)))
+                                                   .Where(t => t.idDc == declCaisse.idId
+                                                            && t.sEntite == declContratCaisse.sEntite
+                                                            && !t.bExclure)
+                                                   .GroupBy(t => t.dDateDeb + ";" + t.dDateFin, (key, grp) => new Tuple<string, double>(key, grp.Sum(t => t.rMontantSaisi ?? t.rMontantCalc)))
                                                    .ToList();
 
                     bordereaux = metierDsn.MetierAccesDonnees.ContexteDossier.TableBordereauCotisation.enregistrements
-                                          .Where(t => t.idDeclarationCaisse == declCaisse.idId
-                                                   && listeDeclCaisse.Select(w => w.idId).Contains(t.idDeclarationCaisse)).ToList();
+                                          .Where(t => t.idDcc == declContratCaisse.idId).ToList();
 
                     var listeMontant = metierDsn.MetierAccesDonnees.ContexteDossier.TableCotisationAgregee.enregistrements
-                                                .Where(t => t.idDc == declContratCaisse.idId
-                                                         && t.sTypeMontant == TypeDeCotisation.CategorielleEtTranchePlaf
-                                                         && bordereaux.Select(w => w.idId).Contains(t.idBordereau))
-                                                .GroupBy(t => t.dtDebut.ToString("yyyyMMdd") + ";" + t.dtFin.ToString("yyyyMMdd"), (key, grp) => new Tuple<string, double>(key, grp.Sum(t => t.mMtAsCalAmbPl.Value)))
+                                                .Where(t => bordereaux.Select(w => w.idId).Contains(t.idBc))
+                                                .GroupBy(t => bordereaux.First(w => w.idId == t.idBc).dDateDebRatt + ";" + bordereaux.First(w => w.idId == t.idBc).dDateFinRatt, (key, grp) => new Tuple<string, double>(key, grp.Sum(t => t.rCotMontantSaisi ?? t.rCotMontantCalc)))
                                                 .ToList();
 
                     var sbMsg = new StringBuilder();
@@ -172,18 +165,18 @@ namespace SoltaZa.Metier
                 {
                     // This lookup does not depend on the fund. If any payment exists for that
                     // month, no fund is flagged.
-                    var versementsTrouves = metierDsn.MetierAccesDonnees.ContexteDossier.TableVersementOps.enregistrements.Where(t => t.Mois == moisP1Dsn).Any();
-                    var cc = listeDeclContratCaisse.Where(t => t.idCaisse == caisse.idId).ToList();
+                    var versementsTrouves = metierDsn.MetierAccesDonnees.ContexteDossier.TableVersementOps.enregistrements.Where(t => t.dDatePaiment.StartsWith(moisP1Dsn)).Any();
+                    var cc = listeDeclContratCaisse.Where(t => t.idDc == caisse.idId).ToList();
 
                     if (!versementsTrouves)
                     {
                         int decalageMois = 0;
                         if (caisse.sType.ToTypeCaisse() == TypeCaisse.ComplementaireObligatoire)
                         {
-                            var cotis = metierDsn.MetierAccesDonnees.ContexteDossier.TableCotisationProportionnelle.enregistrements.Where(t => cc.Any(w => w.idId == t.idDc)).ToList();
+                            var cotis = metierDsn.MetierAccesDonnees.ContexteDossier.TableCotisationProportionnelle.enregistrements.Where(t => cc.Any(w => w.idId == t.idDcc)).ToList();
                             // The month is shifted by one when a mandatory supplementary fund has
                             // proportional contributions tied to a subject base.
-                            decalageMois = metierDsn.MetierAccesDonnees.ContexteDossier.TableBaseAssujettie.enregistrements.Where(t => cotis.Any(w => w.idBase == t.idId)).ToList().Count() > 0 ? 1 : 0;
+                            decalageMois = metierDsn.MetierAccesDonnees.ContexteDossier.TableBaseAssujettie.enregistrements.Where(t => cotis.Any(w => w.idBa == t.idId)).ToList().Count() > 0 ? 1 : 0;
                         }
 
                         //  Mois A = Mois DSN (Mois de création de la DSN)
@@ -193,7 +186,7 @@ namespace SoltaZa.Metier
                         switch (int.Parse(dsn.dDateMois.Substring(4, 2)) + decalageMois)
                         {
                             case 12:    //  Mensuelle et principal déclaré (M - 1) = Décembre (12)
-                                if (cc.Any(t => t.sMsgCtlVersement.ToSqlString() == null))
+                                if (cc.Any())
                                     metierDsn.MetierAccesDonnees.ContexteDossier.TableResultatCtrl.SauvegardeEnregistrement(new BRIDATOEnrResultat_ctrl()
                                     {
                                         idCible = caisse.idId,
@@ -205,7 +198,7 @@ namespace SoltaZa.Metier
                                     });
                                 break;
                             case 6:     //  Trimestrielle et principal déclaré (M - 1) = Juin (6)
-                                if (cc.Any(t => t.sMsgCtlVersement.ToSqlString() == null))
+                                if (cc.Any())
                                     metierDsn.MetierAccesDonnees.ContexteDossier.TableResultatCtrl.SauvegardeEnregistrement(new BRIDATOEnrResultat_ctrl()
                                     {
                                         idCible = caisse.idId,
@@ -218,7 +211,7 @@ namespace SoltaZa.Metier
                                 break;
                             case 3:     //  Mensuelle et principal déclaré (M - 1) = Mars (3)
                             case 9:     //  Trimestrielle et principal déclaré (M - 1) = Septembre (9)
-                                if (cc.Any(t => t.sMsgCtlVersement.ToSqlString() == null))
+                                if (cc.Any())
                                     metierDsn.MetierAccesDonnees.ContexteDossier.TableResultatCtrl.SauvegardeEnregistrement(new BRIDATOEnrResultat_ctrl()
                                     {
                                         idCible = caisse.idId,
@@ -230,7 +223,7 @@ namespace SoltaZa.Metier
                                     });
                                 break;
                             default:
-                                if (cc.Any(t => t.sMsgCtlVersement.ToSqlString() == null))
+                                if (cc.Any())
                                     metierDsn.MetierAccesDonnees.ContexteDossier.TableResultatCtrl.SauvegardeEnregistrement(new BRIDATOEnrResultat_ctrl()
                                     {
                                         idCible = caisse.idId,

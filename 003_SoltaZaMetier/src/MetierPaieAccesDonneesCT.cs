@@ -1,10 +1,6 @@
 using System;
 using System.Linq;
 
-using Bridato.Outils;
-using Bridato.Outils.Classes;
-using Bridato.Commun;
-using ContexteDonnees;
 
 namespace SoltaZa.Metier
 {

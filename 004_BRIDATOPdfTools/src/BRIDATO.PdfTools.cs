@@ -192,7 +192,7 @@ namespace BRIDATO.PdfTools
                     {
                         using (OutDoc outdoc = new OutDoc())
                         {
-                            string nomfichier = Path.GetDirectoryName(file.FullName) + @"\" + Path.GetFileNameWithoutExtension(file.FullName) + "_decoupe_" + i.ToString().PadLeft(nbzero, '0') + file.Extension;
+                            string nomfichier = Path.Combine(Path.GetDirectoryName(file.FullName), Path.GetFileNameWithoutExtension(file.FullName) + "_decoupe_" + i.ToString().PadLeft(nbzero, '0') + file.Extension);
                             if (
                                 !outdoc.Create(nomfichier, password, "",
                                                Pdftools.Pdf.PDFPermission.AllowModify))
@@ -456,7 +456,7 @@ namespace BRIDATO.PdfTools
                 while (err != null)
                 {
                     info = new PDFinfoErreurAnalyse();
-                    info.codeInfo = System.Enum.GetName(typeof(Pdftools.Pdf.PDFErrorCode), pdfRp.ErrorCode);
+                    info.codeInfo = System.Enum.GetName(typeof(Pdftools.Pdf.PDFErrorCode), err.ErrorCode);
                     info.msgInfo = err.Message;
 
                     listinfoAnalyse.Add(info);

@@ -62,7 +62,7 @@ namespace BRIDATO.iCompta.Gestion
 		{
 			// The code is passed through Quote because it is a string; the identifiers are numbers
 			// and are concatenated directly.
-			SQLSelectEnregistrements("WUSERDRT_I_TYPE=" + (int)codeSecuriteTable + " AND WUSERDRT_CODE=" + BRIDATO.SQL.outilSQL.Quote(sCode) + " AND WUSER_ID=" + userISuiteID);
+			SQLSelectEnregistrements("WUSERDRT_I_TYPE=" + (int)codeSecuriteTable + " AND WUSERDRT_CODE=" + outilSQL.Quote(sCode) + " AND WUSER_ID=" + userISuiteID);
 			return enregistrements;
 		}
 

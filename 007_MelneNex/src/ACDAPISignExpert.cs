@@ -19,7 +19,8 @@ namespace MelneNex
 
     public class ACDAPISignExpert: MelneNex
     {
-        private string service_api = "https://ecma-preprod.reeliant.net";
+        // The service host; the appSettings key MelneNex.ServiceApi of the host's .config replaces it.
+        private string service_api = System.Configuration.ConfigurationManager.AppSettings["MelneNex.ServiceApi"] ?? "https://ecma-preprod.reeliant.net";
         private ParamUrl paramUrl;
         private string _shortcut = "";
         private string _idRequest = "";
@@ -189,9 +190,9 @@ namespace MelneNex
                             // "report.pdf" gives "report_signed.pdf", overwriting any existing
                             // file of that name.
                             doc.fileSign = new FileInfo(Path.Combine(doc.file.Directory.FullName, Path.GetFileNameWithoutExtension(doc.file.Name) + "_signed.pdf"));
-                            // The response was read as text with the response charset. It is
-                            // written back as text in the system default encoding.
-                            File.WriteAllText(doc.fileSign.FullName, file, Encoding.Default);
+                            // The response was read as text in ISO-8859-1 (the server names no
+                            // charset for a PDF); written back in it, every byte comes back as sent.
+                            File.WriteAllText(doc.fileSign.FullName, file, Encoding.GetEncoding(28591));
                         }
                     }
                     
@@ -235,7 +236,7 @@ namespace MelneNex
                 string uri = service_api;
                 string gettype = "";
                 string contenttype = "";
-                Encoding encoding = Encoding.Default;
+                Encoding encoding = Encoding.GetEncoding(28591);
 
                 switch (enumSignexpert)
                 {
@@ -388,8 +389,8 @@ namespace MelneNex
                 WebResponse httpResponse = httpRequest.GetResponse();
                 string responseCharacteristics = ((HttpWebResponse)httpResponse).CharacterSet;
 
-                // The body is decoded with the charset the server declares, falling back to the
-                // system default encoding.
+                // The body is decoded with the charset the server declares, falling back to
+                // ISO-8859-1, which maps each byte to one character.
                 if (!string.IsNullOrEmpty(responseCharacteristics))
                 {
                     encoding = Encoding.GetEncoding(responseCharacteristics);

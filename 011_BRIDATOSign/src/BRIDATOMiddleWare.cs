@@ -20,7 +20,7 @@ namespace BRIDATO.Sign
         internal void valideMiddleWare() {
             try
             {
-                using (Pkcs11 pkcs11 = new Pkcs11(middleware.FullName, AppType.MultiThreaded))
+                using (IPkcs11Library pkcs11 = ZalraLin.factories.Pkcs11LibraryFactory.LoadPkcs11Library(ZalraLin.factories, middleware.FullName, AppType.MultiThreaded))
                 {
                     pkcs11.Dispose();
                 }

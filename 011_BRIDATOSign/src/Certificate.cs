@@ -1,4 +1,4 @@
-using Net.Pkcs11Interop.HighLevelAPI41;
+using Net.Pkcs11Interop.HighLevelAPI;
 using Net.Pkcs11Interop.Common;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Crypto;
@@ -69,16 +69,16 @@ namespace BRIDATO.Sign
             return PublicKey.Equals(privateKey.PublicKey);
         }
 
-        public List<Certificate> getPublicCertificatesToken(Slot slot, List<ObjectAttribute> certSearchTemplate, List<CKA> certAttributes)
+        public List<Certificate> getPublicCertificatesToken(ISlot slot, List<IObjectAttribute> certSearchTemplate, List<CKA> certAttributes)
         {
             List<Certificate> certificates = new List<Certificate>();
             var session = slot.OpenSession(SessionType.ReadWrite);
             if (session != null)
             {
-                List<ObjectHandle> foundCertificates = session.FindAllObjects(certSearchTemplate);
-                foreach (ObjectHandle certificate in foundCertificates)
+                List<IObjectHandle> foundCertificates = session.FindAllObjects(certSearchTemplate);
+                foreach (IObjectHandle certificate in foundCertificates)
                 {
-                    List<ObjectAttribute> attributeValues = session.GetAttributeValue(certificate, certAttributes);
+                    List<IObjectAttribute> attributeValues = session.GetAttributeValue(certificate, certAttributes);
                     string id = ConvertUtils.BytesToHexString(attributeValues[0].GetValueAsByteArray());
                     string label = attributeValues[1].GetValueAsString();
                     byte[] data = attributeValues[2].GetValueAsByteArray();

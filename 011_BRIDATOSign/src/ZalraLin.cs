@@ -16,6 +16,7 @@ namespace BRIDATO.Sign
     {
         private const int ERREUR_CODE_PIN = unchecked((int)0x8A130102);
 
+        internal static readonly Pkcs11InteropFactories factories = new Pkcs11InteropFactories();
         private static List<BRIDATOMiddleWare> middleware;
         private static List<BRIDATOCertificate> certificates;
 
@@ -48,7 +49,7 @@ namespace BRIDATO.Sign
         public static bool verifieMiddleWare(BRIDATOMiddleWare middleWare) {
             try
             {
-                using (Pkcs11 pkcs11 = new Pkcs11(middleWare.middleware.FullName, AppType.MultiThreaded))
+                using (IPkcs11Library pkcs11 = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, middleWare.middleware.FullName, AppType.MultiThreaded))
                 {
                     return true;
                 }
@@ -96,10 +97,10 @@ namespace BRIDATO.Sign
                 {
                     List<Certificate> certHardware = new List<Certificate>();
 
-                    List<ObjectAttribute> certSearchTemplate = new List<ObjectAttribute>();
-                    certSearchTemplate.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_CERTIFICATE));
-                    certSearchTemplate.Add(new ObjectAttribute(CKA.CKA_TOKEN, true));
-                    certSearchTemplate.Add(new ObjectAttribute(CKA.CKA_CERTIFICATE_TYPE, CKC.CKC_X_509));
+                    List<IObjectAttribute> certSearchTemplate = new List<IObjectAttribute>();
+                    certSearchTemplate.Add(factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_CERTIFICATE));
+                    certSearchTemplate.Add(factories.ObjectAttributeFactory.Create(CKA.CKA_TOKEN, true));
+                    certSearchTemplate.Add(factories.ObjectAttributeFactory.Create(CKA.CKA_CERTIFICATE_TYPE, CKC.CKC_X_509));
 
                     List<CKA> certAttributes = new List<CKA>();
                     certAttributes.Add(CKA.CKA_ID);
@@ -108,17 +109,17 @@ namespace BRIDATO.Sign
 
                     foreach (var item in middleware)
                     {
-                        using (Pkcs11 pkcs11 = new Pkcs11(item.middleware.FullName, AppType.MultiThreaded))
+                        using (IPkcs11Library pkcs11 = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, item.middleware.FullName, AppType.MultiThreaded))
                         {
-                            List<Slot> slots = pkcs11.GetSlotList(SlotsType.WithTokenPresent);
-                            foreach (Slot slot in slots)
+                            List<ISlot> slots = pkcs11.GetSlotList(SlotsType.WithTokenPresent);
+                            foreach (ISlot slot in slots)
                             {
                                 try
                                 {
-                                    TokenInfo ti = slot.GetTokenInfo();
+                                    ITokenInfo ti = slot.GetTokenInfo();
                                     if (ti != null)
                                     {
-                                        SlotInfo si = slot.GetSlotInfo();
+                                        ISlotInfo si = slot.GetSlotInfo();
                                         if (si != null) {
                                             if (si.SlotFlags.TokenPresent) {
                                                 certHardware.AddRange(getPublicCertificatesDongle(slot, certSearchTemplate, certAttributes));
@@ -157,15 +158,15 @@ namespace BRIDATO.Sign
             }
         }
 
-        internal List<Certificate> getPublicCertificatesDongle(Slot slot,List<ObjectAttribute> certSearchTemplate, List<CKA> certAttributes)
+        internal List<Certificate> getPublicCertificatesDongle(ISlot slot,List<IObjectAttribute> certSearchTemplate, List<CKA> certAttributes)
         {
             List<Certificate> certificates = new List<Certificate>();
-            Session session = slot.OpenSession(SessionType.ReadWrite);
+            ISession session = slot.OpenSession(SessionType.ReadWrite);
             if (session != null) {
-                List<ObjectHandle> foundCertificates = session.FindAllObjects(certSearchTemplate);
-                foreach (ObjectHandle certificate in foundCertificates)
+                List<IObjectHandle> foundCertificates = session.FindAllObjects(certSearchTemplate);
+                foreach (IObjectHandle certificate in foundCertificates)
                 {
-                    List<ObjectAttribute> attributeValues = session.GetAttributeValue(certificate, certAttributes);
+                    List<IObjectAttribute> attributeValues = session.GetAttributeValue(certificate, certAttributes);
                     string id = ConvertUtils.BytesToHexString(attributeValues[0].GetValueAsByteArray());
                     string label = attributeValues[1].GetValueAsString();
                     byte[] data = attributeValues[2].GetValueAsByteArray();

@@ -295,6 +295,9 @@ namespace BRIDATO.iPaie.Gestion
 		#endregion private_Enregistrement
 		#region private_Table
 
+#if BRIDATO_LIGNEBULLETIN_CASE
+		// Second copy of the class, left out of the build: BRIDATOTableLignebulletin.cs holds the
+		// one built, with its security attribute and methods.
 		internal class BRIDATOTableLignebulletin : BRIDATOTable<BRIDATOEnrLignebulletin>
 		{
 
@@ -313,6 +316,7 @@ namespace BRIDATO.iPaie.Gestion
 			}
 
 		}
+#endif
 		#endregion private_Table
 	/********** Fin partie non modifiable par le CASE ***********/
     #region Table modele_param

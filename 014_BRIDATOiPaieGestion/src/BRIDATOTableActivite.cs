@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using BRIDATO.Util;
-using BRIDATO.Plage;
 using BRIDATO.SQL;
 using System.Linq;
 using BRIDATO.iPaie.Gestion.Attribut;

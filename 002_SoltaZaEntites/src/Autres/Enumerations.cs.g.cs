@@ -148,6 +148,17 @@ namespace SoltaZa.Entites.Autres
         Cnbf = 21,
         
         Cavec = 22,
+        
+        // Noms employés par 001 (ContexteDossierPaie, reprise des anciennes caisses).
+        IrcCrpcen = CrpCen,
+        
+        IrcCrpnpac = Crpnpac,
+        
+        IrcAntec = Ircantec,
+        
+        Retraite = AgircArrco,
+        
+        Prevoyance = OrganismeCompl,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Bridato.Utils.Divers;
 using System.Runtime.InteropServices;
 using SoltaZa.Entites.Autres.Dsn;
 

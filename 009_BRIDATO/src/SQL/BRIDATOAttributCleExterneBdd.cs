@@ -58,6 +58,15 @@ namespace BRIDATO.SQL
         {
         }
 
+        /// <summary>
+        /// Form of the iPaie records: a strict (INNER) join when pbJointureStricte is true, else a
+        /// LEFT join, then the column kind, whose number is the schema version.
+        /// </summary>
+        public BRIDATOAttributCleExterneBdd(string psNomArrayAUtiliser, string psNomRubriqueLocal, string psNomRubriqueTableLie, bool pbJointureStricte, EACDTypeRubriqueTableau pType)
+            : this(psNomArrayAUtiliser, psNomRubriqueLocal, psNomRubriqueTableLie, pbJointureStricte ? TYPE_JOINTURE_INNER : TYPE_JOINTURE_LEFT, (int)pType)
+        {
+        }
+
         /// <summary>Other name of the schema version, set by the parts.</summary>
         public int Index { get { return iVersionBase; } set { iVersionBase = value; } }
 

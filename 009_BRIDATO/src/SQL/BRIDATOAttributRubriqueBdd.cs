@@ -81,6 +81,14 @@ namespace BRIDATO.SQL
             iVersionBase = piVersionBase;
             iLongueur = pilongueur;
         }
+        /// <summary>
+        /// Form of the iPaie records: key, table alias and nullable flags, then the column kind,
+        /// whose number is the schema version. No optional parameter, so calls stay unambiguous.
+        /// </summary>
+        public BRIDATOAttributRubriqueBdd(string psNomRubrique, bool pbClePrimaire, bool pbAvecAliasDeTable, bool pbNullable, EACDTypeRubriqueTableau pType)
+            : this(psNomRubrique, pbClePrimaire, null, pbAvecAliasDeTable, pbNullable, (int)pType)
+        {
+        }
         /// <summary>Other names that the parts set: Cle and primaryKey (primary key), Index (schema version), length.</summary>
         public bool Cle { get { return bClePrimaire; } set { bClePrimaire = value; } }
         public bool primaryKey { get { return bClePrimaire; } set { bClePrimaire = value; } }

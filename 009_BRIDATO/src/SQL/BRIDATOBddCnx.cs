@@ -171,7 +171,8 @@ namespace BRIDATO.SQL
                         }
                     } else
                     {
-                        valeur = "";
+                        // A null in a nullable column is written NULL ('' fails on a numeric one).
+                        valeur = maRubrique.bNullable ? (object)BRIDATOAttributRubriqueBdd.BRINORELConst.Null : "";
                     }
 
                         listerubrique += maRubrique.sNomRubrique + ",";
@@ -270,7 +271,7 @@ namespace BRIDATO.SQL
                     }
                     else
                     {
-                        listevaleur += sql.Quote("") + ",";
+                        listevaleur += (maRubrique.bNullable ? "null" : sql.Quote("")) + ",";
                     }
                 }
                 foreach (BRIDATOAttributTableBdd targ  in shemaAUtiliser.tabTables)
@@ -363,7 +364,7 @@ namespace BRIDATO.SQL
                         }
                         else
                         {
-                            sValeur = sql.Quote("");
+                            sValeur = maRubrique.bNullable ? "null" : sql.Quote("");
                         }
                     }
                     listevaleur += maRubrique.sNomRubrique + "=" + sValeur + ",";

@@ -1158,6 +1158,12 @@ namespace BRIDATO.SQL
             return SQLSelectUnEnregistrement(clePrimaire);
         }
 
+        /// <summary>Form called by the parts with the security flag (null: the table's own).</summary>
+        public virtual T SelectUnEnregistrement(object clePrimaire, bool? bavecsecurite)
+        {
+            return SQLSelectUnEnregistrement(clePrimaire, bavecsecurite);
+        }
+
         protected int SQLSelectEnregistrements(string psCondition = "", string psOrderBy = "", string psLimit = "")
         {
             razArrayTableLie();

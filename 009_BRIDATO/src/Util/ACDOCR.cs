@@ -202,7 +202,7 @@ namespace BRIDATO.Util
             // Génére le fichier XML
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(OCRDocument));
             // This is the same file name as nameFileXML, which getDocument reads first.
-            filePath = pathRepMir + "\\ACDOCRDocument.xml";
+            filePath = Path.Combine(pathRepMir.FullName, nameFileXML);
 
             using (StreamWriter streamWriter = new StreamWriter(filePath))
             {
@@ -238,7 +238,8 @@ namespace BRIDATO.Util
             List<OCRCaractere> listeCaracteres = new List<OCRCaractere>();
 
             string[] fileLines = null;
-            fileLines = File.ReadAllText(mir.FullName, Encoding.Default).Split('\n');
+            // Mir files are in Windows-1252 (Encoding.Default is UTF-8 under Mono).
+            fileLines = File.ReadAllText(mir.FullName, Encoding.GetEncoding(1252)).Split('\n');
 
             bool first = true;
             foreach (string fileLine in fileLines)
@@ -268,10 +269,10 @@ namespace BRIDATO.Util
                     }
                     else
                     {
-                        // Other characters are taken as the first byte of their system code page
+                        // Other characters are taken as the first byte of their Windows-1252
                         // encoding, cast to char, so only single-byte characters survive the round
                         // trip.
-                        caractere.text = (char)Encoding.Default.GetBytes(vals[1])[0];
+                        caractere.text = (char)Encoding.GetEncoding(1252).GetBytes(vals[1])[0];
                     }
                     caractere.left = int.Parse(vals[2]);
                     caractere.top = int.Parse(vals[3]);
@@ -434,7 +435,7 @@ namespace BRIDATO.Util
                 //  Serialization
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(OCRDocument));
                 string filePath;
-                filePath = dir + "\\ACDOCRDocument.xml";
+                filePath = Path.Combine(dir.FullName, nameFileXML);
 
                 using (StreamWriter streamWriter = new StreamWriter(filePath))
                 {
@@ -495,7 +496,7 @@ namespace BRIDATO.Util
             public OCRCaractere[] caracteres;
             public void writeMirFile(FileInfo file)
             {
-                using (StreamWriter sw = new StreamWriter(file.FullName, true, Encoding.Default))
+                using (StreamWriter sw = new StreamWriter(file.FullName, true, Encoding.GetEncoding(1252)))
                 {
                     sw.Write("Width : " + width.ToString().PadLeft(6) + "\tHeight : " + height.ToString().PadLeft(6) + "\n");
                     for (int i = 0; i <= caracteres.Length - 1; i++)
@@ -532,7 +533,7 @@ namespace BRIDATO.Util
 
             public void writeTextFile(FileInfo file)
             {
-                File.WriteAllText(file.FullName, this.text, Encoding.Default);
+                File.WriteAllText(file.FullName, this.text, Encoding.GetEncoding(1252));
             }
 
             public long calculeTailleMemoirePage()

@@ -107,7 +107,12 @@ namespace BRIDATO.Util {
         ~BRIDATOEnvoiEmail() {
             // Closes the pooled SMTP connection when the object is collected, since SmtpClient is
             // never disposed here.
-            if (SmtpServer != null) SmtpServer.ServicePoint.CloseConnectionGroup(SmtpServer.ServicePoint.ConnectionName);
+            // Mono's SmtpClient has no ServicePoint (NotImplementedException): a finalizer that throws
+            // ends the process, so that case is let go.
+            try {
+                if (SmtpServer != null) SmtpServer.ServicePoint.CloseConnectionGroup(SmtpServer.ServicePoint.ConnectionName);
+            } catch (NotImplementedException) {
+            }
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -9,7 +10,8 @@ namespace BRIDATO.Util
 {
     public class BRIDATOInformationClient
     {
-        private const string service = "http://www.infoclient.example/BRIDATOInformationClient/BRIDATOInformationClientService.svc/";
+        // The BRIDATO.Url.InformationClient setting points the service elsewhere (a stand-in for runs and tests).
+        private static readonly string service = ConfigurationManager.AppSettings["BRIDATO.Url.InformationClient"] ?? "http://www.infoclient.example/BRIDATOInformationClient/BRIDATOInformationClientService.svc/";
 
         private DataInfoClient data;
 

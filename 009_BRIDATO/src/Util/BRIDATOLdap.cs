@@ -4,6 +4,7 @@ using BRIDATO.Secu.Windev;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.DirectoryServices;
 using System.Linq;
 using System.Text;
@@ -41,9 +42,14 @@ namespace BRIDATO.Util
         /// </summary>
         public const string DEF_PROP_TO_SEARCH = "ADsPath";
         /// <summary>
-        /// Constante pour générer une URL LDAP dans les recherches.
+        /// Préfixe pour générer une URL LDAP dans les recherches : "LDAP://" (liaison sans serveur), ou
+        /// "LDAP://serveur:port/" quand le réglage BRIDATO.Ldap.Serveur le donne (Mono ne lie pas sans serveur).
         /// </summary>
-        public const string URL_LDAP = "LDAP://";
+        public static readonly string URL_LDAP = "LDAP://" + (String.IsNullOrEmpty(ConfigurationManager.AppSettings["BRIDATO.Ldap.Serveur"]) ? "" : ConfigurationManager.AppSettings["BRIDATO.Ldap.Serveur"] + "/");
+        /// <summary>
+        /// Mono : la liaison est une liaison simple dont le nom est un DN, et la racine (RootDSE) a le DN vide.
+        /// </summary>
+        private static readonly bool MONO = Type.GetType("Mono.Runtime") != null;
         private const string REGISTRE_MACHINEGUID = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Cryptography";
         private const string REGISTRE_LOGON = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Azur Conception\\Cryptography";
         #endregion
@@ -258,10 +264,20 @@ namespace BRIDATO.Util
         /// <returns>Retourne true si login OK.</returns>
         public bool SetLoginAdmin(string name, string pass)
         {
-            _loginAdmin = new Login() { UserName = name, Password = pass };
-            _loginAdmin.DN = GetDistinguishedName(_loginAdmin.UserName);
-            if (!String.IsNullOrEmpty(_loginAdmin.DN) && IsDomainAdmin(_loginAdmin.UserName))
-                return true;
+            // Sous Mono, le login est le DN du compte, cherché d'abord avec les droits courants.
+            _loginAdmin = new Login() { UserName = MONO ? GetDistinguishedName(name) : name, Password = pass };
+            try
+            {
+                _loginAdmin.DN = GetDistinguishedName(name);
+                if (!String.IsNullOrEmpty(_loginAdmin.DN) && IsDomainAdmin(name))
+                    return true;
+            }
+            catch
+            {
+                // Un login refusé (mot de passe faux) ne reste pas en place.
+                _loginAdmin = null;
+                throw;
+            }
 
             _loginAdmin = null;
             return false;
@@ -288,7 +304,8 @@ namespace BRIDATO.Util
                     domadmSearcher = new DirectorySearcher(root, OpeAND("objectCategory=user", $"samAccountName={EscapeFilterValue(samaccountname)}"));
                     domadmSearcher.PropertiesToLoad.Add("memberOf");
                     domadm = domadmSearcher.FindOne();
-                    return domadm.Properties["memberOf"].Contains(admindn);
+                    // Sous Mono, une propriété absente du résultat est null (un compte membre d'aucun groupe).
+                    return domadm.Properties.Contains("memberOf") && domadm.Properties["memberOf"].Contains(admindn);
                 }
             }
             catch (Exception ex)
@@ -467,7 +484,9 @@ namespace BRIDATO.Util
                 using (DirectoryEntry user = IsAdmin ? new DirectoryEntry($"{URL_LDAP}{distinguishedName}", _loginAdmin.UserName, _loginAdmin.Password)
                                                      : new DirectoryEntry($"{URL_LDAP}{distinguishedName}"))
                 {
-                    user.Properties[property].Value = values;
+                    // Value = tableau donne une seule valeur sous Mono : on vide puis on ajoute les valeurs.
+                    user.Properties[property].Value = null;
+                    user.Properties[property].AddRange(values);
                     user.CommitChanges();
                     return true;
                 }
@@ -499,7 +518,8 @@ namespace BRIDATO.Util
                         return false;
 
                     DirectoryEntry upUser = user.GetDirectoryEntry();
-                    upUser.Properties[property].Value = values;
+                    upUser.Properties[property].Value = null;
+                    upUser.Properties[property].AddRange(values);
                     upUser.CommitChanges();
                     return true;
                 }
@@ -524,8 +544,9 @@ namespace BRIDATO.Util
                                                      : new DirectoryEntry(CurrentLdapPath))
                 {
                     DirectorySearcher searcher = new DirectorySearcher(root, filtre.GenerateFilter());
+                    // DirectorySearcher.Sort n'existe pas sous Mono : la propriété de tri est lue et le tri fait à la fin.
                     if (filtre.SortOpt != null)
-                        searcher.Sort = filtre.SortOpt;
+                        searcher.PropertiesToLoad.Add(filtre.SortOpt.PropertyName);
 
                     searcher.PropertiesToLoad.AddRange(filtre.PropertiesToLoad.ToArray());
                     searcher.PageSize = 1000;
@@ -550,6 +571,9 @@ namespace BRIDATO.Util
             {
                 throw new BRIDATOException("Echec de la récupération d'utilisateurs LDAP : " + ex.Message);
             }
+            if (filtre.SortOpt != null)
+                tabus = (filtre.SortOpt.Direction == SortDirection.Ascending ? tabus.OrderBy(T => T.GetFirstProperty(filtre.SortOpt.PropertyName), StringComparer.CurrentCultureIgnoreCase)
+                                                                              : tabus.OrderByDescending(T => T.GetFirstProperty(filtre.SortOpt.PropertyName), StringComparer.CurrentCultureIgnoreCase)).ToList();
             return tabus.ToArray();
         }
 
@@ -605,7 +629,7 @@ namespace BRIDATO.Util
         {
             try
             {
-                using (DirectoryEntry de = new DirectoryEntry("LDAP://RootDSE"))
+                using (DirectoryEntry de = new DirectoryEntry(URL_LDAP + (MONO ? "" : "RootDSE")))
                 {
                     DomainDN = de.Properties["defaultNamingContext"][0].ToString();
                     SchemaDN = de.Properties["schemaNamingContext"][0].ToString();

@@ -3,6 +3,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -329,7 +330,8 @@ namespace BRIDATO.Util {
 
             BasicHttpBinding binding = new BasicHttpBinding();
 
-            EndpointAddress endpoint = new EndpointAddress("http://ec.europa.eu/taxation_customs/vies/services/checkVatService");
+            // The BRIDATO.Url.Vies setting points the service elsewhere (a stand-in for runs and tests).
+            EndpointAddress endpoint = new EndpointAddress(ConfigurationManager.AppSettings["BRIDATO.Url.Vies"] ?? "http://ec.europa.eu/taxation_customs/vies/services/checkVatService");
 
             checkVatPortTypeClient oClient = new checkVatPortTypeClient(binding, endpoint);
             // pays and vat are passed by ref, so after the call they hold the values as returned
@@ -391,7 +393,8 @@ namespace BRIDATO.Util {
         private static InfoDossier[] RecupAdresse(Filtre oFiltre) {
             string urlINSEE = "";
 
-            urlINSEE = "https://public.opendatasoft.com/api/records/1.0/search/?dataset=sirene_v3&q=" + Uri.EscapeDataString(ConstruitFiltre(oFiltre));
+            // The BRIDATO.Url.Sirene setting points the search elsewhere (a stand-in for runs and tests).
+            urlINSEE = (ConfigurationManager.AppSettings["BRIDATO.Url.Sirene"] ?? "https://public.opendatasoft.com/api/records/1.0/search/") + "?dataset=sirene_v3&q=" + Uri.EscapeDataString(ConstruitFiltre(oFiltre));
 
             var request = (HttpWebRequest)WebRequest.Create(urlINSEE);
             // 0x0C00 is the value of SecurityProtocolType.Tls12. The check tests whether the

@@ -34,6 +34,21 @@ namespace SoltaZa.Entites.Autres.Dsn
         /// DSN d'amorçage sans aucune date saisie
         /// </summary>
         NdAmorcage = 8,
+        
+        // Noms employés par 001 (ContexteDossierPaie, BRIDATOTableDsn).
+        Mensuelle = NdMensuelle,
+        
+        FinContrat = NdFinContrat,
+        
+        FinContratUnique = NdFinContratUnique,
+        
+        // Natures des anciennes bases, lues seulement par les étapes de mise à jour jusqu'à la
+        // version 20 : valeurs distinctes des autres, jamais écrites.
+        Subrogatoire = 97,
+        
+        DSN = 98,
+        
+        V01 = 99,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

@@ -23,14 +23,14 @@ namespace SoltaZa.Entites.Autres.Dsn
         {
         }
         
-        public RubriqueDsnAttribute(string rubrique, RubriqueDsnOption o)
+        public RubriqueDsnAttribute(string rubriqueDsn, RubriqueDsnOption option)
         {
-            if ((rubrique.Length != 14))
+            if ((rubriqueDsn.Length != 14))
             {
-                throw new ArgumentException("Une rubrique Dsn comporte 14 caractères.", "rubrique");
+                throw new ArgumentException("Une rubrique Dsn comporte 14 caractères.", "rubriqueDsn");
             }
-            this.Rubrique = rubrique.ToUpper();
-            this.Options = o;
+            this.Rubrique = rubriqueDsn.ToUpper();
+            this.Options = option;
         }
         
         public RubriqueDsnOption Options { get; set; }

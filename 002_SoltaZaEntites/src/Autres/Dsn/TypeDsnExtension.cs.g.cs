@@ -26,6 +26,15 @@ namespace SoltaZa.Entites.Autres.Dsn
         TdAnnule = 4,
         
         TdAnnuleEtRemplaceNeant = 5,
+        
+        // Noms employés par 001 (ContexteDossierPaie).
+        Annule = TdAnnule,
+        
+        // Types des anciennes bases, lus seulement par une étape de mise à jour (version 20) :
+        // valeurs distinctes des autres, jamais écrites.
+        Prevision = 98,
+        
+        PrevisionPeriodique = 99,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

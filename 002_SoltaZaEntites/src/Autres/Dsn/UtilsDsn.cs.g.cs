@@ -74,7 +74,7 @@ namespace SoltaZa.Entites.Autres.Dsn
             System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>> result = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
             try
             {
-                string[] lignes = System.IO.File.ReadAllLines(nomFichier, System.Text.Encoding.Default);
+                string[] lignes = System.IO.File.ReadAllLines(nomFichier, System.Text.Encoding.GetEncoding(1252));
                 foreach (var ligne in lignes)
                 {
                     string[] segmentSplit = ligne.Split(new string[] {",\'"}, StringSplitOptions.RemoveEmptyEntries);
@@ -100,7 +100,7 @@ namespace SoltaZa.Entites.Autres.Dsn
             {
                 builder.AppendLine(segment.Key + ",\'" + segment.Value + "\'");
             }
-            System.IO.File.WriteAllText(cheminFichier, builder.ToString(), System.Text.Encoding.Default);
+            System.IO.File.WriteAllText(cheminFichier, builder.ToString(), System.Text.Encoding.GetEncoding(1252));
         }
         
         /// <summary>
