@@ -13,12 +13,11 @@ namespace Hote
     /// Plays the host program: creates the library's classes by their full name and calls their
     /// methods and properties by name, one call a line, from a script file or stdin.
     ///   nom = new Espace.Classe(arg, ...)     creates an object and keeps it under nom
+    ///                                         (a nested class: Espace.Classe+Imbriquee)
     ///   [nom =] objet.Methode(arg, ...)       calls a method (or Espace.Classe.Methode: static)
     ///   objet.Propriete = valeur              sets a property or field
     ///   objet.Propriete                       reads it
     ///   # ...                                 comment
-    /// A method is looked for among the public ones, then the internal ones, which the library's own
-    /// classes call: so a script can play such a class's part (filling an ArbreWindev as ProxyGed does).
     /// Arguments: "text" (\" and \\ inside), numbers, true, false, null, or a kept object's name;
     /// each is converted to the parameter's type (enums by name). Each result is printed with the
     /// out/ref values and, where the class has one, its error message property.
@@ -26,7 +25,7 @@ namespace Hote
     public static class Program
     {
         private static readonly Dictionary<string, object> objets = new Dictionary<string, object>();
-        private static readonly Regex appel = new Regex(@"^(?:(?<nom>\w+)\s*=\s*)?(?<new>new\s+)?(?<cible>[\w.]+?)(?:\.(?<membre>\w+))?\s*(?:\((?<args>.*)\)|=\s*(?<valeur>.+))?$");
+        private static readonly Regex appel = new Regex(@"^(?:(?<nom>\w+)\s*=\s*)?(?<new>new\s+)?(?<cible>[\w.+]+?)(?:\.(?<membre>\w+))?\s*(?:\((?<args>.*)\)|=\s*(?<valeur>.+))?$");
 
         public static int Main(string[] args)
         {
@@ -103,8 +102,7 @@ namespace Hote
             else
             {
                 object[] valeurs = Arguments(m.Groups["args"].Value);
-                MethodInfo methode = t.GetMethods(portee).Concat(t.GetMethods(portee & ~BindingFlags.Public | BindingFlags.NonPublic).Where(x => x.IsAssembly))
-                    .Where(x => x.Name == membre)
+                MethodInfo methode = t.GetMethods(portee).Where(x => x.Name == membre)
                     .FirstOrDefault(x => Convertir(x.GetParameters(), valeurs, out _))
                     ?? throw new MissingMethodException(t.Name, membre);
                 Convertir(methode.GetParameters(), valeurs, out object[] param);
@@ -155,6 +153,8 @@ namespace Hote
                 List<string> elements = liste.Cast<object>().Select(x => Texte(x, niveau + 1)).ToList();
                 return "[" + elements.Count + "]" + string.Concat(elements.Select(x => "\n" + new string(' ', 2 * niveau + 4) + x));
             }
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(KeyValuePair<,>))
+                return Texte(t.GetProperty("Key").GetValue(v), niveau) + " = " + Texte(t.GetProperty("Value").GetValue(v), niveau);
             if (niveau > 1 || t.GetMethod("ToString", Type.EmptyTypes).DeclaringType != typeof(object)) return v.ToString();
             IEnumerable<string> champs = t.GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.Name + "=" + Texte(f.GetValue(v), niveau + 1))
                 .Concat(t.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetIndexParameters().Length == 0)

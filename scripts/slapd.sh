@@ -7,6 +7,7 @@
 #   scripts/slapd.sh start|stop      settings: BRIDATO_LDAP_PORT (3389), BRIDATO_LDAP_DIR
 set -euo pipefail
 cd "$(dirname "$0")/.."
+PATH="$PATH:/usr/sbin"
 dir="${BRIDATO_LDAP_DIR:-$PWD/.run/slapd}"
 port="${BRIDATO_LDAP_PORT:-3389}"
 ad="$PWD/stubs/ActiveDirectory"

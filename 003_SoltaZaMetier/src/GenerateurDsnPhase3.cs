@@ -1432,19 +1432,19 @@ namespace SoltaZa.Metier
             #region S90.G00.90 Totaux
 
             // The record count is taken from the buffer before the two S90 lines are appended:
-            // splitting on CRLF yields one piece per line plus a trailing empty piece (the buffer
-            // ends with a newline), and the + 1 adds the second total line. For example, 200
-            // written lines split into 201 pieces, giving 202, which is the line count after both
-            // totals are in.
-            ajouterLigneEntete("S90.G00.90.001", tampon.ToString().Split(new string[] { "\r\n" }, StringSplitOptions.None).Count() + 1);
+            // splitting on the line break AppendLine writes yields one piece per line plus a
+            // trailing empty piece (the buffer ends with a newline), and the + 1 adds the second
+            // total line. For example, 200 written lines split into 201 pieces, giving 202, which
+            // is the line count after both totals are in.
+            ajouterLigneEntete("S90.G00.90.001", tampon.ToString().Split(new string[] { Environment.NewLine }, StringSplitOptions.None).Count() + 1);
             ajouterLigneEntete("S90.G00.90.002", dsns.Count());
 
             #endregion
 
             // The buffer is trimmed so the file ends without a trailing newline, and it is written
-            // with the system ANSI code page rather than UTF-8; changing the encoding changes the
-            // bytes of any accented character.
-            File.WriteAllText(chemin(nomFichier), tampon.ToString().Trim(), Encoding.Default);
+            // with the Windows ANSI code page (1252) rather than UTF-8; changing the encoding
+            // changes the bytes of any accented character.
+            File.WriteAllText(chemin(nomFichier), tampon.ToString().Trim(), Encoding.GetEncoding(1252));
             return nomFichier;
         }
     }

@@ -66,6 +66,7 @@ namespace SoltaZa.Metier
         /// </summary>
         public string GenererDsn(Dsn dsn, string repertoireSortie, bool envoiReel)
         {
+            VerifierDeclarations(new[] { dsn });
             return GenerateurDsn.GenererFichier(MetierAccesDonnees, dsn, repertoireSortie, envoiReel, ProgAppelant, VersionProgramme);
         }
 
@@ -75,7 +76,23 @@ namespace SoltaZa.Metier
         /// </summary>
         public string GenererDsns(Dsn[] dsns, string repertoireSortie, bool envoiReel, bool unFichierParDecl)
         {
+            VerifierDeclarations(dsns);
             return GenerateurDsn.GenererFichiers(MetierAccesDonnees, dsns, repertoireSortie, envoiReel, ProgAppelant, VersionProgramme, false, unFichierParDecl);
+        }
+
+        /// <summary>
+        /// The generator reads every block of a declaration from the dossier by its id: a
+        /// declaration the dossier does not hold is refused rather than written as an empty file.
+        /// </summary>
+        private void VerifierDeclarations(IEnumerable<Dsn> dsns)
+        {
+            foreach (Dsn dsn in dsns)
+            {
+                if (dsn == null || MetierAccesDonnees.ContexteDossier.TableDsn.SelectUnEnregistrement(dsn.Id) == null)
+                {
+                    throw new Exception(string.Format("Aucune déclaration du mois {0} dans le dossier : la DSN ne peut pas être générée.", dsn?.DateMois));
+                }
+            }
         }
 
         #endregion

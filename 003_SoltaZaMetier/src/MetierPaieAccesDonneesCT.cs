@@ -15,11 +15,12 @@ namespace SoltaZa.Metier
     {
 
         /// <summary>
-        /// Plain state carried by the facade; no method shown here reads these three properties.
+        /// Session state kept by the inner service, where the DSN generator reads it (S10.G00.01,
+        /// S10.G00.02 and the start of the file name).
         /// </summary>
-        public SoltaZa.Entites.Perso.Cabinet CabinetEnCours { get; set; }
-        public SoltaZa.Entites.Perso.Collaborateur CollaborateurEnCours { get; set; }
-        public string CodeDossierEnCours { get; set; }
+        public SoltaZa.Entites.Perso.Cabinet CabinetEnCours { get => metier.CabinetEnCours; set => metier.CabinetEnCours = value; }
+        public SoltaZa.Entites.Perso.Collaborateur CollaborateurEnCours { get => metier.CollaborateurEnCours; set => metier.CollaborateurEnCours = value; }
+        public string CodeDossierEnCours { get => metier.CodeDossierEnCours; set => metier.CodeDossierEnCours = value; }
 
         #region Méthodes Caisse
         public SoltaZa.Entites.Dossier.Caisse SauverCaisse(SoltaZa.Entites.Dossier.Caisse c)

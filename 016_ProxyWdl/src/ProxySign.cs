@@ -1,4 +1,5 @@
 using BRIDATO.Sign;
+using BRIDATO.Sign.Enum;
 using BRIDATO.Util;
 using System;
 using System.Collections.Generic;

@@ -10,5 +10,17 @@ namespace Bridato.UtilsDivers
         {
             return DateTime.TryParseExact(s, format, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime d) ? d : (DateTime?)null;
         }
+
+        /// <summary>Lit une date au format yyyyMMdd des bases ; null si la chaîne est vide ou illisible.</summary>
+        public static DateTime? ToDateTime(this string s)
+        {
+            return Parse(s, "yyyyMMdd");
+        }
+
+        /// <summary>Compare deux dates : négatif, nul ou positif ; une date null vient avant toutes les autres.</summary>
+        public static int Comparer(DateTime? d1, DateTime? d2)
+        {
+            return Nullable.Compare(d1, d2);
+        }
     }
 }

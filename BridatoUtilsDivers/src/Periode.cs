@@ -22,6 +22,18 @@ namespace Bridato.UtilsDivers
             Fin = Debut.Value.AddMonths(1).AddDays(-1);
         }
 
+        /// <summary>Vrai si la date est dans la période.</summary>
+        public bool Contenir(DateTime date)
+        {
+            return (Debut == null || Debut <= date.Date) && (Fin == null || date.Date <= Fin);
+        }
+
+        /// <summary>Vrai si la période a au moins un jour en commun avec celle allant de debut à fin (bornes null ouvertes).</summary>
+        public bool Chevaucher(DateTime? debut, DateTime? fin)
+        {
+            return Chevaucher(new Periode(debut, fin));
+        }
+
         /// <summary>Vrai si les deux périodes ont au moins un jour en commun.</summary>
         public bool Chevaucher(Periode autre)
         {

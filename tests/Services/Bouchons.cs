@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace Tests.Services
@@ -14,11 +15,12 @@ namespace Tests.Services
         /// <summary>The repository's root (the folder that holds Backend.sln).</summary>
         internal static readonly string Racine = Racine_();
 
-        private static string Racine_()
+        private static string Racine_([CallerFilePath] string source = "")
         {
             DirectoryInfo d = new DirectoryInfo(Path.GetDirectoryName(typeof(Bouchons).Assembly.Location));
             while (d != null && !File.Exists(Path.Combine(d.FullName, "Backend.sln"))) d = d.Parent;
-            return d?.FullName ?? throw new DirectoryNotFoundException("Backend.sln introuvable");
+            // Built elsewhere: the root is found from this source file (tests/Services/Bouchons.cs).
+            return d?.FullName ?? Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", ".."));
         }
 
         /// <summary>A file of the repository, from its path under the root.</summary>
@@ -26,9 +28,9 @@ namespace Tests.Services
 
         /// <summary>
         /// Waits (10 s at most) for the stand-in to have stored, in .run/&lt;dossier&gt;, a file whose
-        /// text contains the marker, and returns that text.
+        /// text passes the test, and returns that text.
         /// </summary>
-        internal static string Recu(string dossier, string marqueur)
+        internal static string Recu(string dossier, Func<string, bool> attendu)
         {
             string chemin = Fichier(".run", dossier);
             for (int i = 0; i < 100; i++)
@@ -37,11 +39,11 @@ namespace Tests.Services
                     foreach (string f in Directory.GetFiles(chemin).Where(f => Path.GetFileName(f) != "dernier" + Path.GetExtension(f)))
                     {
                         string texte = File.ReadAllText(f);
-                        if (texte.Contains(marqueur)) return texte;
+                        if (attendu(texte)) return texte;
                     }
                 Thread.Sleep(100);
             }
-            throw new TimeoutException("rien reçu dans .run/" + dossier + " avec " + marqueur);
+            throw new TimeoutException("rien reçu dans .run/" + dossier);
         }
 
         /// <summary>A new empty folder under the temporary folder.</summary>

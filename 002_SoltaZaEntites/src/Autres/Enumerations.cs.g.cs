@@ -33,6 +33,15 @@ namespace SoltaZa.Entites.Autres
         ///Annuelle
         /// </summary>
         Annuelle = 8,
+        
+        // Noms employés par 003.
+        Mensuel = Mensuelle,
+        
+        Trimestriel = Trimestrielle,
+        
+        Semestriel = Semestrielle,
+        
+        Annuel = Annuelle,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
@@ -159,6 +168,69 @@ namespace SoltaZa.Entites.Autres
         Retraite = AgircArrco,
         
         Prevoyance = OrganismeCompl,
+        
+        // Noms employés par 003 (génération et calcul des versements).
+        Presevoyance = OrganismeCompl,
+        
+        Organisationmutualiste = OrganismeCompl,
+        
+        ComplementaireObligatoire = AgircArrco,
+        
+        RetraiteComplementaire = AgircArrco,
+        
+        RetraiteComplementaireCadre = AgircArrco,
+        
+        RetraiteComplementaireNonCadre = AgircArrco,
+        
+        RetraiteComplementaireUnifiee = AgircArrco,
+        
+        Pole_emploi = PoleEmploi,
+        
+        CSG_CRDS = Urssaf,
+        
+        CSGCRDS = Urssaf,
+        
+        // Caisses dont CalculateurVersementsCaisse calcule les versements.
+        DsnMut = Urssaf,
+        
+        DsnArrco = AgircArrco,
+        
+        DsnIrcantec = Ircantec,
+        
+        DsnOtherIncentiveBonusParticipation = Dgfip,
+        
+        DsnGfForceVente = Ccvrp,
+        
+        DsnIpgEntrepriseNationale = Cnieg,
+        
+        // Sans équivalent parmi les codes 01 à 22 : valeurs distinctes, jamais écrites.
+        Aucune = 0,
+        
+        DsnHuissiers = 30,
+        
+        DsnIrcem = 31,
+        
+        DsnIrrco = 32,
+        
+        DsnAlicNetSocial = 33,
+        
+        Protection = 34,
+        
+        RetraiteSupplementaire = 35,
+        
+        RetraiteAutre = 36,
+        
+        Agircadre_ANI = 37,
+        
+        Agircadre_TA = 38,
+        
+        Agircadre_ANI_TA = 39,
+        
+        AutreOrganisme = 40,
+        
+        OrgEnvoiDSN = 41,
+        
+        IndActiviteNonMensualisable = 42,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

@@ -11,5 +11,9 @@ namespace SoltaZa.Entites.Dossier
         Avantage = 33,
         Indemnite = 35,
         Remuneration = 43,
+        // Noms employés par 003 (blocs S89.G00.33, 35 et 43).
+        HonorairePatron_33 = Avantage,
+        HonoraireApprentiMandataire_35 = Indemnite,
+        HonoraireRdvSportif_43 = Remuneration,
     }
 }

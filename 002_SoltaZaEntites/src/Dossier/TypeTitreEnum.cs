@@ -11,5 +11,9 @@ namespace SoltaZa.Entites.Dossier
         ActionGratuite = 87,
         StockOptions = 88,
         Bspce = 89,
+        // Noms employés par 003 (blocs S89.G00.87 à 89).
+        Titre87 = ActionGratuite,
+        Titre88 = StockOptions,
+        Titre89 = Bspce,
     }
 }

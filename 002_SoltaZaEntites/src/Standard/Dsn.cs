@@ -56,6 +56,13 @@ namespace SoltaZa.Entites.Standard
             get { return Usage.Substring(3, 1).ToUsageDsn(); }
         }
 
+        /// <summary>Usage de la rubrique pour la nature de la déclaration (UtilsDsn.TrouverUsage).</summary>
+        [ComVisible(false)]
+        public UsageDsn TrouverUsage(SoltaZa.Entites.Dossier.Dsn dsn)
+        {
+            return UtilsDsn.TrouverUsage(this, dsn);
+        }
+
         [ComVisible(false)]
         public UsageDsn UsageAmorçage
         {

@@ -215,7 +215,7 @@ namespace BRIDATO.SQL
                 p.StartInfo.RedirectStandardInput = true;
                 p.StartInfo.RedirectStandardOutput = true;
                 p.StartInfo.CreateNoWindow = true;
-                p.StartInfo.FileName = System.IO.Path.GetDirectoryName(FichierSource) + "\\mysqldump.exe";
+                p.StartInfo.FileName = CheminOutil("mysqldump");
                 p.StartInfo.Arguments = s_args;
                 p.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
 
@@ -303,7 +303,7 @@ namespace BRIDATO.SQL
                 p.StartInfo.RedirectStandardInput = true;
                 p.StartInfo.RedirectStandardOutput = true;
                 p.StartInfo.CreateNoWindow = true;
-                p.StartInfo.FileName = chemin + "mysql.exe";
+                p.StartInfo.FileName = CheminOutil("mysql");
                 p.StartInfo.Arguments = s_args;
                 p.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
 
@@ -352,21 +352,32 @@ namespace BRIDATO.SQL
         }
 
         /// <summary>
-        /// Throws on the first missing tool; all three must sit next to the running assembly,
-        /// though the dump and restore here never start gzip.exe.
+        /// Path of a client tool: nom.exe next to the running assembly (Windows), else nom found on
+        /// the PATH (Debian's mariadb-client); null when it is in neither.
+        /// </summary>
+        private static string CheminOutil(string nom)
+        {
+            string chemin = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), nom + ".exe");
+            if (File.Exists(chemin)) return chemin;
+            return (Environment.GetEnvironmentVariable("PATH") ?? "").Split(Path.PathSeparator).Select(d => Path.Combine(d, nom)).FirstOrDefault(File.Exists);
+        }
+
+        /// <summary>
+        /// Throws on the first missing tool (see CheminOutil), though the dump and restore here
+        /// never start gzip.
         /// </summary>
         private bool ExisteExe_Prerequis()
         {
             String chemin = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)  + "\\";
-            if (!File.Exists(chemin + "Mysql.exe"))
+            if (CheminOutil("mysql") == null)
             {
                 throw new BRIDATOMySQLException("Le fichier Mysql.exe n'existe pas dans :" + chemin);
             }
-            if (!File.Exists(chemin + "gzip.exe"))
+            if (CheminOutil("gzip") == null)
             {
                 throw new BRIDATOMySQLException("Le fichier gzip.exe n'existe pas dans :" + chemin);
             }
-            if (!File.Exists(chemin + "mysqldump.exe"))
+            if (CheminOutil("mysqldump") == null)
             {
                 throw new BRIDATOMySQLException("Le fichier mysqldump.exe n'existe pas dans :" + chemin);
             }
@@ -461,11 +472,11 @@ namespace BRIDATO.SQL
 
             // Ouverture du fichier temporaire
             FileInfo fichierTemporaire = new FileInfo(BRIDATOFile.getFichierTemporaire().FullName);
-            StreamWriter oSWFichierTemporaire = new StreamWriter(fichierTemporaire.OpenWrite(), Encoding.Default); 
+            StreamWriter oSWFichierTemporaire = new StreamWriter(fichierTemporaire.OpenWrite(), Encoding.GetEncoding(1252)); 
 
             // Ouverture du fichier zip 
             GZipStream gzOne = new GZipStream(sFichGZ.OpenRead(), CompressionMode.Decompress);
-            StreamReader oSR = new StreamReader(gzOne, Encoding.Default);
+            StreamReader oSR = new StreamReader(gzOne, Encoding.GetEncoding(1252));
             
             // Parcouru de la sauvegarde
             while ((sLigneCourante = oSR.ReadLine()) != null)

@@ -45,7 +45,7 @@ namespace BRIDATO.Util
         /// Préfixe pour générer une URL LDAP dans les recherches : "LDAP://" (liaison sans serveur), ou
         /// "LDAP://serveur:port/" quand le réglage BRIDATO.Ldap.Serveur le donne (Mono ne lie pas sans serveur).
         /// </summary>
-        public static readonly string URL_LDAP = "LDAP://" + (String.IsNullOrEmpty(ConfigurationManager.AppSettings["BRIDATO.Ldap.Serveur"]) ? "" : ConfigurationManager.AppSettings["BRIDATO.Ldap.Serveur"] + "/");
+        public static readonly string URL_LDAP = "LDAP://" + (ConfigurationManager.AppSettings["BRIDATO.Ldap.Serveur"] is string serveur && serveur.Length > 0 ? serveur + "/" : "");
         /// <summary>
         /// Mono : la liaison est une liaison simple dont le nom est un DN, et la racine (RootDSE) a le DN vide.
         /// </summary>

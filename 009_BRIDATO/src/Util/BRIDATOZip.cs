@@ -317,8 +317,12 @@ namespace BRIDATO.Util
                 try
                 {
                     // Turns the comment back into bytes with the alternate encoding and decodes
-                    // them as UTF-8; a missing comment or any failure gives "".
-                    return Encoding.UTF8.GetString(ZipFich.AlternateEncoding.GetBytes(ZipFich.Comment.ToArray()));
+                    // them as UTF-8; a missing comment or any failure gives "". A comment that the
+                    // default encoding could hold (é, à...) was written in it, not in UTF-8: it is
+                    // kept as read.
+                    byte[] octets = ZipFich.AlternateEncoding.GetBytes(ZipFich.Comment.ToArray());
+                    try { return new UTF8Encoding(false, true).GetString(octets); }
+                    catch (DecoderFallbackException) { return ZipFich.Comment; }
                 }
                 catch
                 {

@@ -30,6 +30,12 @@ namespace SoltaZa.Entites.Autres.Dsn
         teddAppelTxPAS = 6,
         
         teddChangeTiersDecl = 7,
+        
+        // Evénements employés par 003 sans équivalent dans la liste : valeurs distinctes, jamais
+        // écrites.
+        ModifEtabConsti = 20,
+        
+        VerrouLiquiMens = 21,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

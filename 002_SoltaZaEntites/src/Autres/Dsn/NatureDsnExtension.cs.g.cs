@@ -49,6 +49,52 @@ namespace SoltaZa.Entites.Autres.Dsn
         DSN = 98,
         
         V01 = 99,
+        
+        // Noms employés par 003 pour les natures de la norme.
+        Normale = NdMensuelle,
+        
+        Principale = NdMensuelle,
+        
+        Ordinaire = NdMensuelle,
+        
+        ArretTravail = NdArretTravail,
+        
+        ContinuationArret = NdArretTravail,
+        
+        Reprise = NdRepriseTravail,
+        
+        FinArret = NdRepriseTravail,
+        
+        Historique = NdHistorique,
+        
+        Amorcage = NdAmorcage,
+        
+        // Natures de fin de contrat (contrôle du préavis).
+        DSN_AT = NdFinContrat,
+        
+        DSN_STC = NdFinContratUnique,
+        
+        // Natures employées par 003 sans équivalent dans la norme (dont celles de la phase 2) :
+        // valeurs distinctes, jamais écrites.
+        Rectificative = 87,
+        
+        Annule = 88,
+        
+        Regularisation = 89,
+        
+        Correctrice = 90,
+        
+        Daj = 91,
+        
+        Test = 92,
+        
+        ChangementContrat = 93,
+        
+        NormaleRectificative = 94,
+        
+        Affiliation = 95,
+        
+        ChangementDAT = 96,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

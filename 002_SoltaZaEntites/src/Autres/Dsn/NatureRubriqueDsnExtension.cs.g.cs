@@ -24,6 +24,9 @@ namespace SoltaZa.Entites.Autres.Dsn
         NrdDate = 2,
         
         NrdEnumeration = 3,
+        
+        // Nom employé par 003.
+        Date = NrdDate,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

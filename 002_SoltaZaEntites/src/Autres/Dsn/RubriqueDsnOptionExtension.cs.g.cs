@@ -23,6 +23,12 @@ namespace SoltaZa.Entites.Autres.Dsn
         Ecriture = 2,
         
         LectureEcriture = 3,
+        
+        // Noms employés par 003 : les propriétés lues pour écrire un fichier (Id) ou pour
+        // retrouver l'entité d'une valeur du fichier (Enumere).
+        Id = Lecture,
+        
+        Enumere = Lecture,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

@@ -35,6 +35,25 @@ namespace SoltaZa.Entites.Autres.Dsn
         Prevision = 98,
         
         PrevisionPeriodique = 99,
+        
+        // Noms employés par 003.
+        Annulation = TdAnnule,
+        
+        AnnulationMens = TdAnnule,
+        
+        Remplace = TdAnnuleEtRemplace,
+        
+        RemplacementMens = TdAnnuleEtRemplace,
+        
+        // Types employés par 003 sans équivalent dans la norme : valeurs distinctes, jamais
+        // écrites.
+        Relance = 90,
+        
+        PrincipaleRegularisation = 91,
+        
+        Individuelle = 92,
+        
+        IndividuelleComplementaire = 93,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

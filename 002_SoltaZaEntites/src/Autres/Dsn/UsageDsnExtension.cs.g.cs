@@ -26,6 +26,35 @@ namespace SoltaZa.Entites.Autres.Dsn
         UdConditionnel = 3,
         
         UdFacultatif = 4,
+        
+        // Noms employés par 003 (génération et contrôle des fichiers). Optionnel vaut
+        // Obligatoire : un montant nul y est écrit ; Reserve et PresentSiNotNull valent
+        // Conditionnel : la rubrique n'est écrite que si elle a une valeur.
+        Obligatoire = UdObligatoire,
+        
+        Optionnel = UdObligatoire,
+        
+        Absent = UdNonPresent,
+        
+        Interdit = UdInterdit,
+        
+        Conditionnel = UdConditionnel,
+        
+        Reserve = UdConditionnel,
+        
+        PresentSiNotNull = UdConditionnel,
+        
+        Facultatif = UdFacultatif,
+        
+        // Sans équivalent dans la norme lue (lettres O, N, I, C, F) : valeurs distinctes, jamais
+        // lues ni écrites dans un fichier.
+        ACompleter = 10,
+        
+        Phase1 = 11,
+        
+        Les2Phases = 12,
+        
+        DependantModifCtrl = 13,
     }
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
