@@ -468,6 +468,18 @@ INSERT INTO DSN_CONTROLE (DC_ID, DC_LIB, DC_USAGE, DC_NATURE, DC_DATATYPE, DC_SE
 (294, 'Numéro du contrat', 'CCCCC', 'A', 'DSN_Texte', 'S21.G00.86.005', 3),
 (295, 'Nombre total de rubriques', 'OOOOO', 'N', 'Nombre_1_18', 'S90.G00.90.001', 3),
 (296, 'Nombre de DSN', 'OOOOO', 'N', 'Nombre_1_18', 'S90.G00.90.002', 3);
+-- Contrôles de la phase 1 (DC_PHASE 1), que lit la conversion d'un fichier de phase 2 en phase 1
+-- (ConvertisseurPhaseDsn) : les rubriques des blocs de la phase 1, reprises des lignes de la phase 3,
+-- d'usage 2 (rubrique des deux phases) pour les natures mensuelle, arrêt et reprise, les seules de
+-- la phase 1 ; le code régime de retraite complémentaire s'y écrivait en S21.G00.71.001 (usage 1 :
+-- rubrique de la phase 1 seule).
+INSERT INTO DSN_CONTROLE (DC_LIB, DC_USAGE, DC_NATURE, DC_DATATYPE, DC_SEGMENT, DC_PHASE)
+SELECT DC_LIB, '222NN', DC_NATURE, DC_DATATYPE, DC_SEGMENT, 1 FROM DSN_CONTROLE
+WHERE DC_PHASE = 3 AND SUBSTRING(DC_SEGMENT, 1, 10) IN ('S10.G00.00', 'S10.G00.01', 'S10.G00.02', 'S20.G00.05',
+  'S21.G00.06', 'S21.G00.11', 'S21.G00.30', 'S21.G00.40', 'S21.G00.41', 'S21.G00.50', 'S21.G00.51', 'S21.G00.52',
+  'S21.G00.60', 'S21.G00.62', 'S21.G00.63', 'S21.G00.65', 'S90.G00.90');
+INSERT INTO DSN_CONTROLE (DC_LIB, DC_USAGE, DC_NATURE, DC_DATATYPE, DC_SEGMENT, DC_PHASE) VALUES
+('Code régime Retraite Complémentaire', '111NN', 'E', 'DSN_Code', 'S21.G00.71.001', 1);
 -- Les clés suivantes de chaque table viennent après les lignes de référence.
 INSERT INTO AZUUID_COMPTEUR (AZU_TABLE, AZU_VALEUR) VALUES
-('LISTE_DSN', 2), ('BLOC_DSN', 57), ('DATA_TYPE', 84), ('DSN_CONTROLE', 296), ('CODE_TYPE_PERS', 0);
+('LISTE_DSN', 2), ('BLOC_DSN', 57), ('DATA_TYPE', 84), ('DSN_CONTROLE', (SELECT MAX(DC_ID) FROM DSN_CONTROLE)), ('CODE_TYPE_PERS', 0);

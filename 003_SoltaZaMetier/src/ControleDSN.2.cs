@@ -217,14 +217,14 @@ namespace SoltaZa.Metier
             txtParam.AppendLine("DSN=" + fichierDsn);
             txtParam.AppendLine("LICENCE=LICENCE_KEY_PLACEHOLDER");
             txtParam.AppendLine("EX_ANO=V497");
-            File.WriteAllText(Path.Combine(fInfoDsn.DirectoryName, strFichierParam), txtParam.ToString().Trim(), Encoding.Default);
+            File.WriteAllText(Path.Combine(fInfoDsn.DirectoryName, strFichierParam), txtParam.ToString().Trim(), Encoding.GetEncoding(1252));
 
 
             var commandArgs = "/###CTLP " + Path.Combine(fInfoDsn.DirectoryName, strFichierParam);
-            var bilanXmlFilename = fInfoDsn.DirectoryName + "\\" + Path.GetFileNameWithoutExtension(fInfoDsn.Name) +
-                                   "_BILAN.XML";
-            var bilanObsoleteXmlFilename = fInfoDsn.DirectoryName + "\\" + Path.GetFileNameWithoutExtension(fInfoDsn.Name) +
-                                           "_BILAN-OBSOLETE.XML";
+            var bilanXmlFilename = Path.Combine(fInfoDsn.DirectoryName, Path.GetFileNameWithoutExtension(fInfoDsn.Name) +
+                                   "_BILAN.XML");
+            var bilanObsoleteXmlFilename = Path.Combine(fInfoDsn.DirectoryName, Path.GetFileNameWithoutExtension(fInfoDsn.Name) +
+                                           "_BILAN-OBSOLETE.XML");
             int iAppelDsnCtl = 0;
             var fi = new FileInfo(exeControle);
             while (iAppelDsnCtl <= maxNbAppelsMaj)

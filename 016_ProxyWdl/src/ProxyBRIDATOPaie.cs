@@ -53,7 +53,7 @@ namespace ProxyWdl
             {
 
                 errDernierMessageErreur = ex.ToString();
-                errmsg = "Erreur lors de la création ou de la mise à jour de la base paie_" + cnx.adresseEnCours.sCode;
+                errmsg = "Erreur lors de la création ou de la mise à jour de la base paie_" + cnx.adresseEnCours?.sCode;
                 return false;
             }
         }

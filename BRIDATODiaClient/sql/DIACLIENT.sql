@@ -1,6 +1,7 @@
 -- Schéma de la base DiaClient, pour les tables que lisent BRIDATOBddDiaClientCnx et les proxies
 -- (ProxyWdl) : dossiers (ADRESSE) avec leur société et leur genre, collaborateurs (COLLAB, dont le
--- code est le login MySQL), paramètres (PARAMETRE, MODELE_PARAM) et alarmes (ALARME).
+-- code est le login MySQL), paramètres (PARAMETRE, MODELE_PARAM), alarmes (ALARME) et tableau
+-- de bord de la production paie (PP_TBORD).
 -- Aucun code ne lit ce schéma : il se charge tel quel, par ex. mariadb base < DIACLIENT.sql.
 -- Les clés viennent d'AUTO_INCREMENT (connexion MySQL de 009).
 
@@ -65,6 +66,15 @@ CREATE TABLE IF NOT EXISTS ALARME (
   ALARME_I_ETAT INT NOT NULL DEFAULT 0,
   ALARME_LIBELLE VARCHAR(255) NOT NULL DEFAULT '',
   KEY COL_CODE (COL_CODE)
+);
+
+-- Tableau de bord de la production paie : une ligne par dossier et origine des données (3 : base
+-- BRIDATO Paie paie_<code dossier>, que BRIDATOMetierPaieExpert crée et inscrit ici).
+CREATE TABLE IF NOT EXISTS PP_TBORD (
+  PPTB_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ADR_ID BIGINT NOT NULL DEFAULT 0,
+  PPTB_I_ORIGINE INT NOT NULL DEFAULT 0,
+  KEY ADR_ID (ADR_ID, PPTB_I_ORIGINE)
 );
 
 INSERT INTO PARAMETRE (PAR_SECTION, PAR_ENTREE, PAR_VAL)

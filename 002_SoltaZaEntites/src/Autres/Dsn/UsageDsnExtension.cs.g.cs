@@ -47,7 +47,8 @@ namespace SoltaZa.Entites.Autres.Dsn
         Facultatif = UdFacultatif,
         
         // Sans équivalent dans la norme lue (lettres O, N, I, C, F) : valeurs distinctes, jamais
-        // lues ni écrites dans un fichier.
+        // écrites dans un fichier. Phase1 (lettre 1 : rubrique de la phase 1 seule) et Les2Phases
+        // (lettre 2 : rubrique des deux premières phases) sont les usages des contrôles de la phase 1.
         ACompleter = 10,
         
         Phase1 = 11,
@@ -111,6 +112,14 @@ namespace SoltaZa.Entites.Autres.Dsn
             else if ((usageString.ToUpper() == "F"))
             {
                 return UsageDsn.UdFacultatif;
+            }
+            else if ((usageString == "1"))
+            {
+                return UsageDsn.Phase1;
+            }
+            else if ((usageString == "2"))
+            {
+                return UsageDsn.Les2Phases;
             }
             throw new ArgumentException("Usage dsn inconnu : \"" 
                             + (usageString + "\"."), "usageString");
