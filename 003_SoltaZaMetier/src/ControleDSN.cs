@@ -72,7 +72,7 @@ namespace SoltaZa.Metier
                             int decalage = 0;
 
                             //  Si le dernier bordereau de cotisation déjà soumis correspond à un trimestre, pas besoin de le décaler de 1 pour vérifier s'il est bien en fin de trimestre
-                            if (metierDsn.MetierAccesDonnees.ContexteDossier.TableBordereauCotisation.enregistrements.Where(t => t.dDateDebRatt.Substring(0, 6) != moisPrincipalDeclare.ToString("yyyyMM")).Any())
+                            if (metierDsn.MetierAccesDonnees.ContexteDossier.TableBordereauCotisation.enregistrements.Where(t => !t.dDateDebRatt.StartsWith(moisPrincipalDeclare.ToString("yyyyMM"))).Any())
                                 decalage = 1;
 
                             // Only quarter-end months (3, 6, 9, 12) go on to the check. For

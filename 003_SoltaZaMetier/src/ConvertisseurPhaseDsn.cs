@@ -151,23 +151,24 @@ namespace SoltaZa.Metier
                             {
                                 if (coupleI.Value != "200" && coupleI.Value != "300")
                                 {
-                                    i = fic.IndiceDeLaDerniereRecherche;
+                                    int indice40018 = fic.IndiceDeLaDerniereRecherche;
                                     String strabs = "";
 
                                     // The employee's name parts (30.002 and 30.004) are read only
-                                    // to build the information message. Either part may be
-                                    // missing.
+                                    // to build the information message, searched from the
+                                    // employee's start. Either part may be missing.
                                     coupleI = fic.ChercherSegment(i, "S21.G00.30.002", "S21.G00.30.002");
                                     if (fic.IndiceDeLaDerniereRecherche > 0) { strabs = coupleI.Value; }
                                     coupleI = fic.ChercherSegment(i, "S21.G00.30.004", "S21.G00.30.004");
                                     if (fic.IndiceDeLaDerniereRecherche > 0) { strabs = strabs + " " + coupleI.Value; }
                                     EcrireErreur(metierAccesDonnees, dsn.Id, "le salarié " + strabs + " sera supprimer");//'V0.87
+                                    i = indice40018;
 
                                     deb = "S21.G00.30.001";
-                                    fin = "S90.G00.90.001";
+                                    fin = "S90.G00.90.000";
                                     // Jumps to the next employee (30.001) or to the total segment
-                                    // (S90). The index is set to one before that point so the
-                                    // loop's i++ lands on it.
+                                    // (S90.G00.90.001, the first past the end 90000). The index is
+                                    // set to one before that point so the loop's i++ lands on it.
                                     coupleI = fic.ChercherSegment(i, deb, fin);
                                     i = fic.IndiceDeLaDerniereRecherche - 1;
                                     listeCorr = true;

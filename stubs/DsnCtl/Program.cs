@@ -3,8 +3,9 @@
 // (key ...\Uninstall\DSN-CTL-<version>_is1, value InstallLocation: scripts/dsnctl.sh writes it),
 // runs it as "DSN-CTL-<version>.exe /###CTLP <parameter file>" and reads its exit code and the
 // report <file>_BILAN.XML. This one checks only the form of each line of the file
-// (Sxx.Gxx.xx.xxx,'value'): each line that does not have it gives one anomaly, placed under its
-// declaration and, inside an individual, with the individual's and the contract's identifiers.
+// (Sxx.Gxx.xx.xxx,'value', the value not empty): each line that does not have it gives one
+// anomaly (M001 malformed line, M002 empty value), placed under its declaration and, inside an
+// individual, with the individual's and the contract's identifiers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,8 +18,8 @@ namespace DsnCtl
 {
     internal static class Program
     {
-        /// <summary>Une ligne de DSN : rubrique, virgule, valeur non vide entre apostrophes.</summary>
-        private static readonly Regex formeLigne = new Regex(@"^(S\d{2}\.G\d{2}\.\d{2}\.\d{3}),'(.+)'$");
+        /// <summary>Une ligne de DSN : rubrique, virgule, valeur entre apostrophes.</summary>
+        private static readonly Regex formeLigne = new Regex(@"^S\d{2}\.G\d{2}\.\d{2}\.\d{3},'.*'$");
 
         private static readonly Encoding ansi = Encoding.GetEncoding(1252);
 
@@ -75,7 +76,7 @@ namespace DsnCtl
                 }
                 else
                 {
-                    nbAnomalies = lignes.Count(l => !formeLigne.IsMatch(l));
+                    nbAnomalies = lignes.Count(l => Anomalie(l, out _, out _));
                 }
                 return nbAnomalies == 0 ? 0 : 1;
             }
@@ -182,12 +183,25 @@ namespace DsnCtl
             return new KeyValuePair<string, string>(ligne.Substring(0, virgule), valeur);
         }
 
-        /// <summary>Écrit l'anomalie de la ligne i si elle est mal formée.</summary>
+        /// <summary>Vrai si la ligne est mal formée (M001) ou sans valeur (M002).</summary>
+        private static bool Anomalie(string ligne, out string code, out string texte)
+        {
+            if (!formeLigne.IsMatch(ligne))
+            {
+                code = "M001";
+                texte = "La ligne n'a pas la forme Sxx.Gxx.xx.xxx,'valeur'.";
+                return true;
+            }
+            code = "M002";
+            texte = "La rubrique est écrite sans valeur.";
+            return ligne.EndsWith(",''");
+        }
+
+        /// <summary>Écrit l'anomalie de la ligne i si elle est mal formée ou sans valeur.</summary>
         private static void EcrireAnomalie(XmlWriter xml, string[] lignes, KeyValuePair<string, string>[] rubriques, int i,
             ref int nb, int maxAno, string[] exclues)
         {
-            const string code = "M001";
-            if (formeLigne.IsMatch(lignes[i]) || exclues.Contains(code) || nb >= maxAno)
+            if (!Anomalie(lignes[i], out string code, out string texte) || exclues.Contains(code) || nb >= maxAno)
             {
                 return;
             }
@@ -200,7 +214,7 @@ namespace DsnCtl
             xml.WriteEndElement();
             xml.WriteStartElement("ERREUR");
             xml.WriteAttributeString("NUMLIGNE", (i + 1).ToString());
-            xml.WriteAttributeString("DESC", code + " / Format / La ligne n'a pas la forme Sxx.Gxx.xx.xxx,'valeur' (valeur non vide entre apostrophes).");
+            xml.WriteAttributeString("DESC", code + " / Format / " + texte);
             xml.WriteEndElement();
             EcrireSalarie(xml, rubriques, i);
             xml.WriteEndElement();
