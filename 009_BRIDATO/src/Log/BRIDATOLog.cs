@@ -18,6 +18,24 @@ namespace BRIDATO.Log
 
         private static readonly object verrou = new object();
 
+        /// <summary>The columns that stay the same for the whole process, read once.</summary>
+        private static readonly string enTeteProcessus = ProcessusCourant();
+
+        private static readonly string fichierLog = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "LOGS.TXT");
+
+        private static string ProcessusCourant()
+        {
+            try
+            {
+                Process process = Process.GetCurrentProcess();
+                return string.Join("\t", Environment.MachineName, Environment.UserName, process.ProcessName, process.Id);
+            }
+            catch
+            {
+                return string.Join("\t", "", "", "", "");
+            }
+        }
+
         public static void Log(string message)
         {
             Log(BRIDATOEnumLogMetier.General, BRIDATOEnumLogClasse.General, message);
@@ -42,14 +60,12 @@ namespace BRIDATO.Log
             {
                 // Columns: date, time, machine, user, process, process id, thread, metier, classe
                 // (the 9th column), message.
-                Process process = Process.GetCurrentProcess();
                 DateTime maintenant = DateTime.Now;
                 string ligne = string.Join("\t", maintenant.ToString("yyyyMMdd"), maintenant.ToString("HH:mm:ss.fff"),
-                    Environment.MachineName, Environment.UserName, process.ProcessName, process.Id,
-                    System.Threading.Thread.CurrentThread.ManagedThreadId, (int)metier, (int)classe,
+                    enTeteProcessus, System.Threading.Thread.CurrentThread.ManagedThreadId, (int)metier, (int)classe,
                     (message ?? "").Replace("\r", " ").Replace("\n", " "));
                 lock (verrou)
-                    File.AppendAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "LOGS.TXT"), ligne + Environment.NewLine);
+                    File.AppendAllText(fichierLog, ligne + Environment.NewLine);
             }
             catch
             {
