@@ -85,6 +85,52 @@ CREATE TABLE IF NOT EXISTS WEBUSER_ISUITE (
   UNIQUE KEY WUI_EMAIL (WUI_EMAIL)
 );
 
+-- ProxyPlanning, ProxyMail, ProxyCompta (issue 16).
+-- Planning des dossiers : un rendez-vous par ligne, en heure locale, exporté en iCalendar.
+CREATE TABLE IF NOT EXISTS PLANNING (
+  PLA_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ADR_ID BIGINT NOT NULL DEFAULT 0,
+  PLA_DEBUT DATETIME NOT NULL,
+  PLA_FIN DATETIME NOT NULL,
+  PLA_OBJET VARCHAR(100) NOT NULL DEFAULT '',
+  PLA_DESCRIPTION TEXT NOT NULL,
+  PLA_LIEU VARCHAR(100) NOT NULL DEFAULT '',
+  KEY ADR_ID (ADR_ID)
+);
+
+-- Modèles d'email web par type (BRIDATOEnumModeleEmail) : le modèle par défaut (MEM_B_DEFAUT = 1,
+-- livré ici) et sa version modifiée ; [RUBRIQUE] se remplace par la rubrique du destinataire.
+-- Le serveur SMTP de l'envoi est paramétré en PARAMETRE, section SMTP : SERVEUR, PORT, EXPEDITEUR.
+CREATE TABLE IF NOT EXISTS MODELE_EMAIL (
+  MEM_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  MEM_I_TYPE INT NOT NULL DEFAULT 0,
+  MEM_LIBELLE VARCHAR(100) NOT NULL DEFAULT '',
+  MEM_SUJET VARCHAR(255) NOT NULL DEFAULT '',
+  MEM_CORPS TEXT NOT NULL,
+  MEM_B_DEFAUT TINYINT(1) NOT NULL DEFAULT 0,
+  KEY MEM_I_TYPE (MEM_I_TYPE)
+);
+
+INSERT INTO MODELE_EMAIL (MEM_I_TYPE, MEM_LIBELLE, MEM_SUJET, MEM_CORPS, MEM_B_DEFAUT)
+  SELECT * FROM (
+    SELECT 1 AS t, 'Ouverture de l''espace client' AS l, 'Votre espace client [ADR_CODE] est ouvert' AS s,
+      '<p>Bonjour,</p><p>L''espace client de [ADR_NOM] est ouvert sur le portail iSuite. Vos documents y sont déposés.</p>' AS c, 1 AS d
+    UNION ALL SELECT 2, 'Identifiant web', 'Votre identifiant iSuite',
+      '<p>Bonjour,</p><p>Votre identifiant de connexion au portail iSuite est [WUI_EMAIL].</p>', 1
+    UNION ALL SELECT 3, 'Dépôt de document', 'Document déposé sur le portail iSuite',
+      '<p>Bonjour [COL_CODE],</p><p>Un client a déposé un document sur le portail iSuite : il est à traiter.</p>', 1
+  ) AS defaut
+  WHERE NOT EXISTS (SELECT 1 FROM MODELE_EMAIL WHERE MEM_B_DEFAUT = 1);
+
+-- Pôles de production : chacun lié à un environnement de la production comptable (programme
+-- extérieur) par son code ; la production est dans le répertoire du paramètre COMPTA /
+-- REPERTOIRE_PRODUCTION, un fichier <code>.xml par environnement.
+CREATE TABLE IF NOT EXISTS POLE (
+  POL_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  POL_LIBELLE VARCHAR(60) NOT NULL DEFAULT '',
+  POL_CODEPRODCOMPTA VARCHAR(30) NOT NULL DEFAULT ''
+);
+
 INSERT INTO PARAMETRE (PAR_SECTION, PAR_ENTREE, PAR_VAL)
   SELECT 'VERSION', 'VERSION_BASE', '1' FROM DUAL
   WHERE NOT EXISTS (SELECT 1 FROM PARAMETRE WHERE PAR_SECTION = 'VERSION' AND PAR_ENTREE = 'VERSION_BASE');
