@@ -29,7 +29,8 @@ namespace BRIDATO.DiaClient.Metier
         public BRIDATOEnrAdresse getDossier(string code, bool bavecsecurite)
         {
             BRIDATOEnrAdresse dossier;
-            tableAdresse.SQLSelectEnregistrements(new BRIDATOEnrAdresse[] { new BRIDATOEnrAdresse { sCode = code ?? "" } });
+            if (string.IsNullOrEmpty(code)) return null;
+            tableAdresse.SQLSelectEnregistrements(new BRIDATOEnrAdresse[] { new BRIDATOEnrAdresse { sCode = code } });
             if (!tableAdresse.premierEnregistrementExist(out dossier)) return null;
             return bavecsecurite ? getDossier(dossier.idId, true) : dossier;
         }
