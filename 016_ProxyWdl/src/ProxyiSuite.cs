@@ -213,8 +213,8 @@ namespace ProxyWdl
                     }
                     else
                     {
-                        BRIDATOMetierDossier metier = new BRIDATOMetierDossier(cnx);
-                        dossier = metier.getDossier(code, false);
+                        BRIDATOMetierDossier metierDossier = new BRIDATOMetierDossier(cnx);
+                        dossier = metierDossier.getDossier(code, false);
                         if (dossier == null)
                         {
                             errmsg = "Aucun dossier ne correspond à au code " + code;

@@ -21,6 +21,12 @@ namespace BRIDATO.DiaClient.Gestion
 
         public override string ToString() { return private_sCode; }
 
+        public string sCode
+        {
+            get { return private_sCode; }
+            set { if (value != private_sCode) { private_sCode = value ?? ""; AjouteHistoriqueModification("private_sCode"); } }
+        }
+
         public int iAvac
         {
             get { return private_iAvac; }

@@ -43,5 +43,17 @@ namespace BRIDATO.DiaClient.Gestion
             get { return private_sPasswordCrypte; }
             set { if (value != private_sPasswordCrypte) { private_sPasswordCrypte = value ?? ""; AjouteHistoriqueModification("private_sPasswordCrypte"); } }
         }
+
+        /// <summary>
+        /// Rôles de l'utilisateur sur le dossier avec lequel il est lu (hors base : le masque de
+        /// WEBUSER_ADRESSE, de BRIDATOEnrWebuser_adresse.EnumWuserType), 0 sinon.
+        /// </summary>
+        public int Roles { get; set; }
+
+        /// <summary>Vrai si Roles contient ce rôle.</summary>
+        public bool HasRole(BRIDATOEnrWebuser_adresse.EnumWuserType role)
+        {
+            return (Roles & (int)role) != 0;
+        }
     }
 }
