@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BRIDATO.SQL;
 
 namespace BRIDATO.DiaClient.Gestion
@@ -13,12 +14,15 @@ namespace BRIDATO.DiaClient.Gestion
         protected override Type getTypeEnregistrement() { return typeof(BRIDATOEnrArboged); }
 
         /// <summary>
-        /// Les rubriques qui répondent à la condition SQL (les noms de colonnes préfixés par
-        /// « ARBOGED. »), triées par libellé.
+        /// Les rubriques qui répondent à l'un des exemples (toutes sans exemple) et à la condition
+        /// SQL (colonnes préfixées par « ARBOGED. », vide : aucune), triées par libellé.
         /// </summary>
-        public BRIDATOEnrArboged[] recupArboged(string condition)
+        public BRIDATOEnrArboged[] recupArboged(BRIDATOEnrArboged[] exemples, string condition)
         {
-            SQLSelectEnregistrements(shema.replaceTable(condition), shema.sNomAlias + ".ARB_LIBELLE");
+            string sCondition = string.Join(" OR ", exemples.Select(e => "(" + cnx.construitConditionFiltre(shema, e) + ")"));
+            if (!string.IsNullOrEmpty(condition))
+                sCondition = outilSQL.ajouteCondition(sCondition == "" ? "" : "(" + sCondition + ")", "(" + shema.replaceTable(condition) + ")", "AND");
+            SQLSelectEnregistrements(sCondition, shema.sNomAlias + ".ARB_LIBELLE");
             return enregistrements;
         }
     }
