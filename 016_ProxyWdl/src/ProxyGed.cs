@@ -94,14 +94,14 @@ namespace ProxyWdl
             MyStream.Position = 0;
 
             var streamReader = new StreamReader(MyStream);
-            var text = streamReader.ReadToEnd();
+            var text = Convert.ToBase64String(MyStream.ToArray());
 
             return text.ToString();
         }
         public static BRIDATOGedFiltre DeSerialize(string myStr)
         {
 
-            Byte[] myByte = Encoding.Default.GetBytes(myStr);
+            Byte[] myByte = Convert.FromBase64String(myStr);
 
             MemoryStream MyStream = new MemoryStream(myByte);
             BinaryFormatter Formatter = new BinaryFormatter();

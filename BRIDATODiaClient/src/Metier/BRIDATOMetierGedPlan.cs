@@ -26,7 +26,7 @@ namespace BRIDATO.DiaClient.Metier
         /// </summary>
         public BRIDATOGedRacine recuperePlanDeClassementDossier(long adrid, BRIDATOGedParamPlanDeClassement param)
         {
-            return planDossier(adrid, param, param.bAvecCriteres);
+            return planDossier(adrid, param, param.bAvecCriteres, param.bAvecDocuments);
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace BRIDATO.DiaClient.Metier
         /// </summary>
         public BRIDATOGedPlanDeClassementCritere recuperePlanDeClassementDossierCriteres(long adrid, BRIDATOGedParamPlanDeClassementCritere param)
         {
-            return brancheCritere(planDossier(adrid, param.paramGed, true), null, param.paramGed.bAvecDocuments);
+            return brancheCritere(planDossier(adrid, param.paramGed, true, true), null, param.paramGed.bAvecDocuments);
         }
 
         /// <summary>La rubrique arbogedid, sans ses filles, ou null si elle n'existe pas.</summary>
@@ -194,7 +194,7 @@ namespace BRIDATO.DiaClient.Metier
             return filtreDocuments(table.enregistrements.OrderBy(d => d.idId).ToArray(), filtre, bAvecCriteres);
         }
 
-        private BRIDATOGedRacine planDossier(long adrid, BRIDATOGedParamPlanDeClassement param, bool bAvecCriteres)
+        private BRIDATOGedRacine planDossier(long adrid, BRIDATOGedParamPlanDeClassement param, bool bAvecCriteres, bool bAvecDocuments)
         {
             BRIDATOEnrAdresse dossier = dossierGed(adrid);
             BRIDATOGedRacine racine = new BRIDATOGedRacine();
@@ -210,13 +210,13 @@ namespace BRIDATO.DiaClient.Metier
             {
                 BRIDATOEnrDoc_arbo_adr[] siens = documents.Where(d => rubrique.isArboGedIdInclue(d.idArboged)).ToArray();
                 rubrique.iNbDoc = siens.Length;
-                if (param.bAvecDocuments) rubrique.documents = siens;
+                if (bAvecDocuments) rubrique.documents = siens;
             }
 
             HashSet<long> idsPlan = new HashSet<long>(plan.Select(r => r.idId));
             BRIDATOEnrDoc_arbo_adr[] perdus = documents.Where(d => d.idArboged != 0 && !idsPlan.Contains(d.idArboged)).ToArray();
             racine.iNbDocumentsPerdus = perdus.Length;
-            if (param.bAvecDocuments) racine.documentsPerdus = perdus;
+            if (bAvecDocuments) racine.documentsPerdus = perdus;
             racine.filsInvisible = perdus.Select(d => d.idArboged).Distinct().Select(id => recuperePlanDeClassement(id)).Where(r => r != null).ToArray();
 
             racine.dossiersEmails = lit("SELECT EML_I_BOITE, COUNT(*) FROM EMAIL_ADR WHERE ADR_ID = @p0 GROUP BY EML_I_BOITE ORDER BY EML_I_BOITE", adrid)
