@@ -292,5 +292,25 @@ namespace Tests.Ged
             Exception refus = Assert.ThrowsAny<Exception>(() => new ProxyGed(DiaClient.Collab, "faux", MariaDb.Serveur, nom));
             Assert.Equal("Connexion impossible, authentification invalide.", refus.Message);
         }
+
+        [Fact]
+        public void LesRacinesAPartLaRubriqueRenommeeEtLaVueDEcritureSuiventLaBase()
+        {
+            ProxyGed gd = Proxy(out string nom, out BRIDATOMetierGed ged, out long[] docs);
+            BRIDATOGedRacine racine = gd.getListeDossier();
+            MariaDb.Executer("INSERT INTO PANIERE_DOC (ADR_ID) VALUES (7), (8); UPDATE ARBOGED SET ARB_LIBELLE = 'Impôts' WHERE ARB_ID = 1", nom);
+            gd.refreshNbDocIdepot();
+            gd.SupprimeEmail(BRIDATOGedRacineEmail.BRIDATOGedRacineEmailBoite.Recus);
+            gd.RenommeArboged(racine.fils.Single(r => r.idId == 1), "");
+            Assert.Contains("Boulangerie Martin/iDepot (2)", Chemins(gd));
+            Assert.Contains("Boulangerie Martin/Emails reçus (1)", Chemins(gd));
+            Assert.Contains("Boulangerie Martin/Impôts (1)/TVA (1)", Chemins(gd));
+            MariaDb.Executer("DELETE FROM PANIERE_DOC", nom);
+            gd.refreshNbDocIdepot();
+            Assert.DoesNotContain(Chemins(gd), c => c.Contains("iDepot"));
+
+            gd.getListeVueEcriture(new[] { docs[0], docs[2], 999 });
+            Assert.Equal(new[] { "Documents", "Documents/declaration", "Documents/bulletin" }, Chemins(gd));
+        }
     }
 }
