@@ -12,6 +12,10 @@ API of the signing platform): the calls the client makes, on 127.0.0.1.
   whose /Sceau is the HMAC-SHA256 of the uploaded bytes keyed with the editor's secret, with the
   transaction, the office and the signature field; the status is "inprogress" until then, then
   "finished" ("error" if the file is no PDF).
+- Signing (BRIDATOMetierJSE): PUT .../transaction/{id}/recipients takes the signers (JSON list of
+  firstName, lastName, email, phone); send then answers each signer's link (the one the platform
+  mails), GET /signature/{id}/{key} signs there (?refus=1 refuses: "refused"); once all have signed,
+  the file is sealed as above, the seal naming the signers, and the status is "finished".
 
     service.py --port 8741 --editeur SHORTCUT:SECRET [--editeur ...]
 """
@@ -49,10 +53,12 @@ def scelle(t, tid):
     n = int(taille[-1])
     sceau = hmac.new(editeurs[t["shortcut"]].encode("ascii"), pdf, hashlib.sha256).hexdigest()
     champ = json.dumps(t["champs"]).replace("\\", "").replace("(", "").replace(")", "")
+    noms = ", ".join(f"{x['firstName']} {x['lastName']} <{x['email']}> {x['signe']}" for x in t.get("signataires") or [])
+    signataires = f"/Signataires ({noms.replace('(', '').replace(')', '')})" if noms else ""
     corps = pdf if pdf.endswith(b"\n") else pdf + b"\n"
     objet = len(corps)
     corps += (f"{n} 0 obj\n<</Sceau <{sceau}>/ScelleLe (D:{time.strftime('%Y%m%d%H%M%S')})"
-              f"/Transaction ({tid})/Organisation ({t['office']})/Champ ({champ})>>\nendobj\n").encode("latin-1")
+              f"/Transaction ({tid})/Organisation ({t['office']})/Champ ({champ}){signataires}>>\nendobj\n").encode("latin-1")
     xref = len(corps)
     corps += (f"xref\n{n} 1\n{objet:010d} 00000 n \ntrailer\n<</Size {n + 1}/Root {racine[-1].decode()}"
               f"/Info {n} 0 R/Prev {precedent}>>\nstartxref\n{xref}\n%%EOF\n").encode("latin-1")
@@ -93,6 +99,19 @@ class Service(BaseHTTPRequestHandler):
         p = [x for x in url.path.split("/") if x]
         corps = self.corps()
         with verrou:
+            if methode == "GET" and len(p) == 3 and p[0] == "signature" and p[1] in transactions:
+                t = transactions[p[1]]
+                s = next((x for x in t.get("signataires") or [] if x["cle"] == p[2] and not x["signe"]), None)
+                if s is None or t["etat"] != "inprogress":
+                    return self.repondre(404, {"error": "nothing to sign"})
+                if requete.get("refus"):
+                    t["etat"] = "refused"
+                else:
+                    s["signe"] = time.strftime("%Y-%m-%dT%H:%M:%S")
+                    if all(x["signe"] for x in t["signataires"]):
+                        t["scelle"] = scelle(t, p[1])
+                        t["etat"] = "finished" if t["scelle"] else "error"
+                return self.repondre(200, f"<html><body>{t['etat']}</body></html>".encode(), "text/html; charset=utf-8")
             if methode == "GET" and len(p) == 2 and p[0] == "connexion" and p[1] in demandes:
                 d = demandes[p[1]]
                 if not d["connecte"]:
@@ -140,6 +159,12 @@ class Service(BaseHTTPRequestHandler):
                 t.update(fichier=contenu[:-2] if contenu.endswith(b"\r\n") else contenu, nom=nom.group(1).decode() if nom else "",
                          champs=json.loads(requete.get("SignFields", "{}")))
                 return self.repondre(200, {"id": p[3]})
+            if etape == "recipients" and methode == "PUT":
+                liste = json.loads(corps or b"[]")
+                if not isinstance(liste, list) or not liste or not all(isinstance(x, dict) and x.get("email") for x in liste):
+                    return self.repondre(400, {"error": "recipients"})
+                t["signataires"] = [dict(x, cle=secrets.token_hex(8), signe=None) for x in liste]
+                return self.repondre(200, {"id": p[3], "recipients": len(liste)})
             if etape == "draft" and methode == "POST":
                 if t["fichier"] is None:
                     return self.repondre(409, {"error": "no file"})
@@ -148,11 +173,14 @@ class Service(BaseHTTPRequestHandler):
             if etape == "send" and methode == "POST":
                 if self.headers.get("JSE-EDITOR-TOKEN-USER") != d["user"]:
                     return self.repondre(401, {"error": "user token"})
-                if t["etat"] != "draft" or not t["organisation"]:
+                if t["etat"] != "draft" or not (t["organisation"] or t.get("signataires")):
                     return self.repondre(409, {"error": "not ready"})
                 t["etat"] = "inprogress"
-                threading.Thread(target=termine, args=(p[3],), daemon=True).start()
-                return self.repondre(200, {"id": p[3]})
+                if t["organisation"]:
+                    threading.Thread(target=termine, args=(p[3],), daemon=True).start()
+                    return self.repondre(200, {"id": p[3]})
+                lien = f"http://127.0.0.1:{self.server.server_port}/signature/{p[3]}/"
+                return self.repondre(200, {"id": p[3], "recipients": [{"email": x["email"], "url": lien + x["cle"]} for x in t["signataires"]]})
             if etape == "status" and methode == "GET":
                 return self.repondre(200, {"state": t["etat"]})
             if etape == "file/1" and methode == "GET" and t["scelle"]:
