@@ -85,6 +85,85 @@ CREATE TABLE IF NOT EXISTS WEBUSER_ISUITE (
   UNIQUE KEY WUI_EMAIL (WUI_EMAIL)
 );
 
+-- ProxyGed : la GED des dossiers (plans de classement, documents et leurs critères, emails, vues iGed).
+-- Rubriques des plans de classement : le plan d'un genre de dossier (ADR_ID à 0) ou propre à un
+-- dossier (ADR_ID), chaque rubrique sous sa parente (ARB_ID_PARENT, 0 : à la racine).
+CREATE TABLE IF NOT EXISTS ARBOGED (
+  ARB_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ARB_ID_PARENT BIGINT NOT NULL DEFAULT 0,
+  ARB_LIBELLE VARCHAR(100) NOT NULL DEFAULT '',
+  GEN_CODE VARCHAR(18) NOT NULL DEFAULT '',
+  ADR_ID BIGINT NOT NULL DEFAULT 0,
+  KEY GEN_CODE (GEN_CODE),
+  KEY ADR_ID (ADR_ID)
+);
+
+-- Documents : le fichier est rangé zippé et crypté sous <DOC_ID>.ged dans le répertoire des
+-- documents (paramètre GED / REPERTOIRE, sinon GED/<base> sous le dossier personnel).
+CREATE TABLE IF NOT EXISTS DOCUMENT (
+  DOC_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  DOC_NOM VARCHAR(255) NOT NULL DEFAULT '',
+  DOC_TYPE VARCHAR(10) NOT NULL DEFAULT ''
+);
+
+-- Classement d'un document dans une rubrique (ARB_ID, 0 : à la racine) du plan d'un dossier ;
+-- DAA_ID_VERSIONNING : le classement de la version suivante (0 : dernière version). Les
+-- classements archivés sont dans DOC_ARBO_ADR_ARCHIVE.
+CREATE TABLE IF NOT EXISTS DOC_ARBO_ADR (
+  DAA_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  DOC_ID BIGINT NOT NULL DEFAULT 0,
+  ARB_ID BIGINT NOT NULL DEFAULT 0,
+  ADR_ID BIGINT NOT NULL DEFAULT 0,
+  DAA_ID_VERSIONNING BIGINT NOT NULL DEFAULT 0,
+  KEY ADR_ID (ADR_ID, ARB_ID),
+  KEY DOC_ID (DOC_ID)
+);
+CREATE TABLE IF NOT EXISTS DOC_ARBO_ADR_ARCHIVE LIKE DOC_ARBO_ADR;
+
+-- Critères de classement des documents, et leur valeur pour chaque document.
+CREATE TABLE IF NOT EXISTS CRITGED (
+  CRI_CODE VARCHAR(18) NOT NULL PRIMARY KEY,
+  CRI_LIBELLE VARCHAR(60) NOT NULL DEFAULT ''
+);
+CREATE TABLE IF NOT EXISTS DOC_CRIT (
+  DCR_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  DOC_ID BIGINT NOT NULL DEFAULT 0,
+  CRI_CODE VARCHAR(18) NOT NULL DEFAULT '',
+  DCR_VALEUR VARCHAR(100) NOT NULL DEFAULT '',
+  KEY DOC_ID (DOC_ID)
+);
+
+-- Emails classés dans la GED d'un dossier, par boîte (0 : reçus, 1 : envoyés).
+CREATE TABLE IF NOT EXISTS EMAIL_ADR (
+  EML_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ADR_ID BIGINT NOT NULL DEFAULT 0,
+  EML_I_BOITE INT NOT NULL DEFAULT 0,
+  EML_SUJET VARCHAR(255) NOT NULL DEFAULT '',
+  KEY ADR_ID (ADR_ID)
+);
+
+-- Vues iGed (Gestion de GED) : les genres de dossiers qui les voient, leurs plans (ARBOIGED, sous
+-- leur parent AIG_ID_PARENT) et les rubriques des plans de classement que chaque plan regroupe.
+CREATE TABLE IF NOT EXISTS VUE_IGED (
+  VIG_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  VIG_NOM VARCHAR(100) NOT NULL DEFAULT ''
+);
+CREATE TABLE IF NOT EXISTS VUE_IGED_GENRE (
+  VIG_ID BIGINT NOT NULL,
+  GEN_CODE VARCHAR(18) NOT NULL,
+  PRIMARY KEY (VIG_ID, GEN_CODE)
+);
+CREATE TABLE IF NOT EXISTS ARBOIGED (
+  AIG_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  VIG_ID BIGINT NOT NULL DEFAULT 0,
+  AIG_ID_PARENT BIGINT NOT NULL DEFAULT 0,
+  AIG_LIBELLE VARCHAR(100) NOT NULL DEFAULT '',
+  KEY VIG_ID (VIG_ID)
+);
+CREATE TABLE IF NOT EXISTS ARBOIGED_ARBOGED (
+  AIG_ID BIGINT NOT NULL,
+  ARB_ID BIGINT NOT NULL,
+  PRIMARY KEY (AIG_ID, ARB_ID)
 -- ProxyCecurity et ProxySignJSE : le compte Cecurity du cabinet (mot de passe crypté), les
 -- documents de la GED archivés chez Cecurity (identifiant et empreinte SHA-256 de l'archive) et
 -- les documents envoyés au service de signature (état de la transaction : draft ou inprogress en
