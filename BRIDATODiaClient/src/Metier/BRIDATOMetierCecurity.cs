@@ -159,6 +159,17 @@ namespace BRIDATO.DiaClient.Metier
             return fichier;
         }
 
+        /// <summary>
+        /// Télécharge la dernière archive du document de la GED (voir l'autre forme).
+        /// </summary>
+        public FileInfo RecupereUneArchive(BRIDATOEnrDoc_arbo_adr document, TypeTelechargeDocument type)
+        {
+            BRIDATOEnrDoc_cecurity archive;
+            tableDoc.SQLSelectEnregistrements(new[] { new BRIDATOEnrDoc_cecurity { idDaa = document.idId } }, "DCE_ID DESC");
+            if (!tableDoc.premierEnregistrementExist(out archive)) throw new Exception(Erreur("Le document " + document.idId + " n'a pas été archivé chez Cecurity"));
+            return RecupereUneArchive(archive.sIdCecurity, type);
+        }
+
         /// <summary>Le cabinet du dossier en cours, relu dans la base.</summary>
         private BRIDATOEnrSociete CabinetEnCours()
         {

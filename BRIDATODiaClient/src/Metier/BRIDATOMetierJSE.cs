@@ -58,6 +58,9 @@ namespace BRIDATO.DiaClient.Metier
         {
             try
             {
+                // Une nouvelle demande remplace la dernière : 007 relirait sinon les jetons gardés
+                // de l'ancienne (JSE.json) au lieu de ceux de celle-ci.
+                File.Delete(Path.Combine(Path.GetTempPath(), "JSE.json"));
                 return api.authApiJse() ?? throw new Exception("aucune réponse");
             }
             catch (Exception ex)
@@ -159,7 +162,7 @@ namespace BRIDATO.DiaClient.Metier
                 {
                     FileInfo signe = new FileInfo(Path.Combine(BRIDATOFile.getRepertoireTemporaire().FullName, BRIDATOFile.valideNomFichier(ligne.sNom) + ".pdf"));
                     File.WriteAllBytes(signe.FullName, Appel(jetons, "GET", transaction + "/file/1"));
-                    ligne.idDaaSigne = RangeDocumentSigne(ligne.idDaa, signe);
+                    ligne.idDaaSigne = new BRIDATOMetierGed(cnx).ajouteVersion(ligne.idDaa, signe);
                 }
                 else if (etat != "draft" && etat != "inprogress")
                 {
@@ -255,12 +258,6 @@ namespace BRIDATO.DiaClient.Metier
         {
             BRIDATOLog.Log(BRIDATOEnumLogMetier.METIER_JSE, BRIDATOEnumLogClasse.Erreur, message);
             return message;
-        }
-
-        /// <summary>Range le fichier signé dans la GED, nouvelle version du document daaId ; rend son identifiant.</summary>
-        private long RangeDocumentSigne(long daaId, FileInfo signe)
-        {
-            throw new NotImplementedException("GED");
         }
     }
 }
