@@ -164,6 +164,38 @@ CREATE TABLE IF NOT EXISTS ARBOIGED_ARBOGED (
   AIG_ID BIGINT NOT NULL,
   ARB_ID BIGINT NOT NULL,
   PRIMARY KEY (AIG_ID, ARB_ID)
+);
+
+-- ProxyiDepot : le panier iDepot des dossiers. Les fichiers sont dans les blobs, compressés et
+-- cryptés (BRIDATOCryptographie.BRIDATOCompressCrypteDocument, comme ProxyiDepot.cryptBlob).
+-- Types de documents du panier ; TID_I_PROFIL : profil d'optimisation PDF (0 basse, 1 moyenne,
+-- 2 haute qualité).
+CREATE TABLE IF NOT EXISTS TYPE_IDEPOT (
+  TID_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TID_LIBELLE VARCHAR(60) NOT NULL DEFAULT '',
+  TID_B_FACTURESAISIECLIENT TINYINT(1) NOT NULL DEFAULT 0,
+  TID_I_PROFIL INT NOT NULL DEFAULT 1
+);
+
+-- Documents du panier d'un dossier ; PDOC_I_ERREUR : erreurs OCR (masque de bits).
+CREATE TABLE IF NOT EXISTS PANIERE_DOC (
+  PDOC_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ADR_ID BIGINT NOT NULL DEFAULT 0,
+  TID_ID BIGINT NOT NULL DEFAULT 0,
+  PDOC_NOMFICHIER VARCHAR(255) NOT NULL DEFAULT '',
+  PDOC_I_ERREUR INT NOT NULL DEFAULT 0,
+  PBK_ID BIGINT NOT NULL DEFAULT 0,
+  PDOC_FICHIER LONGBLOB NULL,
+  KEY ADR_ID (ADR_ID)
+);
+
+-- Sauvegardes (archives) des fichiers d'origine des documents du panier.
+CREATE TABLE IF NOT EXISTS PANIERE_BACKUP (
+  PBK_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  PBK_NOMFICHIER VARCHAR(255) NOT NULL DEFAULT '',
+  PBK_FICHIER LONGBLOB NULL
+);
+
 -- ProxyCecurity et ProxySignJSE : le compte Cecurity du cabinet (mot de passe crypté), les
 -- documents de la GED archivés chez Cecurity (identifiant et empreinte SHA-256 de l'archive) et
 -- les documents envoyés au service de signature (état de la transaction : draft ou inprogress en
