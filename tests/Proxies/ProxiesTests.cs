@@ -31,7 +31,7 @@ namespace Tests.Proxies
         public void SetAdrIdChangeLeDossierCourantAvecSaSocieteEtSonGenre()
         {
             string nom = DiaClient.NouvelleBase();
-            MariaDb.Executer("INSERT INTO SOCIETE VALUES ('CAB', 1); INSERT INTO GENRE VALUES ('BIC');" +
+            MariaDb.Executer("INSERT INTO SOCIETE (SOC_CODE, SOC_I_AVAC) VALUES ('CAB', 1); INSERT INTO GENRE VALUES ('BIC');" +
                 "INSERT INTO ADRESSE (ADR_ID, ADR_CODE, ADR_EMAIL, SOC_CODE, GEN_CODE) VALUES (7, 'BOULANGERIE', 'a@dossier.test', 'CAB', 'BIC')", nom);
             ProxyEspaceClient proxy = new ProxyEspaceClient(DiaClient.Collab, DiaClient.MotDePasse, MariaDb.Serveur, nom);
 
