@@ -53,12 +53,12 @@ def scelle(t, tid):
     n = int(taille[-1])
     sceau = hmac.new(editeurs[t["shortcut"]].encode("ascii"), pdf, hashlib.sha256).hexdigest()
     champ = json.dumps(t["champs"]).replace("\\", "").replace("(", "").replace(")", "")
-    noms = ", ".join(f"{x['firstName']} {x['lastName']} <{x['email']}> {x['signe']}" for x in t.get("signataires") or [])
+    noms = ", ".join(f"{x.get('firstName', '')} {x.get('lastName', '')} <{x['email']}> {x['signe']}" for x in t.get("signataires") or [])
     signataires = f"/Signataires ({noms.replace('(', '').replace(')', '')})" if noms else ""
     corps = pdf if pdf.endswith(b"\n") else pdf + b"\n"
     objet = len(corps)
     corps += (f"{n} 0 obj\n<</Sceau <{sceau}>/ScelleLe (D:{time.strftime('%Y%m%d%H%M%S')})"
-              f"/Transaction ({tid})/Organisation ({t['office']})/Champ ({champ}){signataires}>>\nendobj\n").encode("latin-1")
+              f"/Transaction ({tid})/Organisation ({t['office']})/Champ ({champ}){signataires}>>\nendobj\n").encode("latin-1", "replace")
     xref = len(corps)
     corps += (f"xref\n{n} 1\n{objet:010d} 00000 n \ntrailer\n<</Size {n + 1}/Root {racine[-1].decode()}"
               f"/Info {n} 0 R/Prev {precedent}>>\nstartxref\n{xref}\n%%EOF\n").encode("latin-1")
