@@ -85,6 +85,17 @@ CREATE TABLE IF NOT EXISTS WEBUSER_ISUITE (
   UNIQUE KEY WUI_EMAIL (WUI_EMAIL)
 );
 
+-- ProxyMeg, ProxyAVC, ProxyiDepot (016, issue 17).
+-- ProxyMeg : les établissements des dossiers, envoyés à MEG comme sites de l'entreprise du dossier
+-- (le compte MEG du cabinet est dans PARAMETRE, section MEG : IDENTIFIANT, MOTDEPASSE, URL).
+CREATE TABLE IF NOT EXISTS ETABLISSEMENT (
+  ETAB_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ADR_ID BIGINT NOT NULL DEFAULT 0,
+  ETAB_NOM VARCHAR(60) NOT NULL DEFAULT '',
+  ETAB_SIRET CHAR(14) NOT NULL DEFAULT '',
+  KEY ADR_ID (ADR_ID)
+);
+
 -- ProxyiDepot : le panier iDepot des dossiers. Les fichiers sont dans les blobs, compressés et
 -- cryptés (BRIDATOCryptographie.BRIDATOCompressCrypteDocument, comme ProxyiDepot.cryptBlob).
 -- Types de documents du panier ; TID_I_PROFIL : profil d'optimisation PDF (0 basse, 1 moyenne,
