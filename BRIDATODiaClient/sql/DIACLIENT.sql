@@ -96,6 +96,32 @@ CREATE TABLE IF NOT EXISTS ETABLISSEMENT (
   KEY ADR_ID (ADR_ID)
 );
 
+-- ProxyAVC : la production des dossiers. Les codes de production (AVCP_I_TYPE : 1 paie,
+-- 2 comptabilité) dans leurs familles, et leurs valeurs par dossier, mois (AAAAMM), établissement
+-- (NIC, paie) et journal (comptabilité).
+CREATE TABLE IF NOT EXISTS AVCPRODUCTIONFAMILLE (
+  AVCF_CODE VARCHAR(18) NOT NULL PRIMARY KEY,
+  AVCF_LIBELLE VARCHAR(60) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS AVCPRODUCTION (
+  AVCP_CODE VARCHAR(18) NOT NULL PRIMARY KEY,
+  AVCP_LIBELLE VARCHAR(60) NOT NULL DEFAULT '',
+  AVCP_I_TYPE INT NOT NULL DEFAULT 0,
+  AVCF_CODE VARCHAR(18) NOT NULL DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS AVCPRODUCTIONADR (
+  AVCPA_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ADR_ID BIGINT NOT NULL DEFAULT 0,
+  AVCPA_PERIODE CHAR(6) NOT NULL DEFAULT '',
+  AVCPA_NIC VARCHAR(5) NOT NULL DEFAULT '',
+  AVCP_CODE VARCHAR(18) NOT NULL DEFAULT '',
+  AVCPA_JOURNAL VARCHAR(10) NOT NULL DEFAULT '',
+  AVCPA_R_VALEUR DOUBLE NOT NULL DEFAULT 0,
+  UNIQUE KEY AVCPA_VALEUR (ADR_ID, AVCPA_PERIODE, AVCPA_NIC, AVCP_CODE, AVCPA_JOURNAL)
+);
+
 -- ProxyiDepot : le panier iDepot des dossiers. Les fichiers sont dans les blobs, compressés et
 -- cryptés (BRIDATOCryptographie.BRIDATOCompressCrypteDocument, comme ProxyiDepot.cryptBlob).
 -- Types de documents du panier ; TID_I_PROFIL : profil d'optimisation PDF (0 basse, 1 moyenne,
