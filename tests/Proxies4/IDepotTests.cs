@@ -68,6 +68,10 @@ namespace Tests.Proxies4
             File.WriteAllBytes(brut, blob);
             Assert.True(ProxyiDepot.decryptBlob(brut, clair));
             Assert.Equal("relevé de janvier", File.ReadAllText(clair));
+            // And a blob the host made with cryptBlob is read back by the proxy.
+            Assert.True(ProxyiDepot.cryptBlob(Fichier("hote.txt", "déposé par l'hôte"), brut));
+            MariaDb.Executer("UPDATE PANIERE_DOC SET PDOC_FICHIER = 0x" + BitConverter.ToString(File.ReadAllBytes(brut)).Replace("-", "") + " WHERE PDOC_ID = " + id, nom);
+            Assert.Equal("déposé par l'hôte", File.ReadAllText(idepot.getDocument(id)));
 
             Assert.True(idepot.modifieDocument(id, Fichier("releve2.txt", "relevé corrigé")));
             Assert.Equal("relevé corrigé", File.ReadAllText(idepot.getDocument(id)));

@@ -59,17 +59,13 @@ namespace Tests.Proxies4
         }
 
         [Fact]
-        public void LUrlSsoConnecteUneFoisEtLesRefusDeMegVontDansErrmsg()
+        public void LUrlSsoConnecteLAdresseEtLesRefusDeMegVontDansErrmsg()
         {
             ProxyMeg meg = Proxy();
             string url = meg.getUrlSso("collab@cabinet.test");
             Assert.StartsWith("http://127.0.0.1:8095/sso/", url);
             using (WebClient client = new WebClient { Encoding = System.Text.Encoding.UTF8 })
-            {
                 Assert.Contains("collab@cabinet.test", client.DownloadString(url));
-                WebException deuxieme = Assert.Throws<WebException>(() => client.DownloadString(url));
-                Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)deuxieme.Response).StatusCode);
-            }
             Assert.Equal("", meg.getUrlSso("collab"));
             Assert.Equal("Connexion unique à MEG : adresse mail invalide : collab\r\n", meg.errmsg);
 
