@@ -25,7 +25,7 @@ namespace Tests.Proxies4
 
         public IDepotTests()
         {
-            MariaDb.Executer("INSERT INTO SOCIETE VALUES ('AVAC', 1), ('NONAVAC', 0);" +
+            MariaDb.Executer("INSERT INTO SOCIETE (SOC_CODE, SOC_I_AVAC) VALUES ('AVAC', 1), ('NONAVAC', 0);" +
                 "INSERT INTO ADRESSE (ADR_ID, ADR_CODE, ADR_I_AVAC, SOC_CODE) VALUES (1, 'SUIT', 0, 'AVAC'), (2, 'NON', 2, 'AVAC'), (3, 'OUI', 1, 'NONAVAC'), (4, 'SUITNON', 0, 'NONAVAC');" +
                 "INSERT INTO TYPE_IDEPOT (TID_ID, TID_LIBELLE, TID_B_FACTURESAISIECLIENT, TID_I_PROFIL) VALUES (1, 'Factures', 1, 0), (2, 'Relevés', 0, 2)", nom);
             idepot = new ProxyiDepot(DiaClient.Collab, DiaClient.MotDePasse, MariaDb.Serveur, nom);
