@@ -63,7 +63,7 @@ namespace Hote
                 string nomType = m.Groups["membre"].Success ? m.Groups["cible"].Value + "." + m.Groups["membre"].Value : m.Groups["cible"].Value;
                 Type type = TrouverType(nomType) ?? throw new ArgumentException("classe inconnue : " + nomType);
                 object[] valeurs = Arguments(m.Groups["args"].Value);
-                ConstructorInfo ctor = type.GetConstructors().FirstOrDefault(c => Convertir(c.GetParameters(), valeurs, out _))
+                ConstructorInfo ctor = Choisir(type.GetConstructors(), valeurs)
                     ?? throw new MissingMethodException("aucun constructeur pour ces arguments");
                 Convertir(ctor.GetParameters(), valeurs, out object[] param);
                 objets[nom.Length > 0 ? nom : type.Name] = ctor.Invoke(param);
@@ -102,8 +102,7 @@ namespace Hote
             else
             {
                 object[] valeurs = Arguments(m.Groups["args"].Value);
-                MethodInfo methode = t.GetMethods(portee).Where(x => x.Name == membre)
-                    .FirstOrDefault(x => Convertir(x.GetParameters(), valeurs, out _))
+                MethodInfo methode = Choisir(t.GetMethods(portee).Where(x => x.Name == membre), valeurs)
                     ?? throw new MissingMethodException(t.Name, membre);
                 Convertir(methode.GetParameters(), valeurs, out object[] param);
                 try
@@ -189,6 +188,22 @@ namespace Hote
                 else liste.Add(s);
             }
             return liste.ToArray();
+        }
+
+        /// <summary>
+        /// The overload a WinDev host calls: of those whose parameters accept the values, the one of the
+        /// values' own types (each value of the parameter's exact type counts 2, one it takes as it is
+        /// counts 1), the first of them on a tie.
+        /// </summary>
+        private static T Choisir<T>(IEnumerable<T> surcharges, object[] valeurs) where T : MethodBase
+        {
+            return surcharges.Where(x => Convertir(x.GetParameters(), valeurs, out _))
+                .OrderByDescending(x => x.GetParameters().Zip(valeurs, (p, v) =>
+                {
+                    Type type = p.ParameterType.IsByRef ? p.ParameterType.GetElementType() : p.ParameterType;
+                    return v == null ? 0 : type == v.GetType() ? 2 : type.IsInstanceOfType(v) ? 1 : 0;
+                }).Sum())
+                .FirstOrDefault();
         }
 
         private static bool Convertir(ParameterInfo[] ps, object[] valeurs, out object[] param)
