@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using BRIDATO.Log;
 using ProxyWdl;
 using Tests.Commun;
@@ -84,6 +86,38 @@ namespace Tests.Proxies
             ProxyAlarme proxy = new ProxyAlarme(DiaClient.Collab, DiaClient.MotDePasse, MariaDb.Serveur, nom);
             Assert.Equal(2, proxy.getNbAlarme());
             proxy.Quit();
+        }
+
+        [Fact]
+        public void LeJournalDesRequetesDuProxySEcritDansSqlLogDuDossierPersonnel()
+        {
+            string nom = DiaClient.NouvelleBase();
+            ProxyEspaceClient proxy = new ProxyEspaceClient(DiaClient.Collab, DiaClient.MotDePasse, MariaDb.Serveur, nom);
+            string journal = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "sql.log");
+            long avant = File.Exists(journal) ? new FileInfo(journal).Length : -1;
+            try
+            {
+                proxy.Log(true);
+                proxy.SetAdrId(7);
+                proxy.Log(false);
+                proxy.SetAdrId(8);
+
+                string ajout;
+                using (FileStream f = File.OpenRead(journal))
+                {
+                    f.Seek(Math.Max(avant, 0), SeekOrigin.Begin);
+                    ajout = new StreamReader(f).ReadToEnd();
+                }
+                Assert.Contains(" # SQL .NET", ajout);
+                Assert.Contains("WHERE A.ADR_ID=7 ", ajout);
+                Assert.DoesNotContain("A.ADR_ID=8", ajout);
+            }
+            finally
+            {
+                // the file is left as it was found
+                if (avant < 0) File.Delete(journal);
+                else using (FileStream f = File.OpenWrite(journal)) f.SetLength(avant);
+            }
         }
     }
 }

@@ -62,7 +62,7 @@ namespace BRIDATO.SQL
 
         private void logRequeteDansFichier(string psRequete)
         {
-            String source = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\sql.log";
+            String source = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "sql.log");
             StreamWriter sw = new StreamWriter(source,true);
             string date = DateTime.Now.ToString("dd/MM/yy - HH:mm:ss:ff");
             sw.WriteLine(date + " # SQL .NET \r\n"+date+" : "+psRequete);
