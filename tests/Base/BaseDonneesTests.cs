@@ -60,6 +60,15 @@ namespace Tests.Base
             Assert.False(modele.isMajNecessaire(Ini("D_BASE_V2.INI")));
             Exception refus = Assert.ThrowsAny<Exception>(() => modele.majBDD(Ini("D_BASE.INI")));
             Assert.Contains("plus récente", refus.Message);
+
+            // A new description that drops a column: the rows come back without it.
+            string v3 = Path.Combine(Path.GetTempPath(), cnx.database + "_V3.INI");
+            File.WriteAllText(v3, File.ReadAllText(Ini("D_BASE_V2.INI")).Replace("VERSION_BASE=2", "VERSION_BASE=3").Replace("EXO_CODE=VARCHAR(20) NOT NULL DEFAULT ''", ""));
+            modele.majBDD(v3);
+            File.Delete(v3);
+            Assert.Equal(3, cnx.getVersionBase(true));
+            Assert.Equal("C1", MariaDb.Lire("SELECT COL_CODE FROM LOG_CLES WHERE LOGCLES_PRIMARY_VAL = '42'", cnx.database));
+            Assert.Equal(0L, Convert.ToInt64(MariaDb.Lire("SELECT COUNT(*) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = '" + cnx.database + "' AND TABLE_NAME = 'log_cles' AND COLUMN_NAME = 'EXO_CODE'", cnx.database)));
         }
 
         [Fact]

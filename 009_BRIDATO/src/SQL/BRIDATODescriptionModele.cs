@@ -215,10 +215,11 @@ namespace BRIDATO.SQL
 
                         if (bbackupok)
                         {
-                            // Only the columns known to the stored description are copied, so a
+                            // Only the columns known to both descriptions are copied, so a
                             // column added in the new description keeps its default and a dropped
                             // one is left in the backup.
-                            string[] rubriques = getrubriques(source, section).Select(T => T.nom).ToArray();
+                            string[] nouvelles = getrubriques(destination, section).Select(T => T.nom).ToArray();
+                            string[] rubriques = getrubriques(source, section).Select(T => T.nom).Where(T => nouvelles.Contains(T, StringComparer.OrdinalIgnoreCase)).ToArray();
                             if (rubriques.Length > 0)
                                 cnx.copietable(section + "_bck", section, rubriques);
                         }
