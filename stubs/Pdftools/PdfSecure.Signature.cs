@@ -4,7 +4,8 @@
 // with BouncyCastle, signed with the private key of the certificate of Mono's "My" store whose SHA-1
 // fingerprint is SignerFingerprintStr, or, once a session is begun on a provider
 // "<PKCS#11 library>;<slot>;<PIN>", with the token's key (Pkcs11Interop). PDFsharp writes the
-// signature field, the DocMDP permissions and the stamp images.
+// signature field, the DocMDP permissions and the stamp images; the signature is appended to the file
+// as an incremental update, so that the signatures already there stay valid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,6 +13,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
@@ -24,8 +26,10 @@ using Org.BouncyCastle.Crypto.Operators;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.Utilities.Collections;
 using Org.BouncyCastle.X509;
+using Asn1Cms = Org.BouncyCastle.Asn1.Cms;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
+using PdfSharp.Pdf.Advanced;
 using PdfSharp.Pdf.IO;
 using Pdftools.Pdf;
 
@@ -174,8 +178,9 @@ namespace Pdftools.PdfSecure
         }
 
         /// <summary>
-        /// Writes the open document to path with its stamps and, when a signature was added, signed;
-        /// user/owner passwords encrypt it when given.
+        /// Writes the open document to path with its stamps and, when a signature was added, signed:
+        /// then the file read is kept as it is and the changes are appended (an incremental update),
+        /// unless it is encrypted or user/owner passwords are given, which encrypt the whole file.
         /// </summary>
         public bool SaveAs(string path, string userPassword, string ownerPassword)
         {
@@ -187,7 +192,10 @@ namespace Pdftools.PdfSecure
             if (document == null) return Echec((int)PDFErrorCode.E_FILE_NOT_OPEN, "No document open");
             try
             {
-                PdfDocument ecrit = Outils.Ouvrir(document.FullPath, motDePasse, PdfDocumentOpenMode.Modify, out PDFErrorCode code, out string message);
+                byte[] original = File.ReadAllBytes(document.FullPath);
+                string trailer = Trailer(Encoding.GetEncoding(28591).GetString(original), out int precedent, out bool table);
+                bool ajout = signature != null && string.IsNullOrEmpty(userPassword) && string.IsNullOrEmpty(ownerPassword) && trailer != null && !trailer.Contains("/Encrypt");
+                PdfDocument ecrit = Outils.Ouvrir(document.FullPath, motDePasse, ajout ? PdfDocumentOpenMode.Import : PdfDocumentOpenMode.Modify, out PDFErrorCode code, out string message);
                 if (ecrit == null) return Echec((int)code, message);
                 using (ecrit)
                 {
@@ -201,6 +209,11 @@ namespace Pdftools.PdfSecure
                     PrepareSignature(ecrit, signature);
                     ecrit.Options.NoCompression = true;
                     ecrit.Options.CompressContentStreams = false;
+                    if (ajout)
+                    {
+                        File.WriteAllBytes(path, Signe(MiseAJour(original, ecrit, trailer, precedent, table), signature));
+                        return true;
+                    }
                     using (MemoryStream flux = new MemoryStream())
                     {
                         ecrit.Save(flux, false);
@@ -233,10 +246,13 @@ namespace Pdftools.PdfSecure
         /// <summary>
         /// Draws each stamp's images: page "first", "last", "all" or "1,3"; image rect "x y w h";
         /// relativepos "x y" from the left/bottom edge (negative: from the right/top edge); align
-        /// "center" and/or "middle" centres it on the page.
+        /// "center" and/or "middle" centres it on the page. The images go into the page's resources and
+        /// a content stream added after the page's own (kept apart by q/Q), so that a document opened
+        /// for an incremental update (Import mode, where PDFsharp's XGraphics does not draw) takes them.
         /// </summary>
         private static void PoseTampons(PdfDocument document, XDocument xml)
         {
+            Dictionary<string, PdfImage> images = new Dictionary<string, PdfImage>();
             foreach (XElement tampon in xml.Descendants().Where(x => x.Name.LocalName == "stamp"))
             {
                 string pages = (string)tampon.Attribute("page") ?? "all";
@@ -248,20 +264,23 @@ namespace Pdftools.PdfSecure
                 foreach (int numero in numeros.ToList())
                 {
                     PdfPage page = document.Pages[numero];
-                    using (XGraphics g = XGraphics.FromPdfPage(page, XGraphicsPdfPageOptions.Append))
+                    StringBuilder dessin = new StringBuilder("Q\n");
+                    foreach (XElement image in tampon.Elements().Where(x => x.Name.LocalName == "image"))
                     {
-                        foreach (XElement image in tampon.Elements().Where(x => x.Name.LocalName == "image"))
+                        double[] rect = Nombres((string)image.Attribute("rect"), 4);
+                        double largeur = page.Width.Point, hauteur = page.Height.Point;
+                        double x = align.Contains("center") ? (largeur - rect[2]) / 2 : position[0] >= 0 ? position[0] : largeur + position[0] - rect[2];
+                        double y = align.Contains("middle") ? (hauteur - rect[3]) / 2 : position[1] >= 0 ? position[1] : hauteur + position[1] - rect[3];
+                        string fichier = (string)image.Attribute("filename");
+                        if (!images.TryGetValue(fichier, out PdfImage pdfImage))
                         {
-                            double[] rect = Nombres((string)image.Attribute("rect"), 4);
-                            double largeur = page.Width.Point, hauteur = page.Height.Point;
-                            double x = align.Contains("center") ? (largeur - rect[2]) / 2 : position[0] >= 0 ? position[0] : largeur + position[0] - rect[2];
-                            double y = align.Contains("middle") ? (hauteur - rect[3]) / 2 : position[1] >= 0 ? position[1] : hauteur + position[1] - rect[3];
-                            using (XImage img = XImage.FromFile((string)image.Attribute("filename")))
-                            {
-                                g.DrawImage(img, x + rect[0], hauteur - y - rect[1] - rect[3], rect[2], rect[3]);
-                            }
+                            using (XImage img = XImage.FromFile(fichier)) pdfImage = images[fichier] = new PdfImage(document, img);
+                            document.Internals.AddObject(pdfImage);
                         }
+                        dessin.AppendFormat(CultureInfo.InvariantCulture, "q {0} 0 0 {1} {2} {3} cm {4} Do Q\n", rect[2], rect[3], x + rect[0], y + rect[1], page.Resources.AddImage(pdfImage));
                     }
+                    page.Contents.PrependContent().CreateStream(Encoding.ASCII.GetBytes("q\n"));
+                    page.Contents.AppendContent().CreateStream(Encoding.ASCII.GetBytes(dessin.ToString()));
                 }
             }
         }
@@ -338,14 +357,88 @@ namespace Pdftools.PdfSecure
             annotations.Elements.Add(champ.Reference);
         }
 
+        /// <summary>
+        /// The trailer dictionary of the file's last cross-reference section (null when it cannot be
+        /// found), the section's offset and its form: a table, or a stream.
+        /// </summary>
+        private static string Trailer(string texte, out int position, out bool table)
+        {
+            Match fin = Regex.Match(texte, @"startxref\s+(\d+)\s+%%EOF\s*$");
+            position = fin.Success ? int.Parse(fin.Groups[1].Value, CultureInfo.InvariantCulture) : -1;
+            table = position >= 0 && position < texte.Length && string.CompareOrdinal(texte, position, "xref", 0, 4) == 0;
+            int debut = position < 0 || position >= texte.Length ? -1 : table ? texte.IndexOf("trailer", position, StringComparison.Ordinal) : position;
+            int finDico = debut < 0 ? -1 : texte.IndexOf(table ? "startxref" : "stream", debut, StringComparison.Ordinal);
+            return finDico < 0 ? null : texte.Substring(debut, finDico - debut);
+        }
+
+        /// <summary>
+        /// The file as it was read, followed by an incremental update: the objects that are new or that
+        /// PDFsharp now writes otherwise than those of the document opened by Open, then a
+        /// cross-reference section of the file's own form (table, or stream) whose trailer points back
+        /// to the previous one with /Prev and keeps its /Root, /Info and /ID.
+        /// </summary>
+        private byte[] MiseAJour(byte[] original, PdfDocument ecrit, string trailer, int precedent, bool table)
+        {
+            document.Options.NoCompression = true;
+            document.Options.CompressContentStreams = false;
+            Dictionary<PdfObjectID, byte[]> lus = document.Internals.GetAllObjects().ToDictionary(o => PdfInternals.GetObjectID(o), o => Octets(document, o));
+            List<(PdfObjectID id, long position)> ajouts = new List<(PdfObjectID, long)>();
+            using (MemoryStream flux = new MemoryStream())
+            {
+                flux.Write(original, 0, original.Length);
+                if (original[original.Length - 1] != '\n') flux.WriteByte((byte)'\n');
+                foreach (PdfObject objet in ecrit.Internals.GetAllObjects().OrderBy(o => PdfInternals.GetObjectNumber(o)))
+                {
+                    byte[] octets = Octets(ecrit, objet);
+                    PdfObjectID id = PdfInternals.GetObjectID(objet);
+                    if (lus.TryGetValue(id, out byte[] lu) && lu.SequenceEqual(octets)) continue;
+                    ajouts.Add((id, flux.Position));
+                    flux.Write(octets, 0, octets.Length);
+                }
+                int taille = Math.Max(int.Parse(Regex.Match(trailer, @"/Size\s+(\d+)").Groups[1].Value, CultureInfo.InvariantCulture), ajouts.Max(a => a.id.ObjectNumber) + 1);
+                string champs = string.Concat(new[] { @"/Root\s*\d+\s+\d+\s+R", @"/Info\s*\d+\s+\d+\s+R", @"/ID\s*\[[^\]]*\]" }.Select(m => Regex.Match(trailer, m).Value));
+                long xref = flux.Position;
+                StringBuilder fin = new StringBuilder();
+                if (table)
+                {
+                    fin.Append("xref\n");
+                    foreach (var a in ajouts) fin.AppendFormat(CultureInfo.InvariantCulture, "{0} 1\n{1:D10} {2:D5} n\r\n", a.id.ObjectNumber, a.position, a.id.GenerationNumber);
+                    fin.AppendFormat(CultureInfo.InvariantCulture, "trailer\n<</Size {0}{1}/Prev {2}>>\n", taille, champs, precedent);
+                }
+                else
+                {
+                    // the stream's own entry comes last, under the next free number
+                    ajouts.Add((new PdfObjectID(taille, 0), xref));
+                    string lignes = new string(ajouts.SelectMany(a => new[] { 1, a.position >> 24, a.position >> 16, a.position >> 8, a.position, a.id.GenerationNumber >> 8, a.id.GenerationNumber })
+                        .Select(b => (char)(b & 0xFF)).ToArray());
+                    fin.AppendFormat(CultureInfo.InvariantCulture, "{0} 0 obj\n<</Type/XRef/Size {1}/W[1 4 2]/Index[{2}]{3}/Prev {4}/Length {5}>>\nstream\n{6}\nendstream\nendobj\n",
+                        taille, taille + 1, string.Join(" ", ajouts.Select(a => a.id.ObjectNumber + " 1")), champs, precedent, lignes.Length, lignes);
+                }
+                fin.AppendFormat(CultureInfo.InvariantCulture, "startxref\n{0}\n%%EOF\n", xref);
+                byte[] queue = Encoding.GetEncoding(28591).GetBytes(fin.ToString());
+                flux.Write(queue, 0, queue.Length);
+                return flux.ToArray();
+            }
+        }
+
+        private static byte[] Octets(PdfDocument document, PdfObject objet)
+        {
+            using (MemoryStream flux = new MemoryStream())
+            {
+                document.Internals.WriteObject(flux, objet);
+                return flux.ToArray();
+            }
+        }
+
         /// <summary>Fills /ByteRange, signs the bytes outside /Contents and writes the CMS into it.</summary>
         private byte[] Signe(byte[] pdf, Signature signature)
         {
             Encoding latin1 = Encoding.GetEncoding(28591);
             string texte = latin1.GetString(pdf);
-            int debut = texte.IndexOf("<" + new string('0', 2 * TAILLE_SIGNATURE) + ">", StringComparison.Ordinal);
+            // the new signature is the last one in the file
+            int debut = texte.LastIndexOf("<" + new string('0', 2 * TAILLE_SIGNATURE) + ">", StringComparison.Ordinal);
             int fin = debut + 2 * TAILLE_SIGNATURE + 2;
-            int plage = texte.IndexOf(PLAGE, StringComparison.Ordinal);
+            int plage = texte.LastIndexOf(PLAGE, StringComparison.Ordinal);
             byte[] valeur = latin1.GetBytes(string.Format(CultureInfo.InvariantCulture, "[0 {0} {1} {2}]", debut, fin, pdf.Length - fin).PadRight(PLAGE.Length));
             Array.Copy(valeur, 0, pdf, plage, valeur.Length);
 
@@ -408,7 +501,12 @@ namespace Pdftools.PdfSecure
             if (fabrique == null) throw new SecureException(ERREUR_CERTIFICAT, "No certificate with a private key for the fingerprint " + empreinte);
 
             CmsSignedDataGenerator generateur = new CmsSignedDataGenerator();
-            generateur.AddSignerInfoGenerator(new SignerInfoGeneratorBuilder().Build(fabrique, certificat));
+            SignerInfoGeneratorBuilder signataire = new SignerInfoGeneratorBuilder();
+            // the signing time of the CMS is the date of /M when one is given (now otherwise)
+            if (DateTime.TryParseExact(signature.Date ?? "", "'D:'yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out DateTime date))
+                signataire.WithSignedAttributeGenerator(new DefaultSignedAttributeTableGenerator(new Asn1Cms.AttributeTable(new Asn1EncodableVector(
+                    new Asn1Cms.Attribute(Asn1Cms.CmsAttributes.SigningTime, new DerSet(new Asn1Cms.Time(date)))))));
+            generateur.AddSignerInfoGenerator(signataire.Build(fabrique, certificat));
             generateur.AddCertificates(CollectionUtilities.CreateStore(new[] { certificat }));
             return generateur.Generate(new CmsProcessableByteArray(donnees), false).GetEncoded();
         }

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
@@ -25,6 +27,7 @@ namespace Tests.Sign
     public class SignatureTests
     {
         private const string Module = "/usr/lib/softhsm/libsofthsm2.so";
+        private const string Tampon = "iVBORw0KGgoAAAANSUhEUgAAAAIAAAACCAIAAAD91JpzAAAAFklEQVR4nGP8z8DAwMDAxMDAwMDAAAANHQEDasKb6QAAAABJRU5ErkJggg==";
         private static readonly string Dossier = DossierJeton();
 
         private static string DossierJeton()
@@ -108,7 +111,7 @@ namespace Tests.Sign
         {
             string dossier = NouveauDossier();
             string image = Path.Combine(dossier, "tampon.png");
-            File.WriteAllBytes(image, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAIAAAACCAIAAAD91JpzAAAAFklEQVR4nGP8z8DAwMDAxMDAwMDAAAANHQEDasKb6QAAAABJRU5ErkJggg=="));
+            File.WriteAllBytes(image, Convert.FromBase64String(Tampon));
             ZalraLin sign = NouveauZalraLin();
             ZalraLinParam param = new ZalraLinParam(sign.getCertificates().Single(c => c.thumbprint == Empreinte("jeton.cer")));
             param.setParamType(BRIDATOEnumSignature.CERTIFICATION);
@@ -134,6 +137,51 @@ namespace Tests.Sign
                     if (signe.PageCount > 1) Assert.Null(signe.Pages[0].Elements.GetDictionary("/Resources")?.Elements.GetDictionary("/XObject"));
                 }
             }
+        }
+
+        /// <summary>The exit code then the output of a program of the machine (pdfsig, qpdf).</summary>
+        private static string Lancer(string programme, string arguments)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo(programme, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string sortie = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return p.ExitCode + "\n" + sortie;
+            }
+        }
+
+        [Fact]
+        public void Une_seconde_signature_s_ajoute_au_fichier_signe_et_les_deux_restent_valides()
+        {
+            string dossier = NouveauDossier();
+            string image = Path.Combine(dossier, "tampon.png");
+            File.WriteAllBytes(image, Convert.FromBase64String(Tampon));
+            ZalraLin sign = NouveauZalraLin();
+            BRIDATOCertificate jeton = sign.getCertificates().Single(c => c.thumbprint == Empreinte("jeton.cer"));
+            DateTime premiere = new DateTime(2025, 3, 14, 9, 26, 53), seconde = new DateTime(2025, 3, 15, 17, 5, 0);
+            ZalraLinParam certification = new ZalraLinParam(jeton);
+            certification.setParamType(BRIDATOEnumSignature.CERTIFICATION);
+            certification.setParamPin("1234", DateTime.MaxValue);
+            certification.setTimeSign(premiere);
+            BRIDATOFileSign une = new BRIDATOFileSign(new FileInfo(NouveauPdf(dossier, "e.pdf", 2)), new FileInfo(Path.Combine(dossier, "e_1.pdf")));
+            sign.signeDocuments(new[] { une }, certification);
+            ZalraLinParam approbation = new ZalraLinParam(jeton);
+            approbation.setParamPin("1234", DateTime.MaxValue);
+            approbation.setTimeSign(seconde);
+            approbation.setStamp(new FileInfo(image), BRIDATOEnumPagination.FIRST, BRIDATOEnumRelativePosition.BAS_GAUCHE, 120, 40);
+            BRIDATOFileSign deux = new BRIDATOFileSign(une.Fileout, new FileInfo(Path.Combine(dossier, "e_2.pdf")));
+
+            sign.signeDocuments(new[] { deux }, approbation);
+
+            byte[] signe = File.ReadAllBytes(une.Fileout.FullName), resigne = File.ReadAllBytes(deux.Fileout.FullName);
+            Assert.Equal(signe, resigne.Take(signe.Length).ToArray());
+            string pdfsig = Lancer("pdfsig", "\"" + deux.Fileout.FullName + "\"");
+            Assert.Equal(2, Regex.Matches(pdfsig, "Signature Validation: Signature is Valid").Count);
+            Assert.Contains("Signing Time: " + premiere.ToString("MMM dd yyyy HH:mm:ss", CultureInfo.InvariantCulture), pdfsig);
+            Assert.Contains("Signing Time: " + seconde.ToString("MMM dd yyyy HH:mm:ss", CultureInfo.InvariantCulture), pdfsig);
+            Assert.StartsWith("0\n", Lancer("qpdf", "--check \"" + deux.Fileout.FullName + "\""));
+            using (PdfDocument lu = PdfReader.Open(deux.Fileout.FullName, PdfDocumentOpenMode.Import))
+                Assert.NotNull(lu.Pages[0].Elements.GetDictionary("/Resources").Elements.GetDictionary("/XObject"));
         }
 
         [Fact]
