@@ -20,7 +20,7 @@ namespace MelneNex
     public class ACDAPISignExpert: MelneNex
     {
         // The service host; the appSettings key BRIDATO.Url.SignExpert of the host's .config replaces it.
-        private string service_api = System.Configuration.ConfigurationManager.AppSettings["BRIDATO.Url.SignExpert"] ?? "https://ecma-preprod.reeliant.net";
+        internal string service_api = System.Configuration.ConfigurationManager.AppSettings["BRIDATO.Url.SignExpert"] ?? "https://ecma-preprod.reeliant.net";
         private ParamUrl paramUrl;
         private string _shortcut = "";
         private string _idRequest = "";

@@ -53,8 +53,8 @@ namespace BRIDATO.DiaClient.Metier
             public string sMessage { get; set; }
         }
 
-        // L'adresse du service ; la clé BRIDATO.Url.Cecurity des appSettings de l'hôte la remplace.
-        private readonly string urlService = System.Configuration.ConfigurationManager.AppSettings["BRIDATO.Url.Cecurity"] ?? "https://archivage.cecurity.com";
+        // L'adresse du service : la clé BRIDATO.Url.Cecurity des appSettings de l'hôte (le code n'en connaît pas d'autre).
+        private readonly string urlService = System.Configuration.ConfigurationManager.AppSettings["BRIDATO.Url.Cecurity"] ?? "";
         private readonly BRIDATOBddDiaClientCnx cnx;
         private readonly BRIDATOTableDoc_cecurity tableDoc;
         private string derniereErreur = "";

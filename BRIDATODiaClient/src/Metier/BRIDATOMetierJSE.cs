@@ -24,8 +24,6 @@ namespace BRIDATO.DiaClient.Metier
     /// </summary>
     public class BRIDATOMetierJSE
     {
-        // L'adresse du service, celle de 007 ; la clé BRIDATO.Url.SignExpert des appSettings de l'hôte la remplace.
-        private readonly string urlService = System.Configuration.ConfigurationManager.AppSettings["BRIDATO.Url.SignExpert"] ?? "https://ecma-preprod.reeliant.net";
         private readonly BRIDATOBddDiaClientCnx cnx;
         private readonly ACDAPISignExpert api;
         private readonly string shortcut;
@@ -224,7 +222,7 @@ namespace BRIDATO.DiaClient.Metier
         /// </summary>
         private byte[] Appel(BRIDATOInfoDerniereDemande jetons, string methode, string chemin, byte[] corps = null, string typeContenu = null, bool utilisateur = false)
         {
-            HttpWebRequest requete = (HttpWebRequest)WebRequest.Create(urlService + "/editor/" + shortcut + "/transaction" + chemin);
+            HttpWebRequest requete = (HttpWebRequest)WebRequest.Create(api.service_api + "/editor/" + shortcut + "/transaction" + chemin);
             requete.Method = methode;
             requete.Headers.Add("JSE-EDITOR-TOKEN-OFFICE", jetons.officeToken);
             if (utilisateur) requete.Headers.Add("JSE-EDITOR-TOKEN-USER", jetons.userToken);
