@@ -365,6 +365,9 @@ CREATE TABLE IF NOT EXISTS TRANSACTION_JSE (
   KEY COL_CODE (COL_CODE, TJS_ETAT)
 );
 
+-- Version de la base : 18, celle à partir de laquelle l'enregistrement des paramètres lit SOC_CODE et
+-- COL_CODE (les paramètres d'une société ou d'un collaborateur) ; les autres colonnes que lit la
+-- couche DiaClient le sont dès la version 1.
 INSERT INTO PARAMETRE (PAR_SECTION, PAR_ENTREE, PAR_VAL)
-  SELECT 'VERSION', 'VERSION_BASE', '1' FROM DUAL
+  SELECT 'VERSION', 'VERSION_BASE', '18' FROM DUAL
   WHERE NOT EXISTS (SELECT 1 FROM PARAMETRE WHERE PAR_SECTION = 'VERSION' AND PAR_ENTREE = 'VERSION_BASE');

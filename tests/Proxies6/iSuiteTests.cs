@@ -223,7 +223,7 @@ namespace Tests.Proxies6
         }
 
         [Fact]
-        public void LeNombreDeTuilesDemandeLaLicenceDuCabinetQuiRefuseUneCleFausseOuAbsente()
+        public void LeNombreDeTuilesDemandeLaLicenceDeLaSocieteDuDossierSinonDuCabinetQuiRefuseUneCleFausseOuAbsente()
         {
             string nom = Base();
             Executer(nom, "INSERT INTO SOCIETE (SOC_CODE) VALUES ('CAB'); UPDATE ADRESSE SET SOC_CODE = 'CAB' WHERE ADR_ID = 7");
@@ -232,15 +232,18 @@ namespace Tests.Proxies6
             Assert.Equal("Erreur lors de la récupération du nombre de tuiles", proxy.errmsg);
             Assert.Equal("Licence incorrecte", proxy.errmsgComplet);
 
-            // A key of the cabinet, and one of the dossier's company: neither is a licence.
+            // A well-formed but wrong key of the cabinet, and a malformed one of the company CAB: the
+            // dossier of CAB gets the analysis of its company's key, the other dossier the cabinet's.
             Executer(nom, "INSERT INTO PARAMETRE (PAR_SECTION, PAR_ENTREE, PAR_VAL, SOC_CODE) VALUES ('LICENCE', 'NOM', 'CABINET TEST', ''), ('LICENCE', 'VILLE', 'NANTES', '')," +
-                " ('LICENCE', 'CLE', '0123456789ABCDEF0123456789', ''), ('LICENCE', 'CLE', '0123456789ABCDEF0123456789ABCDEF', 'CAB')");
-            foreach (string dossier in new[] { "BOULANGERIE", "GARAGE" })
-            {
-                proxy = Proxy(nom);
-                Assert.Equal(0, proxy.recupNombreTuileDossier(dossier));
-                Assert.Equal("Licence incorrecte", proxy.errmsgComplet);
-            }
+                " ('LICENCE', 'CLE', '0123456789ABCDEF0123456789', ''), ('LICENCE', 'CLE', '0123ABC', 'CAB')");
+            proxy = Proxy(nom);
+            Assert.Equal(0, proxy.recupNombreTuileDossier("BOULANGERIE"));
+            string malformee = Assert.ThrowsAny<Exception>(() => new BRIDATOLicence().analyseLicence("CABINET TEST", "NANTES", "0123ABC", false)).Message;
+            Assert.NotEqual("Licence incorrecte", malformee);
+            Assert.Equal(malformee, proxy.errmsgComplet);
+            proxy = Proxy(nom);
+            Assert.Equal(0, proxy.recupNombreTuileDossier("GARAGE"));
+            Assert.Equal("Licence incorrecte", proxy.errmsgComplet);
 
             Assert.Equal(0, proxy.recupNombreTuileDossier("INCONNU"));
             Assert.Equal("le code adresse ne correspond à aucun dossier", proxy.errmsg);
