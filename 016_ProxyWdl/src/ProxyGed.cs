@@ -686,8 +686,9 @@ namespace ProxyWdl
                 {
                     if (pdc.documents[ix].oDocument.idId == odaaid.oDocument.idId)
                     {
-                        arbreWindev.ChangeobjetBranche(pdc.documents[ix], odaaid, calculLibelleObjet(odaaid));
-                        pdc.documents[ix] = odaaid;
+                        // Chaque classement du document garde son enregistrement (son id et sa rubrique) : seul son document change.
+                        pdc.documents[ix].oDocument = odaaid.oDocument;
+                        arbreWindev.ModifieLibelleBranche(pdc.documents[ix], calculLibelleObjet(odaaid));
                     }
                 }
             }
@@ -708,8 +709,9 @@ namespace ProxyWdl
                 {
                     if (pdc.documents[ix].oDocument.idId == odaaid.oDocument.idId)
                     {
-                        arbreWindev.ChangeobjetBranche(pdc.documents[ix], odaaid, calculLibelleObjet(odaaid));
-                        pdc.documents[ix] = odaaid;
+                        // Chaque classement du document garde son enregistrement (son id et sa rubrique) : seul son document change.
+                        pdc.documents[ix].oDocument = odaaid.oDocument;
+                        arbreWindev.ModifieLibelleBranche(pdc.documents[ix], calculLibelleObjet(odaaid));
                     }
                 }
             }

@@ -122,6 +122,35 @@ namespace Tests.Ged
         }
 
         [Fact]
+        public void UnDocumentClasseDansDeuxRubriquesRenommePuisDelieDeLUneResteDansLAutreSousSonNouveauNom()
+        {
+            ProxyGed gd = Proxy(out string nom, out BRIDATOMetierGed ged, out long[] docs);
+            // The bulletin (document 3, in Social) is filed in Divers too.
+            MariaDb.Executer("INSERT INTO DOC_ARBO_ADR (DOC_ID, ARB_ID, ADR_ID) VALUES (3, 5, 7)", nom);
+            long divers = Convert.ToInt64(MariaDb.Lire("SELECT MAX(DAA_ID) FROM DOC_ARBO_ADR", nom));
+            // Unlinked from Divers alone, then renamed first: the same tree, with the new name.
+            gd.paramPDC.bAvecDocuments = true;
+            gd.getListeDossier();
+            gd.SupprimeLien(divers);
+            string[] seul = Chemins(gd).Select(c => c.Replace("/bulletin", "/bulletin de mai")).ToArray();
+            gd.getListeDossier();
+            MariaDb.Executer("UPDATE DOCUMENT SET DOC_NOM = 'bulletin de mai' WHERE DOC_ID = 3", nom);
+            gd.RenommeDocument(docs[2]);
+            Assert.Equal(2, Chemins(gd).Count(c => c.EndsWith("/bulletin de mai")));
+            gd.SupprimeLien(divers);
+            Assert.Equal(seul, Chemins(gd));
+            Assert.Equal(3, gd.getNbdoc());
+
+            // In the plan by criteria too, each link keeps its own record and rubric under the new name.
+            gd.paramCrit.paramGed.bAvecDocuments = true;
+            gd.getListeDossierCrit();
+            MariaDb.Executer("UPDATE DOCUMENT SET DOC_NOM = 'bulletin signé' WHERE DOC_ID = 3", nom);
+            gd.RenommeDocument(docs[2]);
+            Assert.Equal(2, Chemins(gd).Count(c => c.EndsWith("/bulletin signé")));
+            Assert.Equal(new[] { "3 bulletin signé", "5 bulletin signé" }, new[] { docs[2], divers }.Select(d => gd.GetDocArbo(d)).Select(d => d.idArboged + " " + d.oDocument.sNom));
+        }
+
+        [Fact]
         public void LePlanParCriteresRangeLesDocumentsDeChaqueRubriqueParValeur()
         {
             ProxyGed gd = Proxy(out string nom, out BRIDATOMetierGed ged, out long[] docs);
