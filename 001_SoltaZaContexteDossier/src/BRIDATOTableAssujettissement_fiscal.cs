@@ -205,9 +205,9 @@ public class BRIDATOTableAssujettissement_fiscal : BRIDATO.SQL.BRIDATOTable<BRID
                 }
                 else
                 {
-                    // This lookup is not a cache read and may replace the cached rows used by
-                    // later iterations.
-                    enr = SelectUnEnregistrement(entite.Id);
+                    // This lookup reads the cached rows by id, so later iterations keep using the
+                    // same cache.
+                    enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                     if (enr == null)
                     {
                         throw new Exception($"AssujettissementFiscal inexistant(e) {this.GetDetailsEntite(entite)}{Environment.NewLine}Impossible de créer un(e) AssujettissementFiscal avec ces valeurs");
