@@ -216,7 +216,7 @@ namespace SoltaZa.Contexte.Dossier
                     else
                     {
                         // on cherche l'enregistrement correspondant à l'entité. ( réécriture pour reprendre les autres valeurs)
-                        enr = SelectUnEnregistrement(entite.Id);
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                         {
                             throw new Exception(string.Format("Banque inexistant(e) {0}\r\nImpossible de créer un(e) Banque avec ces valeurs", GetDetailsEntite(entite)));
