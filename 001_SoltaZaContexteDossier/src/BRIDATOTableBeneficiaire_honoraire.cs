@@ -170,8 +170,9 @@ namespace SoltaZa.Contexte.Dossier {
                     BRIDATOEnrBeneficiaire_honoraire enr;
                     if (entite.Id < 0) {
                         // The in-memory match compares with ==, while the SQL lookup compares
-                        // against the stored, truncated and null-to-empty values. A null or
-                        // overlong field in the entity may therefore match in SQL but not here.
+                        // against the stored, truncated and null-to-empty values. Null is read as
+                        // empty here too, but an overlong field in the entity may therefore match
+                        // in SQL but not here.
                         enr = SelectUnEnregistrementParIndex(entite, true);
                         if (enr == null) {
                             enr = new BRIDATOEnrBeneficiaire_honoraire { idId = 0 };
@@ -189,7 +190,7 @@ namespace SoltaZa.Contexte.Dossier {
                                 throw new Exception(string.Format("BeneficiaireHonoraire déjà existant(e) {0}{1}Impossible de créer un(e) BeneficiaireHonoraire avec ces valeurs", GetDetailsEnr(enr), Environment.NewLine));
                             }
                         } else {
-                            enr = SelectUnEnregistrement(entite.Id);
+                            enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                             if (enr == null) {
                                 throw new Exception(string.Format("BeneficiaireHonoraire inexistant(e) {0}{1}Impossible de créer un(e) BeneficiaireHonoraire avec ces valeurs", GetDetailsEntite(entite), Environment.NewLine));
                             }
@@ -302,7 +303,7 @@ namespace SoltaZa.Contexte.Dossier {
             }
             return enregistrements.FirstOrDefault(
                 enr =>
-                    entite.Nom == enr.sNom && entite.Prenom == enr.sPrenom && entite.Siren == enr.sSiren && entite.Nic == enr.sNic && entite.DsnId == enr.idDsn);
+                    (entite.Nom ?? "") == (enr.sNom ?? "") && (entite.Prenom ?? "") == (enr.sPrenom ?? "") && (entite.Siren ?? "") == (enr.sSiren ?? "") && (entite.Nic ?? "") == (enr.sNic ?? "") && entite.DsnId == enr.idDsn);
         }
         #region Suppression
         void SupprimerEnregistrementsLies(long id) {
