@@ -222,8 +222,8 @@ namespace SoltaZa.Contexte.Dossier
         }
         /// <summary>
         /// enCache=false interroge la base. enCache=true cherche seulement dans les enregistrements
-        /// deja charges, que l'appelant doit avoir remplis avec recupAll. La comparaison en cache
-        /// se fait sur les valeurs brutes de l'entite : un null ne correspond donc pas a "".
+        /// deja charges, que l'appelant doit avoir remplis avec recupAll. En cache, un null de
+        /// l'entite est compare comme "", comme le font les setters de l'enregistrement.
         /// </summary>
         private BRIDATOEnrContrat_caisse SelectUnEnregistrementParIndex(ContratCaisse entite, bool enCache)
         {
@@ -235,9 +235,9 @@ namespace SoltaZa.Contexte.Dossier
                         {
                             return entite.EtablissementId == enr.idEta
                                 && entite.CaisseId == enr.idCai
-                                && entite.Reference == enr.sReference
-                                && entite.Entite == enr.sEntite
-                                && entite.TypePop == enr.sTypePop;
+                                && (entite.Reference ?? "") == enr.sReference
+                                && (entite.Entite ?? "") == enr.sEntite
+                                && (entite.TypePop ?? "") == enr.sTypePop;
                         });
             }
         }
@@ -343,8 +343,8 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        // Ce repli passe par une lecture par cle primaire et non par le cache.
-                        enr = SelectUnEnregistrement(entite.Id);
+                        // Ce repli cherche la cle primaire dans le cache charge par recupAll.
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                             throw new Exception(string.Format("ContratCaisse inexistant(e) {0}" + Environment.NewLine +
                                                                 "Impossible de créer un(e) ContratCaisse avec ces valeurs",
