@@ -149,9 +149,9 @@ namespace SoltaZa.Contexte.Dossier
                         }
                         else
                         {
-                            // This call reloads the records from the database, so later in-memory
-                            // lookups in the loop search a different set.
-                            enr = SelectUnEnregistrement(entite.Id);
+                            // The row is taken from the records loaded by recupAll, so later
+                            // in-memory lookups in the loop search the same set.
+                            enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                             if (enr == null) throw new Exception($"DeclarationDestinataire inexistant(e) {GetDetailsEntite(entite)}{Environment.NewLine}Impossible de créer un(e) DeclarationDestinataire avec ces valeurs");
                         }
                     }
