@@ -143,15 +143,15 @@ namespace SoltaZa.Contexte.Dossier
                     BRIDATOEnrEntreprise_millesime enr;
                     if (entite.Id < 0)//On selectionne pour eviter les doublons
                     {
-                        // The cache is not updated with rows created earlier in this loop, so two
-                        // new items with the same year and company both pass the duplicate check.
-                        enr = SelectUnEnregistrementParIndex(entite, true);
+                        // The cache is not updated with rows created earlier in this loop, so those
+                        // new rows are searched in the result list as well.
+                        enr = SelectUnEnregistrementParIndex(entite, true) ?? SelectNouveauParIndex(resultat, entite);
                         if (enr == null) { enr = new BRIDATOEnrEntreprise_millesime { idId = 0 }; }
                         
                     }
                     else if (entite.Id == 0)
                     {
-                        enr = SelectUnEnregistrementParIndex(entite, true);
+                        enr = SelectUnEnregistrementParIndex(entite, true) ?? SelectNouveauParIndex(resultat, entite);
                         if (enr != null)
                         {
                             throw new Exception(string.Format("EntrepriseMillesime déjà existant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) EntrepriseMillesime avec ces valeurs", GetDetailsEnr(enr)));
@@ -160,7 +160,7 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        enr = SelectUnEnregistrementParIndex(entite, true);
+                        enr = SelectUnEnregistrementParIndex(entite, true) ?? SelectNouveauParIndex(resultat, entite);
                         if (enr != null)
                         {
                             if (enr.idId != entite.Id)
@@ -179,10 +179,15 @@ namespace SoltaZa.Contexte.Dossier
                     }
 									
                     CopieEntiteToEnr(entite, ref enr);
-                    resultat.Add(enr);
+                    if (!resultat.Contains(enr)) { resultat.Add(enr); }
                 }
             }
             return resultat.ToArray();
+        }
+
+        private static BRIDATOEnrEntreprise_millesime SelectNouveauParIndex(IEnumerable<BRIDATOEnrEntreprise_millesime> enrs, EntrepriseMillesime entite)
+        {
+            return enrs.FirstOrDefault(enr => enr.idId == 0 && enr.iMillesime == entite.Millesime && enr.idEnt == entite.EntrepriseId);
         }
 
         public static EntrepriseMillesime EnrToEntite(BRIDATOEnrEntreprise_millesime enr)
