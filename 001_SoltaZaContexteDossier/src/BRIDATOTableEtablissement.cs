@@ -264,8 +264,8 @@ namespace SoltaZa.Contexte.Dossier
             // the input.
             recupAll();
             List<BRIDATOEnrEtablissement> lst = new List<BRIDATOEnrEtablissement>();
-            // Codes are checked only against rows already stored, so two new entities in the same
-            // batch with the same code both pass here.
+            // Codes of new entities are checked against rows already stored and against the rows
+            // built earlier in the same batch.
             foreach (var entite in entites)
             {
                 if (entite != null)
@@ -273,7 +273,7 @@ namespace SoltaZa.Contexte.Dossier
                     BRIDATOEnrEtablissement enr;
                     if (entite.Id < 0)
                     {
-                        enr = SelectUnEnregistrementParIndex(entite, true);
+                        enr = SelectUnEnregistrementParIndex(entite, true) ?? lst.FirstOrDefault(e => e.sCode == (entite.Code ?? ""));
                         if (enr == null)
                         {
                             enr = new BRIDATOEnrEtablissement { idId = 0 };
@@ -281,7 +281,7 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else if (entite.Id == 0)
                     {
-                        enr = SelectUnEnregistrementParIndex(entite, true);
+                        enr = SelectUnEnregistrementParIndex(entite, true) ?? lst.FirstOrDefault(e => e.sCode == (entite.Code ?? ""));
                         if (enr != null)
                         {
                             throw new Exception($"Etablissement déjà existant(e) {GetDetailsEnr(enr)}{Environment.NewLine}Impossible de créer un(e) Etablissement avec ces valeurs");
@@ -310,7 +310,7 @@ namespace SoltaZa.Contexte.Dossier
 
                     CopieEntiteToEnr(entite, ref enr);
 
-                    lst.Add(enr);
+                    if (!lst.Contains(enr)) lst.Add(enr);
                 }
             }
 
