@@ -128,9 +128,9 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        // This select by key reloads the table's current records, so later lookups
-                        // in this loop no longer search the full set loaded by recupAll.
-                        enrHonoraire = SelectUnEnregistrement(entite.Id);
+                        // The key is looked up in the rows loaded by recupAll, which stay loaded
+                        // for the later lookups in this loop.
+                        enrHonoraire = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enrHonoraire == null) throw (new Exception("Honoraire inexistant(e) " + GetDetailsEntite(entite) + "" + Environment.NewLine + "Impossible de créer un(e) Honoraire avec ces valeurs"));
                     }
                 }
