@@ -171,14 +171,23 @@ namespace SoltaZa.Contexte.Dossier
                 BRIDATOEnrPenibilite enr;
                 if (entite.Id < 0)
                 {
-                    // Matches only rows loaded by recupAll above, not rows added to enrs in this
-                    // loop, so two entities with the same key in one call both pass.
+                    // Matches rows loaded by recupAll above, then rows already added to enrs in
+                    // this loop, so two entities with the same key in one call share one row.
                     enr = SelectUnEnregistrementParIndex(entite, true);
-                    if (enr == null) enr = new BRIDATOEnrPenibilite { idId = 0 };
+                    if (enr == null)
+                    {
+                        enr = enrs.FirstOrDefault(e => entite.Facteur == e.sFacteur && entite.AnneeRatt == e.iAnneeRatt && entite.DeclarationContratId == e.idDc);
+                        if (enr != null)
+                        {
+                            CopieEntiteToEnr(entite, ref enr);
+                            continue;
+                        }
+                        enr = new BRIDATOEnrPenibilite { idId = 0 };
+                    }
                 }
                 else if (entite.Id == 0)
                 {
-                    enr = SelectUnEnregistrementParIndex(entite, true);
+                    enr = SelectUnEnregistrementParIndex(entite, true) ?? enrs.FirstOrDefault(e => entite.Facteur == e.sFacteur && entite.AnneeRatt == e.iAnneeRatt && entite.DeclarationContratId == e.idDc);
                     if (enr != null) throw new Exception(string.Format("Penibilite déjà existant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) Penibilite avec ces valeurs", GetDetailsEnr(enr)));
                     enr = new BRIDATOEnrPenibilite { idId = 0 };
                 }
