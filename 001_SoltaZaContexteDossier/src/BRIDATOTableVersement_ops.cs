@@ -236,9 +236,9 @@ namespace SoltaZa.Contexte.Dossier
 					}
 					else
 					{
-						// The lookup by primary key runs a database select. It may replace the
-						// cached selection that the later cache lookups in this loop rely on.
-						enr = SelectUnEnregistrement(entite.Id);
+						// The lookup by primary key runs against the cache loaded by recupAll, so
+						// the cached selection that the later cache lookups rely on is kept.
+						enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 						if (enr == null)
 							throw new Exception($"VersementOps inexistant(e) {GetDetailsEntite(entite)}{Environment.NewLine}Impossible de créer un(e) VersementOps avec ces valeurs");
 					}
@@ -323,15 +323,14 @@ namespace SoltaZa.Contexte.Dossier
 				return SelectUnEnregistrement(entite.BanqueId, entite.DateDeb, entite.DateFin, entite.DeclarationCaisseId, entite.Entite, entite.IdCrmReg);
 
             // Comparison uses the string values as stored. The row setters turn null into an empty
-            // string, so an entity with a null Entite or IdCrmReg does not match a stored empty
-            // value here.
+            // string, so a null date, Entite or IdCrmReg is compared as an empty value here.
             return enregistrements.FirstOrDefault(enr => 
 					entite.BanqueId == enr.idBqe &&
-					entite.DateDeb == enr.dDateDeb &&
-					entite.DateFin == enr.dDateFin &&
+					(entite.DateDeb ?? "") == enr.dDateDeb &&
+					(entite.DateFin ?? "") == enr.dDateFin &&
 					entite.DeclarationCaisseId == enr.idDc &&
-					entite.Entite == enr.sEntite &&
-					entite.IdCrmReg == enr.sIdCrmReg 
+					(entite.Entite ?? "") == (enr.sEntite ?? "") &&
+					(entite.IdCrmReg ?? "") == (enr.sIdCrmReg ?? "") 
 					);
 		}
 
