@@ -154,7 +154,7 @@ namespace SoltaZa.Contexte.Dossier
                                                                                                                                     TableDsn.enregistrements.First(d => d.idId == b.idOlddsn))).Distinct())
                                 {
                                     var po1 = parametrageANePasExclure.FirstOrDefault(p => p.sOldidentdest == identifiantDestinataireDsn.Item1);
-                                    var po2 = parametrageExclu.FirstOrDefault(p => p.sOldidentdest == identifiantDestinataireDsn.Item1 && p.idEta == identifiantDestinataireDsn.Item2.idId);
+                                    var po2 = parametrageExclu.FirstOrDefault(p => p.sOldidentdest == identifiantDestinataireDsn.Item1 && p.idEta == identifiantDestinataireDsn.Item2.idEta);
 
                                     // A copy is added only when a shared setting exists for this
                                     // fund id and the second lookup found no setting. The copy
@@ -360,12 +360,11 @@ namespace SoltaZa.Contexte.Dossier
 
                                 var cotisASauver = new List<BRIDATOEnrCotisation_agregee>();
 
-                                // The grouping key adds the two numbers as longs before turning
-                                // the result into text and appending sCode. For idBc 10, iOrdre 2
-                                // and code "100", the key is (10 + 59 + 2 + 59) = 130, giving
-                                // "130100". Any change here must also be made in the filter on the
+                                // The grouping key joins idBc, iOrdre and sCode as text with ";"
+                                // between them. For idBc 10, iOrdre 2 and code "100", the key is
+                                // "10;2;100". Any change here must also be made in the filter on the
                                 // next line, or groups will come back empty.
-                                foreach (var o in cotisations.Select(c => (c.idBc + 59L + c.iOrdre + 59L).ToString() + c.sCode).Distinct())
+                                foreach (var o in cotisations.Select(c => c.idBc.ToString() + ";" + c.iOrdre.ToString() + ";" + c.sCode).Distinct())
                                 {
                                     var rCotMontantSalCalc = 0.0;
                                     var rCotMontantPatCalc = 0.0;
@@ -378,7 +377,7 @@ namespace SoltaZa.Contexte.Dossier
                                     // values be held and folded into the next unflagged row.
                                     // Without it, the values would attach to the wrong row or be
                                     // lost.
-                                    foreach (var c in cotisations.Where(c => (c.idBc + 59L + c.iOrdre + 59L).ToString() + c.sCode == o).OrderBy(c => (c.idBc + c.iOrdre).ToString() + c.sCode + c.sAssQual + (!c.bPasutilise2).ToString()))
+                                    foreach (var c in cotisations.Where(c => c.idBc.ToString() + ";" + c.iOrdre.ToString() + ";" + c.sCode == o).OrderBy(c => (c.idBc + c.iOrdre).ToString() + c.sCode + c.sAssQual + (!c.bPasutilise2).ToString()))
                                     {
                                         // A flagged row is never written back. Its taux goes into
                                         // rCotMontantSalCalc, its calculated amount into
