@@ -464,9 +464,9 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        // SelectUnEnregistrement may replace the loaded records. Later entities in
-                        // the loop are then looked up against that new content.
-                        enr = SelectUnEnregistrement(cle.Id);
+                        // The id is looked up in the loaded records, so later entities in the
+                        // loop are still checked against the whole table.
+                        enr = enregistrements.FirstOrDefault(e => e.idId == cle.Id);
                         if (enr == null)
                             throw new Exception($"ParametrageOps inexistant(e) {GetDetailsEntite(cle)}\r\nImpossible de créer un(e) ParametrageOps avec ces valeurs");
                     }
