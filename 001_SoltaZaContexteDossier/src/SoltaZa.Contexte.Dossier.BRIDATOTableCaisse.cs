@@ -364,8 +364,8 @@ namespace SoltaZa.Contexte.Dossier
 			// database path uses the SQL filter instead.
 			var enr = enCache ?
 				this.enregistrements.FirstOrDefault( enregistrement =>
-					( entite.OpsId == enregistrement.sOpsId ) &&
-					( entite.Delegataire == enregistrement.sDelegataire ) )
+					( ( entite.OpsId ?? string.Empty ) == ( enregistrement.sOpsId ?? string.Empty ) ) &&
+					( ( entite.Delegataire ?? string.Empty ) == ( enregistrement.sDelegataire ?? string.Empty ) ) )
 				: SelectUnEnregistrement( entite.OpsId, entite.Delegataire );
 			return enr;
 		}
