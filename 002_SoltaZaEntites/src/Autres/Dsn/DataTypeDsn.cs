@@ -70,6 +70,7 @@ namespace SoltaZa.Entites.Autres.Dsn
 				// "F2" always writes two decimals and rounds any further ones: 12.5 gives "12.50"
 				// and 3 gives "3.00". Some types here have integer-like names but still get two
 				// decimals. The decimal separator comes from the culture used when formatting.
+				case DataTypeDsn.Quantite_ZNS_4_7_2_N:
 				case DataTypeDsn.Montant_ZNS_4_18_2:
 				case DataTypeDsn.Montant_ZNS_4_18_2_N_Z:
 				case DataTypeDsn.Taux_ZNS_4_6_2:
