@@ -144,8 +144,8 @@ namespace SoltaZa.Entites.Dossier
     /// </summary>
     public static string ToString(this Anciennete.UniteAnciennete t)
     {
-      // Formats the enum value, not its number, so this is not a two-digit padding of the code.
-      return string.Format("{0:00}", t);
+      // Formats the number of the enum value as a two-digit code.
+      return string.Format("{0:00}", (int)t);
     }
 
     /// <summary>
