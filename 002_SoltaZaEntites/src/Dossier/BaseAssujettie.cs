@@ -1,5 +1,6 @@
 using System;
 using System.Dynamic;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
@@ -67,8 +68,8 @@ namespace SoltaZa.Entites.Dossier
         }
         /// <summary>
         /// Text form of the entered amount for serialization. Empty string means no entry.
-        /// Double.Parse follows the current culture, so "12,5" and "12.5" read differently
-        /// depending on the machine, and text that does not parse throws.
+        /// A comma or a dot is read as the decimal separator whatever the machine's culture,
+        /// and text that does not parse throws.
         /// </summary>
         [DataMember(Name = "montantSaisi")]
         public string MontantSaisi
@@ -81,7 +82,7 @@ namespace SoltaZa.Entites.Dossier
             }
             set {
                 // Null or empty clears the entry, which brings Montant back to MontantCalc.
-                if (!String.IsNullOrEmpty(value)) this.MontantSaisiEnr = Double.Parse(value); 
+                if (!String.IsNullOrEmpty(value)) this.MontantSaisiEnr = Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture); 
                 else this.MontantSaisiEnr = null;
             }
         }
