@@ -3,6 +3,7 @@ namespace SoltaZa.Entites.Dossier
 	using SoltaZa.Entites.Autres.Dsn;
 	using System;
 	using System.Data.Common;
+	using System.Globalization;
 	using System.Runtime.InteropServices;
 	using System.Runtime.Serialization;
 
@@ -64,13 +65,12 @@ namespace SoltaZa.Entites.Dossier
 		[DataMember(Name = "montantSaisi")]
 		public String MontantSaisi
 		{
-			// An unset manual amount serializes as an empty string, not null; ToString and
-			// double.Parse both use the current culture, so a decimal comma written on one machine
-			// may not parse on another.
+			// An unset manual amount serializes as an empty string, not null; ToString uses the
+			// current culture, and the setter reads a comma or a dot as the decimal separator.
 			get { return MontantSaisiEnr.HasValue ? MontantSaisiEnr.Value.ToString() : ""; }
 			// Null or empty text clears the manual amount; any other text that is not a number
 			// makes double.Parse throw.
-			set { MontantSaisiEnr = !String.IsNullOrEmpty(value) ? double.Parse(value) : (Double?)null; }
+			set { MontantSaisiEnr = !String.IsNullOrEmpty(value) ? double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture) : (Double?)null; }
 		}
 
 		/// <summary>
