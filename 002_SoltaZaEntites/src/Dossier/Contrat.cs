@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using System.Runtime.InteropServices;
+using System.Globalization;
 
 using Bridato.UtilsDivers;
 
@@ -1511,16 +1512,16 @@ namespace SoltaZa.Entites.Dossier
         public string SoldeCongesAcqNonPrisStr
         {
             // ToString() with no arguments uses the current culture. A balance of 2.5 can come out
-            // as "2,5" on a machine with a comma decimal separator.
+            // as "2,5" on a machine with a comma decimal separator; the setter reads it back.
             get { return _SoldeCongesAcqNonPris == null ? "" : _SoldeCongesAcqNonPris.ToString(); }
             set
 
             {
-                // Double.Parse also uses the current culture, so the value round-trips only when
-                // writer and reader share the decimal separator. A non-numeric or whitespace-only
+                // A comma or a dot is read as the decimal separator whatever the current culture,
+                // so the value round-trips between machines. A non-numeric or whitespace-only
                 // string is not caught by IsNullOrEmpty, and Parse throws FormatException for it.
                 // Unlike the other setters, this one has no equality check and always assigns.
-                _SoldeCongesAcqNonPris = string.IsNullOrEmpty(value) ? (Double?)null : Double.Parse(value);
+                _SoldeCongesAcqNonPris = string.IsNullOrEmpty(value) ? (Double?)null : Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
             }
         }
 
