@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using Bridato.UtilsDivers;
@@ -1444,11 +1445,11 @@ namespace SoltaZa.Entites.Dossier
             // Null is written as "", not as null. ToString uses the current culture, so 2.5
             // becomes "2,5" under a French culture.
             get { return _SoldeCongesAcqNonPris.HasValue ? _SoldeCongesAcqNonPris.ToString() : ""; }
-            // Null or "" clears the balance. Any other text goes through double.Parse in the
-            // current culture, and non-numeric text throws FormatException. The text only reads
-            // back correctly when the writer and the reader use the same culture. This setter
-            // writes the field directly and skips the equality check the other setters make.
-            set { _SoldeCongesAcqNonPris = !string.IsNullOrEmpty(value) ? double.Parse(value) : (double?)null; }
+            // Null or "" clears the balance. Any other text is read with a comma or a dot as the
+            // decimal separator, whatever the current culture, and non-numeric text throws
+            // FormatException. This setter writes the field directly and skips the equality check
+            // the other setters make.
+            set { _SoldeCongesAcqNonPris = !string.IsNullOrEmpty(value) ? double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture) : (double?)null; }
         }
 
         [RubriqueDsn("S21.G00.62.020", RubriqueDsnOption.LectureEcriture)]
