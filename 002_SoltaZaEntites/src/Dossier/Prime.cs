@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using SoltaZa.Entites.Autres.Dsn;
@@ -88,16 +89,15 @@ namespace SoltaZa.Entites.Dossier
         {
             get
             {
-                // ToString and double.Parse both follow the current culture. A value written under
-                // one culture, such as "12,5", may fail to parse or parse differently under
-                // another.
+                // ToString follows the current culture; the setter reads a comma or a dot as the
+                // decimal separator, so "12,5" and "12.5" read the same under any culture.
                 return this.MontantSaisiEnr.HasValue ? this.MontantSaisiEnr.Value.ToString() : "";
             }
             set
             {
                 // Null or "" clears the entered amount. Any other text that double.Parse rejects
                 // throws, and MontantSaisiEnr keeps its previous value.
-                this.MontantSaisiEnr = !string.IsNullOrEmpty(value) ? new Nullable<double>(double.Parse(value)) : new Nullable<double>();
+                this.MontantSaisiEnr = !string.IsNullOrEmpty(value) ? new Nullable<double>(double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture)) : new Nullable<double>();
             }
         }
 
