@@ -1,4 +1,5 @@
 using SoltaZa.Entites.Autres.Dsn;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 
@@ -74,9 +75,8 @@ namespace SoltaZa.Entites.Dossier
                 // Null maps to an empty string so that the entry round-trips. Example: null gives
                 // "", and "" parsed back gives null.
                 if (!HSuppSaisiEnr.HasValue) return "";
-                // ToString and double.Parse below both use the current culture. A value written
-                // under a culture with a decimal comma, such as "1,5", may not parse the same way
-                // under another culture.
+                // ToString uses the current culture; the setter reads a comma or a dot as the
+                // decimal separator, so "1,5" and "1.5" read the same under any culture.
                 return HSuppSaisiEnr.Value.ToString();
             }
             set
@@ -84,7 +84,7 @@ namespace SoltaZa.Entites.Dossier
                 double? d;
                 // Null and empty both clear the entry. Any other text that is not a number makes
                 // double.Parse throw, and then the stored value is left unchanged.
-                if (!string.IsNullOrEmpty(value)) d = double.Parse(value);
+                if (!string.IsNullOrEmpty(value)) d = double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     d = null;
                 HSuppSaisiEnr = d;
