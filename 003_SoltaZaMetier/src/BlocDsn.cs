@@ -232,10 +232,11 @@ namespace SoltaZa.Metier {
         /// </summary>
         /// <returns>La valeur trouvée</returns>
         public string TrouverValeurLigne(int ligne) {
-            if(this.TrouverBlocLigne(ligne) == null) {
+            var bloc = this.TrouverBlocLigne(ligne);
+            if(bloc == null) {
                 return "";
             }
-            return this.Rubriques.ElementAt(ligne - this.LigneDeb).Value;
+            return bloc.Rubriques.ElementAt(ligne - bloc.LigneDeb).Value;
         }
 
         /// <summary>
@@ -243,10 +244,11 @@ namespace SoltaZa.Metier {
         /// </summary>
         /// <returns>Le libellé trouvé</returns>
         public string TrouverRubriqueLigne(int ligne) {
-            if(this.TrouverBlocLigne(ligne) == null) {
+            var bloc = this.TrouverBlocLigne(ligne);
+            if(bloc == null) {
                 return "";
             }
-            return this.Rubriques.ElementAt(ligne - this.LigneDeb).Key;
+            return bloc.Rubriques.ElementAt(ligne - bloc.LigneDeb).Key;
         }
 
         /// <summary>
