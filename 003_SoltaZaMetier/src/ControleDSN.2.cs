@@ -178,8 +178,14 @@ namespace SoltaZa.Metier
                 metierDsn.MetierAccesDonnees.ContexteCommunStd.TableBlocDsn.enregistrements);
             string errrInstall = string.Empty;
             string exeControle = string.Empty;
-            int numPhase = metierDsn.MetierAccesDonnees.ContexteCommunStd.TableListeDsn.enregistrements.FirstOrDefault(
-                t => t.sDatatype == "DSN_Version" && t.sValeur == lignesDsnDuFichier.Rubriques["S10.G00.00.006"]).iPhase;
+            var versionDsn = metierDsn.MetierAccesDonnees.ContexteCommunStd.TableListeDsn.enregistrements.FirstOrDefault(
+                t => t.sDatatype == "DSN_Version" && t.sValeur == lignesDsnDuFichier.Rubriques["S10.G00.00.006"]);
+            if (versionDsn == null)
+            {
+                ViderResultatEtAjouterUneErreur(fichierDsn, "Version de la norme DSN inconnue : " + lignesDsnDuFichier.Rubriques["S10.G00.00.006"]);
+                return;
+            }
+            int numPhase = versionDsn.iPhase;
 
 
             var controleDsnLocation = RecupererCheminControle();
