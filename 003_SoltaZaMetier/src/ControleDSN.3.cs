@@ -151,8 +151,8 @@ namespace SoltaZa.Metier
               Erreur.DeclarationSalarie = metierDsn.MetierAccesDonnees.ContexteDossier.TableDeclarationSalarie.enregistrements.FirstOrDefault(t => t.idDsn == laDsn.idId && t.sCode == noeudEnvironnment.Attributes["MATRICULE"].InnerText);
 
               // DeclarationSalarie may be null when no employee has that MATRICULE in this
-              // declaration, and idSal is then read from null.
-              IEnumerable<BRIDATOEnrDeclaration_contrat> declarationContrats = metierDsn.MetierAccesDonnees.ContexteDossier.TableDeclarationContrat.enregistrements.Where(d => d.idDsn == laDsn.idId && d.idSal == Erreur.DeclarationSalarie.idSal).ToList();
+              // declaration; no contract is then selected.
+              IEnumerable<BRIDATOEnrDeclaration_contrat> declarationContrats = metierDsn.MetierAccesDonnees.ContexteDossier.TableDeclarationContrat.enregistrements.Where(d => d.idDsn == laDsn.idId && Erreur.DeclarationSalarie != null && d.idSal == Erreur.DeclarationSalarie.idSal).ToList();
               // ToList fixes the candidates once, so the filters below work on a snapshot instead
               // of re-querying the tables.
               IEnumerable<BRIDATOEnrLigne_service> ligneServices = metierDsn.MetierAccesDonnees.ContexteDossier.TableLigneService.enregistrements.Where(ls => declarationContrats.Any(dc => dc.idId == ls.idDc)).ToList(); 
