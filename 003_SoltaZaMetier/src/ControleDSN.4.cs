@@ -276,8 +276,7 @@ namespace SoltaZa.Metier
                                                     .Where(c => c.idDsn == laDsn.Id).Distinct()
                                                     .ToList();
                                     modifsal = TrouverObjetsErreur(
-                                            metierDsn.MetierAccesDonnees.ContexteDossier.TableDeclarationModifSalarie
-                                                    .enregistrements.Where(m => salaries.Any(s => s.idSal == m.idSal))
+                                            modifsal.Where(m => salaries.Any(s => s.idSal == m.idSal))
                                                     .ToList(), dsnControle, laDsn);
                                 }
 
