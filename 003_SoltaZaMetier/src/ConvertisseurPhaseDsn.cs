@@ -98,7 +98,15 @@ namespace SoltaZa.Metier
                     // inserted.
                     if (tsegment == 40 && tsegment02 == 1)
                     {
-                        segmentIndice = RetournerTableauRemunerations(i, listeP2.ToList());
+                        SegmentVersementIndice indiceContrat = RetournerTableauRemunerations(i, listeP2.ToList());
+                        if (segmentIndice != null && segmentIndice.IndiceOuInserer == indiceContrat.IndiceOuInserer)
+                        {
+                            segmentIndice.ListeVersement.AddRange(indiceContrat.ListeVersement);
+                        }
+                        else
+                        {
+                            segmentIndice = indiceContrat;
+                        }
                     }
                     // The rebuilt pay segments go in at the first position after the contract
                     // whose group is above 41. This comes before the current segment is handled,
@@ -224,7 +232,7 @@ namespace SoltaZa.Metier
                                 i = (fic.IndiceDeLaDerniereRecherche + 1);
                                 EcrireErreur(metierAccesDonnees, dsn.Id, "le type de préavis pour code " + couple.Value + " n\'est pas pris en compte en phase 1");//'V0.87
 
-                                couple = fic.ChercherSegment(i, "S21.G00.63.001", "S21.G00.90.001");
+                                couple = fic.ChercherSegment(i, "S21.G00.63.001", "S21.G00.63.003");
                                 i = (fic.IndiceDeLaDerniereRecherche - 1);
                                 break;
                             }
@@ -240,7 +248,7 @@ namespace SoltaZa.Metier
                             {
                                 i = fic.IndiceDeLaDerniereRecherche + 1;
                                 EcrireErreur(metierAccesDonnees, dsn.Id, "le motif de suspension pour code " + couple.Value + " n\'est pas pris en compte en phase 1");//'V0.87
-                                couple = fic.ChercherSegment(i, "S21.G00.65.001", "S21.G00.90.001");
+                                couple = fic.ChercherSegment(i, "S21.G00.65.001", "S21.G00.65.003");
                                 i = (fic.IndiceDeLaDerniereRecherche - 1);
                                 break;
                             }
@@ -357,11 +365,13 @@ namespace SoltaZa.Metier
                                     else
                                     {
                                         info70 = true;
+                                        nouveauxSegments.Add(couple);
                                         break;
                                     }
 
                                 }
                             }
+                            nouveauxSegments.Add(couple);
                             break;
 
                         case "S21.G00.41.003":
@@ -461,6 +471,7 @@ namespace SoltaZa.Metier
             string dateContrat = "";
 
             bool info70 = false;
+            bool autreContrat = false;
 
                 // The value at the contract start index is used as the contract date. It is
                 // matched against each pay block's 51.009.
@@ -475,9 +486,9 @@ namespace SoltaZa.Metier
 
             for (int i = indice40; i <= listeP2.Count - 1; i++)
             {
-                // Only a 40.009 seen before the first group above 41 counts as this contract's
-                // number.
-                if (listeP2[i].Key == "S21.G00.40.009" & premiere)
+                // Only a 40.009 seen before the first group above 41 and before the next contract
+                // start counts as this contract's number.
+                if (listeP2[i].Key == "S21.G00.40.009" & premiere & !autreContrat)
                 {
                     numContrat = listeP2[i].Value;
                 }
@@ -486,6 +497,7 @@ namespace SoltaZa.Metier
                 // Convert.ToInt16 throws when a part is above 32767 or is not numeric.
                 int tsegment = Convert.ToInt16(tabSegment[2]);
                 int tsegment02 = Convert.ToInt16(tabSegment[3]);
+                if (tsegment == 40 && tsegment02 == 1) { autreContrat = true; }
 
                 // Stops at the next employee, so pay blocks from other employees are never
                 // gathered.
