@@ -83,7 +83,7 @@ namespace SoltaZa.Metier
             // The converter receives the rubric's control (possibly null) and the current
             // declaration; with no explicit type, the runtime type of valeur is used, so valeur
             // must not be null then.
-            AjouterLigne(rubrique, ConvertisseurDsn.Convertir(valeur, (typeValeur != null) ? typeValeur : valeur.GetType(), dsnControles.FirstOrDefault(dc => dc.Segment == rubrique), dsnEnCours), verifierUsage);
+            AjouterLigne(rubrique, ConvertisseurDsn.Convertir(valeur, (typeValeur != null) ? typeValeur : valeur.GetType(), dsnControles.FirstOrDefault(dc => dc.Segment == rubrique), dsnEnCours), verifierUsage, convertir: false);
         }
 
         private void AjouterLigne(string rubrique, string valeur, bool verifierUsage = true, bool convertir = true)
