@@ -594,11 +594,11 @@ namespace SoltaZa.Metier
                         foreach (var contratCaiss in contratCaissesDsnEc.Where(c => c.idDc == caissePrev.idId))
                         {
                             ajouterBloc("S21.G00.15", new object[] { BRIDATOTableDeclaration_contrat_caisse.EnrToEntite(contratCaiss), BRIDATOTableDeclaration_caisse.EnrToEntite(caissePrev) });
-                        }
 
-                        foreach (var chgtAdhesion in metierAccesDonnees.ContexteDossier.TableChangementAdhesion.enregistrements.Where(ca => ca.idDcc == caissePrev.idId))
-                        {
-                            ajouterBloc("S21.G00.16", new object[] { BRIDATOTableChangement_adhesion.EnrToEntite(chgtAdhesion) });
+                            foreach (var chgtAdhesion in metierAccesDonnees.ContexteDossier.TableChangementAdhesion.enregistrements.Where(ca => ca.idDcc == contratCaiss.idId))
+                            {
+                                ajouterBloc("S21.G00.16", new object[] { BRIDATOTableChangement_adhesion.EnrToEntite(chgtAdhesion) });
+                            }
                         }
                     }
                 }
