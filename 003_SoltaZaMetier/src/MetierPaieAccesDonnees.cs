@@ -779,15 +779,16 @@ namespace SoltaZa.Metier
         /// deleted first and the regrouped values are then written, so a rubric or date missing
         /// from the input disappears from storage. If the conversion throws partway, the
         /// modifications of the contracts already handled have been replaced, while the current
-        /// contract has lost its old records.
+        /// contract keeps its old records, since its values are converted before the delete.
         /// </summary>
         public void SauverListeDeclarationModifContrats(ListeDeclarationModifContrat[] d) {
             // An empty array does nothing, so it deletes nothing.
             if (d.Count() == 0) { return; }
 
             foreach (var lot in d.GroupBy(l => l.DeclarationContratId)) {
+                var modifs = ListeDeclarationModifContratToDeclarationModifContrat(lot).ToList();
                 SupprimerListeDeclarationModifContrat(lot.Key);
-                ContexteDossier.TableDeclarationModifContrat.SauvegardeEnregistrements(ListeDeclarationModifContratToDeclarationModifContrat(lot));
+                ContexteDossier.TableDeclarationModifContrat.SauvegardeEnregistrements(modifs);
             }
         }
 
