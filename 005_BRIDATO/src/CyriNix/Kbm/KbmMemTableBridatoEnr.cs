@@ -50,7 +50,7 @@ namespace CyriNix.Kbm
 
                     // A column the base already declared under the same name is kept and not added
                     // twice.
-                    if (typeDefs.All(x => x.Nom != attributRubriqueBdd.sNomRubrique))
+                    if (typeDefs.All(x => x.Nom.ToUpper() != attributRubriqueBdd.sNomRubrique.ToUpper()))
                         typeDefs.Add(
                             CreerDefinitionChamp(
                                 attributRubriqueBdd.sNomRubrique,
@@ -178,11 +178,11 @@ namespace CyriNix.Kbm
         public override object GetValeurMembre(T obj)
         {
             object enrLie = base.InfoProp.GetValue(obj, null);
-            // The first field flagged as primary key in the linked type supplies the value, so a
-            // composite key in the linked record yields only one part.
+            // The primary-key field of the linked type whose column name matches this column
+            // supplies the value.
             foreach (FieldInfo fieldInfoTable in typeBridatoEnrLie.GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
             {
-                if (fieldInfoTable.GetCustomAttributes(typeof(BRIDATOAttributRubriqueBdd), true).Cast<BRIDATOAttributRubriqueBdd>().Where(x => x.bClePrimaire).Count() > 0)
+                if (fieldInfoTable.GetCustomAttributes(typeof(BRIDATOAttributRubriqueBdd), true).Cast<BRIDATOAttributRubriqueBdd>().Where(x => x.bClePrimaire && x.sNomRubrique.ToUpper() == Nom.ToUpper()).Count() > 0)
                     return fieldInfoTable.GetValue(enrLie);
             }
 
