@@ -410,7 +410,7 @@ namespace BRIDATO.SQL
             try
             {
                 var req = new BRIDATOBddMySQL(this);
-                if (req.Exec("show tables like '%_bck';"))
+                if (req.Exec("show tables like '%\\_bck';"))
                 {
                     // Names are collected first so the reader is finished before the drops run on
                     // the same request object.
@@ -528,9 +528,8 @@ namespace BRIDATO.SQL
                     }
                 }
 
-                // A null index or option array throws here and comes back as the BRIDATOException
-                // below.
-                foreach (var index in tabindex)
+                // A null index or option array is treated as empty.
+                foreach (var index in tabindex ?? new BRIDATODescriptionModele.index[0])
                 {
                     if (!string.IsNullOrEmpty(index.definition))
                     {
@@ -543,11 +542,11 @@ namespace BRIDATO.SQL
                 {
                     sSQL = sSQL.Substring(0, sSQL.Length - 1) + ")";
                 }
-                foreach (var option in taboption)
+                foreach (var option in taboption ?? new BRIDATODescriptionModele.option[0])
                 {
                     if (!string.IsNullOrEmpty(option.valeur))
                     {
-                        sSQL += option.nom + " = " + option.valeur;
+                        sSQL += " " + option.nom + " = " + option.valeur;
                     }
                 }
 
@@ -687,9 +686,9 @@ namespace BRIDATO.SQL
                 }
                 if (!string.IsNullOrEmpty(strSQLcreate))
                 {
-                    // The whole statement is uppercased, which also uppercases defaults and
-                    // comments. The name is swapped only when the backquoted source name matches.
-                    strSQLcreate = strSQLcreate.ToUpper().Replace("CREATE TABLE `" + tablesource.ToUpper() + "`", "CREATE TABLE " + tabledestination);
+                    // The name is swapped, ignoring case, only when the backquoted source name
+                    // matches; the rest of the statement is kept as is.
+                    strSQLcreate = System.Text.RegularExpressions.Regex.Replace(strSQLcreate, System.Text.RegularExpressions.Regex.Escape("CREATE TABLE `" + tablesource + "`"), m => "CREATE TABLE " + tabledestination, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     req.ExecClose(strSQLcreate);
                     return true;
                 }
@@ -715,11 +714,11 @@ namespace BRIDATO.SQL
                 {
                     var date = req.Col(0);
                     var heure = req.Col(1);
-                    // CURTIME()+0 may carry a fraction, which is dropped. Before 10:00 it has five
-                    // digits and gets a leading zero, e.g. 93015 gives "093015". That makes
+                    // CURTIME()+0 may carry a fraction, which is dropped. Before 10:00 it has fewer
+                    // than six digits and is padded with leading zeros, e.g. 93015 gives "093015". That makes
                     // "20240105"+"093015" in AAAAMMJJHHMMSS form.
                     heure = heure.Split('.')[0];
-                    if (heure.Length < 6) heure = "0" + heure;
+                    heure = heure.PadLeft(6, '0');
                     lDateTime = BRIDATODate.DateChaineVersDateTime(date + heure, BRIDATODate.Format.AAAAMMJJHHMMSS);
                 }
             }
