@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using BRIDATO.Util;
@@ -253,7 +254,7 @@ namespace BRIDATO.SQL
                     if (maRubrique.haveDefaultValue && !enregistrement.gestionEnr.isRubriqueModifiee(maRubrique.sNomRubrique))
                     { // valeur par défaut 
                         valeur = maRubrique.ValeurSQL;
-                        if (! (maRubrique.ValeurSQL is BRIDATOAttributRubriqueBdd.BRINORELConst))
+                        if (! (maRubrique.ValeurSQL is BRIDATOAttributRubriqueBdd.BRINORELConst) && maRubrique.property.FieldType != typeof(DateTime) && maRubrique.property.FieldType != typeof(DateTime?))
                         {
                             valeur = Convert.ChangeType(valeur, maRubrique.property.FieldType);
                         }
@@ -604,7 +605,7 @@ namespace BRIDATO.SQL
             {
                 query = query + getValeurPourRq(param) + ",";
             }
-            return query.Substring(0, query.Length - 1) + ");";
+            return (parametre.Length > 0 ? query.Substring(0, query.Length - 1) : query) + ");";
         }
 
         internal virtual string construitRequeteProcedure(string snomfonction, object[] parametre)
@@ -614,7 +615,7 @@ namespace BRIDATO.SQL
             {
                 query = query + getValeurPourRq(param) + ",";
             }
-            return query.Substring(0, query.Length - 1) + ");";
+            return (parametre.Length > 0 ? query.Substring(0, query.Length - 1) : query) + ");";
         }
 
         string calculSelect(BRIDATOAttributTableBdd shemaAUtiliser, string[] rubriquesRegroupement)
@@ -725,7 +726,12 @@ namespace BRIDATO.SQL
                         //traitement de la version de base pour les mises à jours si la table n'existe pas encore on ne filtre pas sur cette rubriques
                         if (maRubrique.bAvecAliasDeTable)
                         {
-                            if (maRubrique.property.GetValue(enr).ToString().IndexOf('%') >= 0)
+                            if (maRubrique.property.GetValue(enr) == null)
+                            {
+                                listefiltre = sql.ajouteCondition(listefiltre,
+                                    shemaAUtiliser.sNomAlias + "." + maRubrique.sNomRubrique + " IS NULL", "AND");
+                            }
+                            else if (maRubrique.property.GetValue(enr).ToString().IndexOf('%') >= 0)
                             {
                                 listefiltre = sql.ajouteCondition(listefiltre,
                                     shemaAUtiliser.sNomAlias + "." + maRubrique.sNomRubrique + " like " +
@@ -739,7 +745,12 @@ namespace BRIDATO.SQL
                         }
                         else
                         {
-                            if (maRubrique.property.GetValue(enr).ToString().IndexOf('%') >= 0)
+                            if (maRubrique.property.GetValue(enr) == null)
+                            {
+                                listefiltre = sql.ajouteCondition(listefiltre,
+                                    String.Format(maRubrique.sNomRubrique, shemaAUtiliser.sNomAlias) + " IS NULL", "AND");
+                            }
+                            else if (maRubrique.property.GetValue(enr).ToString().IndexOf('%') >= 0)
                             {
                                 listefiltre = sql.ajouteCondition(listefiltre,
                                     String.Format(maRubrique.sNomRubrique, shemaAUtiliser.sNomAlias) + " like " +
@@ -868,6 +879,10 @@ namespace BRIDATO.SQL
             else if (oValeur is int || oValeur is long)
             {
                 requete = oValeur.ToString();
+            }
+            else if (oValeur is decimal || oValeur is float)
+            {
+                requete = Convert.ToString(oValeur, CultureInfo.InvariantCulture);
             }
             else if (oValeur is DateTime)
             {
