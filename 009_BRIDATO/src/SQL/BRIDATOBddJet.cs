@@ -123,18 +123,21 @@ namespace BRIDATO.SQL
                 // Size is set to the full buffer length so the provider does not truncate the
                 // binary value.
                 pr.Size = buffer.Length; // taille maximal du blob
-                // Parameters are added and never cleared here, so a second ExecBlob on the same
-                // instance sends the earlier blob too.
+                // Parameters are cleared before the blob is added and after the call, so each
+                // command sends only its own values.
+                cmd.Parameters.Clear();
                 cmd.Parameters.Add(pr);
                 dataReader = cmd.ExecuteReader();
                 // The reader is closed at once because the statement returns no rows and an open
                 // reader would block the next command.
                 dataReader.Close();
+                cmd.Parameters.Clear();
                 return true;
             }
 
             catch (Exception e)
             {
+                cmd.Parameters.Clear();
                 Console.WriteLine(e.ToString());
                 err_DernierMsgErreur = e.Message;
                 throw new BRIDATOException(err_DernierMsgErreur, maRequeteSQL);
