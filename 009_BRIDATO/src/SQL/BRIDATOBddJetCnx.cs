@@ -302,7 +302,7 @@ namespace BRIDATO.SQL
         }
         /// <summary>
         /// With an empty name every known key is dropped; otherwise only the keys whose foreign
-        /// side is that table.
+        /// or primary side is that table.
         /// </summary>
         private void deleteFK(String table = "")
         {
@@ -313,7 +313,7 @@ namespace BRIDATO.SQL
                 // others.
                 try
                 {
-                    if (String.IsNullOrEmpty(table) || table == fk.ForeignTable)
+                    if (String.IsNullOrEmpty(table) || table == fk.ForeignTable || table == fk.PrimaryTable)
                     {
                         cmd.ExecClose("ALTER TABLE [" + fk.ForeignTable + "] DROP CONSTRAINT " + fk.Name);
                     }
@@ -552,7 +552,7 @@ namespace BRIDATO.SQL
         /// <returns></returns>
         internal override string getNow()
         {
-            return "curtime()+0";
+            return "Now()";
         }
 
         /// <summary>
