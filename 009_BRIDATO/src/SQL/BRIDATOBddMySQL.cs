@@ -93,10 +93,11 @@ namespace BRIDATO.SQL
 
                 cmd.CommandText = maRequeteSQL;
                 // The parameter is named, so the query must use @file as the placeholder.
+                if (cmd.Parameters.Contains("@file")) cmd.Parameters.RemoveAt("@file");
                 MySqlParameter pr = new MySqlParameter("@file", MySqlDbType.LongBlob, buffer.Length);
                 pr.Value = buffer;
-                // Parameters are added and never cleared here, so a later ExecBlob on the same
-                // instance adds a second @file.
+                // Any earlier @file is removed above, so a later ExecBlob on the same instance
+                // sends only the current buffer.
                 cmd.Parameters.Add(pr);
                 cmd.ExecuteNonQuery();
                 return true;
