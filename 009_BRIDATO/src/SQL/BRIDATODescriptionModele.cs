@@ -572,11 +572,11 @@ namespace BRIDATO.SQL
                         if ((sligne.Length > 10) && (sligne.Substring(0, 10).ToUpper() == "DELIMITER "))
                         {
                             delimiter = sligne.Split(' ')[1];
-                        } else if (sligne.Length > 0 && sligne.Substring(sligne.Length - 1, 1) == delimiter)
+                        } else if (sligne.Length > 0 && sligne.EndsWith(delimiter, StringComparison.Ordinal))
                         {
                             // The custom delimiter is replaced by ";" before the statement is
                             // sent.
-                            srequete = srequete + sligne.Substring(0, sligne.Length - 1) + ";";
+                            srequete = srequete + sligne.Substring(0, sligne.Length - delimiter.Length) + ";";
                             
                             try
                             {
