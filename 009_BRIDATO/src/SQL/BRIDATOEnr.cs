@@ -508,7 +508,8 @@ namespace BRIDATO.SQL
 
             BRIDATOAttributRubriqueBdd attributTemp = (BRIDATOAttributRubriqueBdd)attributs[0];
 
-            // Throws if the manager is null, as after simuleRetourWCF.
+            // Without a manager, as after simuleRetourWCF, nothing is tracked.
+            if (gestionEnr == null) return false;
             return gestionEnr.isRubriqueModifiee(attributTemp.sNomRubrique);
 
         }
