@@ -121,6 +121,7 @@ namespace BRIDATO.SQL
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }
