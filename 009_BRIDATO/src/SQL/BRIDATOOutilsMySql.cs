@@ -307,7 +307,7 @@ namespace BRIDATO.SQL
                 p.StartInfo.Arguments = s_args;
                 p.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
 
-                p.ErrorDataReceived += (object sender, DataReceivedEventArgs e) => { if (e.Data != null) sErreur += e.Data; BRIDATOLog.Log(BRIDATOEnumLogMetier.SQL, BRIDATOEnumLogClasse.General, "Restauration  : " + e.Data); };
+                p.ErrorDataReceived += (object sender, DataReceivedEventArgs e) => { if (e.Data != null) if (!e.Data.ToUpper().StartsWith("WARNING")) sErreur += e.Data; BRIDATOLog.Log(BRIDATOEnumLogMetier.SQL, BRIDATOEnumLogClasse.General, "Restauration  : " + e.Data); };
                 p.Start();
                 // Both output pipes are drained asynchronously so mysql cannot stall while its
                 // input is being written.
@@ -340,6 +340,7 @@ namespace BRIDATO.SQL
 
                 System.IO.FileInfo oFicTmp = new System.IO.FileInfo(fichierLog);
                 oFicTmp.Delete();
+                if (sErreur != "") { throw new BRIDATOMySQLException("Erreur lors de la restauration:" + sErreur); }
                 if (System.IO.File.Exists(fichierLog)) { throw new BRIDATOMySQLException("Erreur lors de la restauration:" + System.IO.File.ReadAllLines(fichierLog)?.ToString()); }
 
                 return true;
