@@ -593,20 +593,26 @@ namespace BRIDATO.SQL
             {
                 // on efface avec le prise du lock en écriture
                 Lock(true);
-
-                // on les prend juste en objet ref pour copier ensuite les links qui seront écrasé obligatoire.
-                SQLSelectEnregistrements(condition);
-                Dictionary<string, BRIDATOEnr> oldenr = schemaAUtiliser.enregistrements;
-
-                using (BRINOREL sql = getObjetSQLPourEcritures(cnxAUtiliser))
+                Dictionary<string, BRIDATOEnr> oldenr;
+                try
                 {
-                    string s = cnx.construitRequeteUpdate(champs, valeur, condition, schemaAUtiliser, attributs);
-                    sql.ExecClose(s);
-                }
+                    // on les prend juste en objet ref pour copier ensuite les links qui seront écrasé obligatoire.
+                    SQLSelectEnregistrements(condition);
+                    oldenr = schemaAUtiliser.enregistrements;
 
-                //recupère les enregistrements
-                SQLSelectEnregistrements(condition);
-                UnLock();
+                    using (BRINOREL sql = getObjetSQLPourEcritures(cnxAUtiliser))
+                    {
+                        string s = cnx.construitRequeteUpdate(champs, valeur, condition, schemaAUtiliser, attributs);
+                        sql.ExecClose(s);
+                    }
+
+                    //recupère les enregistrements
+                    SQLSelectEnregistrements(condition);
+                }
+                finally
+                {
+                    UnLock();
+                }
 
                 //Recopie les enregistrements de liaison en sauvegardant les N°ENR
                 Dictionary<string, BRIDATOEnr> newenr = schemaAUtiliser.enregistrements;
@@ -647,7 +653,7 @@ namespace BRIDATO.SQL
                 }
                 else
                 {
-                    SQLSelectEnregistrements(outilSQL.construitConditionIn(retvalue.Select(a => (long)a).ToArray(), shema.rubriqueClePrimaire.sNomRubrique));
+                    SQLSelectEnregistrements(outilSQL.construitConditionIn(retvalue.Select(a => Convert.ToInt64(a)).ToArray(), shema.rubriqueClePrimaire.sNomRubrique));
                 }
                 foreach (T setdata in enregistrements)
                 {
@@ -698,7 +704,14 @@ namespace BRIDATO.SQL
             if (bLogRequete)
             {
                 BRIDATOTable<T> tablecopie = (BRIDATOTable<T>)Activator.CreateInstance(GetType(), cnx);
-                tablecopie.SQLSelectEnregistrementsAvecSecurite(condition);
+                if (tablecopie.possedeSecurite(false))
+                {
+                    tablecopie.SQLSelectEnregistrementsAvecSecurite(condition);
+                }
+                else
+                {
+                    tablecopie.SQLSelectEnregistrements(condition);
+                }
                 T[] enregistrementsASupprimer = tablecopie.enregistrements;
 
                 foreach (T entite in enregistrementsASupprimer)
@@ -898,7 +911,7 @@ namespace BRIDATO.SQL
                                 }
                                 else
                                 {
-                                    cle = (long)valuepk; // si on a déjà une valeur dans la premiere c'est on la prend pour mettre en cache
+                                    cle = Convert.ToInt64(valuepk); // si on a déjà une valeur dans la premiere c'est on la prend pour mettre en cache
                                 }
                                 cle++;
                                 // et on ajoute en cache la valeur qu'elle qu'elle soit aussi sinon file des exceptions après
@@ -2473,9 +2486,11 @@ namespace BRIDATO.SQL
             }
             if (LesOctets != null)
             {
-                System.IO.FileStream so = new System.IO.FileStream(fichierResultat.FullName, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
-                so.Write(LesOctets, 0, LesOctets.Length);
-                so.Close();
+                using (System.IO.FileStream so = new System.IO.FileStream(fichierResultat.FullName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+                {
+                    so.Write(LesOctets, 0, LesOctets.Length);
+                    so.Close();
+                }
                 return true;
             }
             return false;
@@ -2540,7 +2555,8 @@ namespace BRIDATO.SQL
             Exception exc = null;
             try
             {
-                setBlob(clePrimaire, sNomRubriqueBlob, fichier);
+                if (!setBlob(clePrimaire, sNomRubriqueBlob, fichier))
+                    exc = new BRIDATOException("Erreur setblob");
             }
             catch (Exception e)
             {
