@@ -53,7 +53,7 @@ namespace BRIDATO.Util
             lsMot = lsMot.Replace("'", "''");
             lsMot = lsMot.Replace("\"", "\\\"");
             lsMot = lsMot.Replace("\x00", "\\0");
-            lsMot = lsMot.Replace("&", "\\z");
+            lsMot = lsMot.Replace("\x1a", "\\Z");
             lsMot = lsMot.Replace("\x13", "\\r");
             lsMot = lsMot.Replace("\x10", "\\n");
             lsMot = lsMot.Replace("\x08", "\\b");
