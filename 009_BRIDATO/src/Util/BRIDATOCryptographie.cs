@@ -190,7 +190,7 @@ namespace BRIDATO.Util
                 using (FileStream fstreamsrc = outtmpfile.OpenRead())
                 using (GZipStream compressionStream = new GZipStream(fstreamsrc,
                                                          CompressionMode.Decompress))
-                using(FileStream fstreamdest = fichier.OpenWrite())
+                using(FileStream fstreamdest = fichier.Open(FileMode.Create, FileAccess.Write))
                 {
                     compressionStream.CopyTo(fstreamdest); // .NET 4.0 feature!
                 }
