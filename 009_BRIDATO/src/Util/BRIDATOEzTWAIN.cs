@@ -161,12 +161,11 @@ namespace BRIDATO.Util
 
 
         /// <summary>
-        /// File.Exists checks a relative path, so it looks in the current working directory and not
-        /// necessarily where the loader would find the DLL.
+        /// The DLL is looked for in the current working directory and in the application folder.
         /// </summary>
         public BRIDATOEzTWAIN()
         {
-            if (!File.Exists(EZ_DLL))
+            if (!File.Exists(EZ_DLL) && !File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, EZ_DLL)))
             {
                 throw new BRIDATOException("La ressource Eztwain3.dll est inexistant!");
             }
@@ -209,8 +208,8 @@ namespace BRIDATO.Util
                 }
                 catch
                 {
-                    // If a page fails, the exception is thrown without calling EndMultipageFile,
-                    // so the multipage file is left open.
+                    // If a page fails, the multipage file is ended before the exception is thrown.
+                    EndMultipageFile();
                     throw new BRIDATOException("Erreur lors de la conversion du fichier " + dest.Name + " en PDF.");
                 }
                 // The native return code is cast directly to the enum, so a code that has no named
