@@ -135,8 +135,8 @@ namespace BRIDATO.Util
                 case Format.HHMMSS:
                     return datetime.ToString("HHmmss");
                 case Format.HHMMSSCC:
-                    // The "cc" here is passed to DateTime.ToString as custom format text.
-                    return datetime.ToString("HHmmsscc");
+                    // The "ff" here gives hundredths of a second.
+                    return datetime.ToString("HHmmssff");
                 default:
                     return "";
             }
