@@ -183,6 +183,8 @@ namespace BRIDATO.Util
                         File.Delete(zipFile.FullName);
                     throw new BRIDATOException("Le fichier " + zipFile.FullName + " n'a put être généré.");
                 }
+                newfichiers.Clear();
+                zipFile.Refresh();
             }
         }
 
@@ -212,6 +214,7 @@ namespace BRIDATO.Util
                         File.Delete(zipFile.FullName);
                     throw new BRIDATOException("Le fichier " + zipFile.FullName + " n'a put être généré.");
                 }
+                zipFile.Refresh();
             }
         }
         /// <summary>
