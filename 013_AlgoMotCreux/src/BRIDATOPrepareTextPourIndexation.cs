@@ -59,6 +59,7 @@ namespace AlgoMotCreux
             catch (Exception ex)
             {
                 Console.WriteLine("Erreur de lecture du fichier " + rawDataFile.FullName + " : " + ex.Message);
+                throw;
             }
 
             // Distinct keeps the first occurrence of each word, so the output follows the order of
