@@ -5,8 +5,7 @@ using System;
 namespace BRIDATO.iPaie.Gestion.Attribut
 {
     /// <summary>
-    /// Security attribute for departments: WHERE condition only, cached in static fields shared by
-    /// all instances.
+    /// Security attribute for departments: WHERE condition only, built for each user on every call.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class)]
     class BRIDATOAttributSecuriteService : Attribute, IACDAttributSecurite
@@ -28,7 +27,7 @@ namespace BRIDATO.iPaie.Gestion.Attribut
                 // for every positive user id.
                 if (c.UserIdISuite != userId)
                 {
-                    sCond = BRIDATOTableWuser_droit.genereConditionSQLSecurite(cnx, c.UserIdISuite, CodeSecuriteTable.Service);
+                    return BRIDATOTableWuser_droit.genereConditionSQLSecurite(cnx, c.UserIdISuite, CodeSecuriteTable.Service);
                 }
                 return sCond;
             }
