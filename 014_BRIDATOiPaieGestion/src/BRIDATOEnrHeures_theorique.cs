@@ -598,7 +598,7 @@ namespace BRIDATO.iPaie.Gestion
 						enrReference.hHeureAmDeb = "0000";
 						enrReference.hHeureAmFin = "0000";
 					}
-					else {
+					else if (!string.IsNullOrEmpty(enr.hHeureAmDeb)) {
 						// attention ce sera n'importe quoi si le format est faux... = exception
 						TimeSpan tsDeb = BRIDATOHeure.HeureToTimeSpan(enr.hHeureAmDeb);
 						TimeSpan tsFin = BRIDATOHeure.HeureToTimeSpan(enr.hHeureAmFin);
@@ -651,7 +651,7 @@ namespace BRIDATO.iPaie.Gestion
 						enrReference.hHeurePmDeb = "0000";
 						enrReference.hHeurePmFin = "0000";
 					}
-					else {
+					else if (!string.IsNullOrEmpty(enr.hHeurePmDeb)) {
 						TimeSpan tsDeb = BRIDATOHeure.HeureToTimeSpan(enr.hHeurePmDeb);
 						TimeSpan tsFin = BRIDATOHeure.HeureToTimeSpan(enr.hHeurePmFin);
 						if (tsFin < tsDeb) {
