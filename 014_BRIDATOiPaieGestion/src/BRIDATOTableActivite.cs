@@ -315,8 +315,8 @@ namespace BRIDATO.iPaie.Gestion {
                 // call.
                 base.SauvegardeEnregistrements(enregistrements);
             } catch (Exception ex) {
-                // Any failure while updating or saving is swallowed, and the caller is not told.
-                return;
+                // Any failure while updating or saving is passed on to the caller.
+                throw;
             }
         }
 
