@@ -281,8 +281,8 @@ namespace BRIDATO.BaseSyteme.Gestion
             string sWhere = "COL_CODE=" + outilSQL.Quote(sCodeCollab) + " AND SOC_CODE="
                 + outilSQL.Quote(sCodeSociete) + " AND PAR_SECTION=" + outilSQL.Quote(sSection)
                 + " AND PAR_ENTREE=" + outilSQL.Quote(sCle);
-            // The lookup filters on the given collaborator and company codes, but the record is
-            // then saved with both codes empty.
+            // The lookup filters on the given collaborator and company codes, and the record is
+            // then saved with those same codes.
             SQLSelectEnregistrements(sWhere);
             BRIDATOEnrParametre param;
             // An existing record is updated in place when found; otherwise a new record gets a
@@ -293,9 +293,9 @@ namespace BRIDATO.BaseSyteme.Gestion
             }
             else
                 param = enregistrements[0];
-            param.sColCode = "";
+            param.sColCode = sCodeCollab;
             param.sEntree = sCle;
-            param.sSocCode = "";
+            param.sSocCode = sCodeSociete;
             param.sVal = sValeur;
             param.sSection = sSection;
             SauvegardeEnregistrement(param);
