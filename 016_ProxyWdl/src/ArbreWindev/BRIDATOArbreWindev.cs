@@ -175,6 +175,7 @@ namespace ProxyWdl.ArbreWindev
                     }
                     this.eveArbreAjouteBranche?.Invoke(branche);
                     modifieCheminParentFils(branche.id, branche.sCheminBranche);
+                    ajouteFilsAffichage(branche.id);
                 }
             }
         }
@@ -252,6 +253,7 @@ namespace ProxyWdl.ArbreWindev
                 foreach (BRIDATOBrancheArbre branche in branchesTriees)
                 {
                     this.eveArbreAjouteBranche?.Invoke(branche);
+                    ajouteFilsAffichage(branche.id);
                 }
             }
         }
@@ -285,6 +287,18 @@ namespace ProxyWdl.ArbreWindev
             {
                 branche.sCheminBranche = cheminParent + "\t" + branche.sLibelle;
                 modifieCheminParentFils(branche.id, branche.sCheminBranche);
+            }
+        }
+
+        private void ajouteFilsAffichage(string idParent)
+        {
+            BRIDATOBrancheArbre[] fils = (from T in _branches
+                                      where T.idParent == idParent
+                                      select T).ToArray();
+            foreach (BRIDATOBrancheArbre branche in fils)
+            {
+                this.eveArbreAjouteBranche?.Invoke(branche);
+                ajouteFilsAffichage(branche.id);
             }
         }
 
