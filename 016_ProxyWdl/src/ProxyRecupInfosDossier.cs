@@ -35,11 +35,11 @@ namespace ProxyWdl
                 // code is copied into the address unchanged.
                 tmp = oSource.Adr_Type ?? "";
                 string strAdr_1 = oSource.Adr_Numero ?? "";
-                // Number, repetition and type are joined with no space between the repetition and
-                // the type. With number "12", repetition null and type "BD" this gives "12
-                // BOULEVARD "; with repetition "B" it gives "12 BBOULEVARD ".
+                // Number, repetition and type are joined with a space between the repetition and
+                // the type when a repetition is present. With number "12", repetition null and type
+                // "BD" this gives "12 BOULEVARD "; with repetition "B" it gives "12 B BOULEVARD ".
                 strAdr_1 = strAdr_1 + " " + oSource.Adr_Repetition;
-                strAdr_1 = strAdr_1 + TrouveLibLongTypeVoie(tmp) + " ";
+                strAdr_1 = strAdr_1 + (string.IsNullOrEmpty(oSource.Adr_Repetition) ? "" : " ") + TrouveLibLongTypeVoie(tmp) + " ";
                 // A null street name is concatenated as empty, so Adr_1 is never null; the null
                 // check on the next assignment never changes it.
                 strAdr_1 = strAdr_1 + oSource.Adr_Libelle;
