@@ -65,9 +65,9 @@ namespace ProxyWdl
                 // vérifie qu'une connexion existe bien
                 if (((BRIDATOBddMySQLCnx)cnx).isConnecte()==false)
                 {
-                    // With no connection this only sets the message, and the method still goes on
-                    // to return a new rules object instead of null.
+                    // With no connection this sets the message and returns null.
                     errmsg = "aucune connexion";
+                    return null;
                 }
                 BRIDATOReglesSecurite tbTmp = new BRIDATOReglesSecurite();
                 return tbTmp;
