@@ -32,8 +32,7 @@ namespace ProxyWdl
         /// </summary>
         ZalraLinParam param;
         /// <summary>
-        /// Builds up across calls to ajouteDocument and is never cleared here, so files already
-        /// signed are passed again on the next signeDocuments.
+        /// Builds up across calls to ajouteDocument and is cleared once signeDocuments succeeds.
         /// </summary>
         List<BRIDATOFileSign> files;
         List<BRIDATOProxyMiddleware> middleWares;
@@ -413,6 +412,7 @@ namespace ProxyWdl
                 {
                     // Every queued file is signed with the same param.
                     sign.signeDocuments(files.ToArray(), param);
+                    files.Clear();
                 }
                 else
                 {
