@@ -20,7 +20,7 @@ namespace ProxyWdl
         private BRIDATOMetierSessionWeb metierSessionWeb;
         /// <summary>
         /// Extra session variables. They are attached to the next portal session that genereSession
-        /// creates and are never cleared afterwards, so every later session gets them too.
+        /// creates and are then cleared.
         /// </summary>
         private Dictionary<string, string> varSessionAAjouter;
         public string errmsg = "";
@@ -261,6 +261,7 @@ namespace ProxyWdl
                             metierSessionWeb.creerVariablesSessionDossier(idenr, varSessionAAjouter, dossier);
                         if (webuser != null)
                             metierSessionWeb.creerVariablesSessionUser(idenr, varSessionAAjouter, webuser);
+                        varSessionAAjouter.Clear();
                     }
                 }
 
@@ -356,7 +357,7 @@ namespace ProxyWdl
 
         /// <summary>
         /// Queues a variable for the next session. An empty name or value is refused. A name added
-        /// twice makes Dictionary.Add throw ArgumentException, which is not caught here.
+        /// twice keeps the last value.
         /// </summary>
         public bool ajouteVariableSession(string variable , string valeur)
         {
@@ -376,7 +377,7 @@ namespace ProxyWdl
             {
                 varSessionAAjouter = new Dictionary<string, string>();
             }
-            varSessionAAjouter.Add(variable, valeur);
+            varSessionAAjouter[variable] = valeur;
 
             return true;
         }
@@ -393,7 +394,7 @@ namespace ProxyWdl
             metieriSuite = new BRIDATOMetieriSuiteExpert(cnx);
 
             string scheme = "";
-            Uri urlIsuite = metieriSuite.getUrlIsuite();
+            Uri urlIsuite = (cnx != null && cnx.parametresWeb != null) ? metieriSuite.getUrlIsuite() : null;
 
             if (urlIsuite != null)
             {
@@ -413,14 +414,15 @@ namespace ProxyWdl
 
             url += "BRIDATOPublic.svc/Ged/download?";
 
-            // This reads cnx before the null test below, so a null connection throws here instead
-            // of reaching the message.
-            url += "cnx=" + ((BRIDATOParametres)cnx.parametresWeb).getParam("GENERAL", "CNX");
+            // The connection parameter is only read when the connection and its web settings exist.
+            // Otherwise the check below returns the configuration message.
+            if (cnx != null && cnx.parametresWeb != null)
+                url += "cnx=" + ((BRIDATOParametres)cnx.parametresWeb).getParam("GENERAL", "CNX");
 
             url += "&identifiant=" + webDocId;
 
 
-            if (string.IsNullOrEmpty(scheme) || cnx == null || string.IsNullOrEmpty(webDocId))
+            if (string.IsNullOrEmpty(scheme) || cnx == null || cnx.parametresWeb == null || string.IsNullOrEmpty(webDocId))
             {
                 url = "Veuillez configurer le paramètre web (URL, ISUITEEXPERT), s'il vous plaît.";
             }

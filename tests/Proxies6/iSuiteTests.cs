@@ -156,7 +156,7 @@ namespace Tests.Proxies6
         }
 
         [Fact]
-        public void UneSessionDeDossierEnvoieSonMotDePasseWebEtGardeLesVariablesPourLesSessionsSuivantes()
+        public void UneSessionDeDossierEnvoieSonMotDePasseWebEtPrendLesVariablesAjouteesAvantElle()
         {
             string nom = Base();
             ProxyiSuite proxy = Proxy(nom);
@@ -167,10 +167,12 @@ namespace Tests.Proxies6
             VerifierSession(nom, lien, "BOULANGERIE");
             Assert.Equal("ANNEE=2025/7,ECRAN=GED/7", Variables(nom, lien, "ADR_ID"));
 
-            // The variables are never cleared: the next session, of a web user, gets them too.
-            string autre = proxy.genereSessionWebUser("marie@client.test");
-            Assert.Equal("ANNEE=2025/3,ECRAN=GED/3", Variables(nom, autre, "WUI_ID"));
-            Assert.Equal("ANNEE=2025/0,ECRAN=GED/0", Variables(nom, autre, "ADR_ID"));
+            // They go with that session only: the next one, of a web user, gets none; a variable
+            // added twice before a session keeps its last value.
+            Assert.Equal(DBNull.Value, Variables(nom, proxy.genereSessionWebUser("marie@client.test"), "WUI_ID"));
+            Assert.True(proxy.ajouteVariableSession("ECRAN", "PAIE"));
+            Assert.True(proxy.ajouteVariableSession("ECRAN", "DSN"));
+            Assert.Equal("ECRAN=DSN/3", Variables(nom, proxy.genereSessionWebUser("marie@client.test"), "WUI_ID"));
 
             Assert.False(proxy.ajouteVariableSession("", "x"));
             Assert.Equal("la variable est obligatoire.", proxy.errmsg);
@@ -220,6 +222,8 @@ namespace Tests.Proxies6
             const string configurer = "Veuillez configurer le paramètre web (URL, ISUITEEXPERT), s'il vous plaît.";
             Assert.Equal(configurer, Proxy(nom).getLienPublication(""));
             Assert.Equal(configurer, Proxy(Base("pas une url")).getLienPublication("DOC42"));
+            // Without a connection there are no web settings: the same message, no exception.
+            Assert.Equal(configurer, new ProxyiSuite(DiaClient.Collab, "faux", MariaDb.Serveur, nom).getLienPublication("DOC42"));
         }
 
         [Fact]
