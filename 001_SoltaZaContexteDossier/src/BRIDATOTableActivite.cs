@@ -204,7 +204,7 @@ namespace SoltaZa.Contexte.Dossier
                             }
                             else
                             {
-                                enr = SelectUnEnregistrement(entite.Id);
+                                enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                                 if (enr == null) { throw new Exception(String.Format("Activite inexistant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) Activite avec ces valeurs", GetDetailsEntite(entite))); }
                             }
                         }

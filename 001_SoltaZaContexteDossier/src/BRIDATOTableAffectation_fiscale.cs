@@ -165,7 +165,7 @@ namespace SoltaZa.Contexte.Dossier
                     else
                     {
                         // on recherche l'enr original
-                        enr = SelectUnEnregistrement(entite.Id);
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                             throw new Exception(string.Format("AffectationFiscale inexistant(e) {0}{1}Impossible de créer un(e) AffectationFiscale avec ces valeurs", GetDetailsEntite(entite), Environment.NewLine));
                     }

@@ -159,7 +159,7 @@ namespace SoltaZa.Contexte.Dossier
 						}
 						else
 						{
-							enr = SelectUnEnregistrement(entite.Id);
+							enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 							if (enr == null)
 								throw new Exception($"Anciennete inexistant(e) {GetDetailsEntite(entite)}{Environment.NewLine}Impossible de créer un(e) Anciennete avec ces valeurs");
 						}

@@ -246,9 +246,9 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        // Runs a query by primary key when the entity is not found by index in the
-                        // loaded list.
-                        enr = SelectUnEnregistrement(entite.Id);
+                        // Looks the primary key up in the loaded list when the entity is not found
+                        // there by index.
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                         {
                             throw new Exception(

@@ -144,7 +144,7 @@ namespace SoltaZa.Contexte.Dossier
 				if(enr != null) { if(enr.idId != entite.Id) throw new Exception(string.Format("CpltBaseAssujettie déjà existant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) CpltBaseAssujettie avec ces valeurs", GetDetailsEnr(enr))); }
 				else
 				{
-					enr = this.SelectUnEnregistrement(entite.Id);
+					enr = this.enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 					if (enr == null) throw new Exception(string.Format("CpltBaseAssujettie inexistant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) CpltBaseAssujettie avec ces valeurs", GetDetailsEntite(entite)));
 				}
 

@@ -316,10 +316,9 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        // This lookup by primary key may reload the cache. For later entities the
-                        // in-memory match then sees only what this call loaded, not the full
-                        // table.
-                        enr = SelectUnEnregistrement(entite.Id);
+                        // The primary key is looked up in the rows loaded above, so later entities
+                        // are still matched against the full table.
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                         {
                             throw new Exception($"DeclarationArretTravail inexistant(e) {GetDetailsEntite(entite)}" + Environment.NewLine +

@@ -152,9 +152,9 @@ namespace SoltaZa.Contexte.Dossier
 						}
 						else
 						{
-							// This lookup still goes to the database, so an update by id can cost
-							// one query per entity.
-							enr = SelectUnEnregistrement(entite.Id);
+							// This lookup reads the loaded rows, so an update by id costs no
+							// query.
+							enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 							if (enr == null)
 								throw new Exception($"DeclarationCaisse inexistant(e) {this.GetDetailsEntite(entite)}{Environment.NewLine}" +
 									"Impossible de créer un(e) DeclarationCaisse avec ces valeurs");

@@ -449,7 +449,7 @@ namespace SoltaZa.Contexte.Dossier
 					}
 					else
 					{
-						enr = SelectUnEnregistrement(entite.Id);
+						enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 
 						if (enr == null)
 							throw new Exception(string.Format("DeclarationContrat inexistant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) DeclarationContrat avec ces valeurs", GetDetailsEntite(entite)));

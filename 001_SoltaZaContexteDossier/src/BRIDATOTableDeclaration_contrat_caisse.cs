@@ -217,7 +217,7 @@ namespace SoltaZa.Contexte.Dossier {
 							throw new Exception($"DeclarationContratCaisse déjà existant(e) {GetDetailsEnr(enr)}{Environment.NewLine}Impossible de créer un(e) DeclarationContratCaisse avec ces valeurs");
 						}
 					} else {
-						enr = SelectUnEnregistrement(entite.Id);
+						enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 						if(enr == null) {
 							throw new Exception($"DeclarationContratCaisse inexistant(e) {GetDetailsEntite(entite)}{Environment.NewLine}Impossible de créer un(e) DeclarationContratCaisse avec ces valeurs");
 						}

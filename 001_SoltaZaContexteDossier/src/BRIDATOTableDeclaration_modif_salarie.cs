@@ -294,7 +294,7 @@ namespace SoltaZa.Contexte.Dossier
                         else
                         {
                             // Récupération Id
-                            enr = SelectUnEnregistrement(entite.Id);
+                            enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                             //enregistrement inexistant 
                             if (enr == null)
                                 throw new Exception(String.Format("DeclarationModifSalarie inexistant(e) {0}{1}Impossible de créer un(e) DeclarationModifSalarie avec ces valeurs", GetDetailsEntite(entite), Environment.NewLine));

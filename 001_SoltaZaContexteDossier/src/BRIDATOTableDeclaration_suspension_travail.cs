@@ -231,7 +231,7 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        enr = SelectUnEnregistrement(entite.Id);
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                             throw new Exception($"DeclarationSuspensionTravail inexistant(e) {GetDetailsEntite(entite)}{Environment.NewLine}" +
                                                 $"Impossible de créer un(e) DeclarationSuspensionTravail avec ces valeurs");

@@ -170,7 +170,7 @@ namespace SoltaZa.Contexte.Dossier
                         }
                         else
                         {
-                            enr = SelectUnEnregistrement(entite.Id);
+                            enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                             if (enr == null)
                             {
                                 throw new Exception(string.Format("EntrepriseMillesime inexistant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) EntrepriseMillesime avec ces valeurs", GetDetailsEntite(entite)));

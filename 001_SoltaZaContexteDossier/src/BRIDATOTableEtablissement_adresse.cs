@@ -248,9 +248,9 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        // This database lookup may change the loaded records that the next
-                        // in-memory lookups read.
-                        nouvenr = SelectUnEnregistrement(entite.Id);
+                        // This lookup reads the loaded records and leaves them all for the next
+                        // in-memory lookups.
+                        nouvenr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (nouvenr == null)
                             throw new Exception("EtablissementAdresse inexistant(e) " + GetDetailsEntite(entite) + Environment.NewLine + "Impossible de créer un(e) EtablissementAdresse avec ces valeurs");
                     }

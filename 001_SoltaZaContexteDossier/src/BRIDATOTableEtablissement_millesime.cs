@@ -201,9 +201,9 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        // This falls back to the base lookup by key when the pair is not found
-                        // among the loaded rows.
-                        enr = base.SelectUnEnregistrement(entite.Id);
+                        // This falls back to the key among the loaded rows when the pair is not
+                        // found there.
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                         {
                             throw new Exception(string.Format("EtablissementMillesime inexistant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) EtablissementMillesime avec ces valeurs", GetDetailsEntite(entite)));

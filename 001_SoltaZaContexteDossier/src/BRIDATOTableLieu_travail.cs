@@ -200,7 +200,7 @@ namespace SoltaZa.Contexte.Dossier
 					}
 					else
 					{
-						enr = SelectUnEnregistrement(entite.Id);
+						enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 						if (enr == null) { throw new Exception(String.Format("LieuTravail inexistant(e) {0}{1}Impossible de créer un(e) LieuTravail avec ces valeurs", GetDetailsEntite(entite), Environment.NewLine)); }
 					}
 				}

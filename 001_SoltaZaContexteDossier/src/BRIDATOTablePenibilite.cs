@@ -201,7 +201,7 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        enr = SelectUnEnregistrement(entite.Id);
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null) throw new Exception(string.Format(
                             "Penibilite inexistant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) Penibilite avec ces valeurs", GetDetailsEntite(entite)));
                     }

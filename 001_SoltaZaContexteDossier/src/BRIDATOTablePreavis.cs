@@ -278,7 +278,7 @@ namespace SoltaZa.Contexte.Dossier
 					}
 					else
 					{
-						enr = SelectUnEnregistrement(entite.Id);
+						enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 						if (enr == null)
 							throw new Exception(string.Format("Preavis inexistant(e) {0}{1}" +
 									"Impossible de créer un(e) Preavis avec ces valeurs",

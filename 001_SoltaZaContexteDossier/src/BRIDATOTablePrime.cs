@@ -204,7 +204,7 @@ namespace SoltaZa.Contexte.Dossier
                         else
                         {
                             // l'entité à un Id alors on recherhe et met à jour directement (on considère que l'index de l'entité n'est pas utilisé) :
-                            enr = SelectUnEnregistrement(entite.Id);
+                            enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                             if (enr == null)
                                 throw new Exception($"Prime inexistant(e) {GetDetailsEntite(entite)}{Environment.NewLine}Impossible de créer un(e) Prime avec ces valeurs");
                         }

@@ -271,10 +271,9 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        // SelectUnEnregistrement is assumed to leave the in-memory records as they
-                        // are; if it reloads them, later entities in the loop are matched against
-                        // that narrower set.
-                        enr = SelectUnEnregistrement(entite.Id);
+                        // The key is looked up in the in-memory records, which stay as they are for
+                        // the later entities in the loop.
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                             throw new Exception("Remuneration inexistant(e) " + GetDetailsEntite(entite) + Environment.NewLine + "Impossible de créer un(e) Remuneration avec ces valeurs");
                     }

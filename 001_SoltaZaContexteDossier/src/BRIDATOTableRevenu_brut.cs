@@ -201,7 +201,7 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        enr = SelectUnEnregistrement(entite.Id);
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                             throw new Exception("RevenuBrut inexistant(e) " + GetDetailsEntite(entite) + Environment.NewLine + "Impossible de créer un(e) RevenuBrut avec ces valeurs");
                     }

@@ -259,7 +259,7 @@ namespace SoltaZa.Contexte.Dossier
 					else
 					{
 						// Il n'existe pas encore, il faut vérifier que l'Id ne pointe pas sur un autre.
-						enr = SelectUnEnregistrement(entite.Id);
+						enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 						if (enr == null)
 						{
 							throw new Exception("Salarie inexistant(e) " + GetDetailsEntite(entite) + Environment.NewLine + "Impossible de créer un(e) Salarie avec ces valeurs");

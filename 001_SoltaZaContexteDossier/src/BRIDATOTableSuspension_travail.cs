@@ -275,10 +275,10 @@ namespace SoltaZa.Contexte.Dossier
                                 throw new Exception("SuspensionTravail déjà existant(e) " + GetDetailsEnr(enr) + Environment.NewLine + "Impossible de créer un(e) SuspensionTravail avec ces valeurs");
                             }
                         }
-                        //sinon on cherche l'enregistrement en base via les clefs
+                        //sinon on cherche l'enregistrement en cache via les clefs
                         else
                         {
-                            enr = SelectUnEnregistrement(entite.Id);
+                            enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 
                             // Si l'enregistrement n'existe pas en base on indique une erreur
                             if (enr == null)

@@ -478,7 +478,7 @@ namespace SoltaZa.Contexte.Dossier
                         }
                         else
                         {
-                            enr = SelectUnEnregistrement(entite.Id);
+                            enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                             if (enr == null)
                             {
                                 throw new Exception("Versement inexistant(e) " + GetDetailsEntite(entite) + Environment.NewLine + "Impossible de créer un(e) Versement avec ces valeurs");

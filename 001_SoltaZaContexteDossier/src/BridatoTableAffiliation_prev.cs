@@ -225,7 +225,7 @@ namespace SoltaZa.Contexte.Dossier
           }
           else
           {
-            enr = SelectUnEnregistrement(entite.Id);
+            enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
             if (enr == null)
             {
               throw new Exception(string.Format("AffiliationPrev inexistant(e) {0}{1}Impossible de créer un(e) AffiliationPrev avec ces valeurs", GetDetailsEntite(entite), Environment.NewLine));

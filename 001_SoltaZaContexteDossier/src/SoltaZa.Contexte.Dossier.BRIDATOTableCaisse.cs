@@ -242,7 +242,7 @@ namespace SoltaZa.Contexte.Dossier
                         }
 						else
                         {
-							enr = SelectUnEnregistrement( entite.Id );
+							enr = enregistrements.FirstOrDefault( e => e.idId == entite.Id );
 
 							if ( enr == null )
                             {
