@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using System.Globalization;
 using SoltaZa.Entites.Autres.Dsn;
 #region descendant
 /* liste des descendants
@@ -78,7 +79,7 @@ namespace SoltaZa.Entites.Dossier
             set
             {
                 if (!string.IsNullOrEmpty(value))
-                    MesureSaisiEnr = System.Double.Parse(value);
+                    MesureSaisiEnr = System.Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     MesureSaisiEnr = null;
             }

@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 #region
 
@@ -73,7 +74,7 @@ namespace SoltaZa.Entites.Dossier
       // Written back with the current culture, so the serialized text depends on the machine
       // settings that read and write it.
       get { return (MontantSaisiEnr.HasValue) ? MontantSaisiEnr.Value.ToString() : ""; }
-      set { MontantSaisiEnr = string.IsNullOrEmpty(value) ? (double?)null : double.Parse(value); }
+      set { MontantSaisiEnr = string.IsNullOrEmpty(value) ? (double?)null : double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture); }
     }
 
     /// <summary>

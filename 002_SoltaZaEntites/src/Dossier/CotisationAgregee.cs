@@ -3,6 +3,7 @@ using System.Dynamic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using System.Globalization;
 using SoltaZa.Entites.Autres.Dsn;
 
 namespace SoltaZa.Entites.Dossier
@@ -80,8 +81,8 @@ namespace SoltaZa.Entites.Dossier
             }
         }
         /// <summary>
-        /// Empty string stands for no entry. Parsing uses the current culture and throws on text
-        /// that is not a number.
+        /// Empty string stands for no entry. Parsing reads a comma or a dot as the decimal
+        /// separator and throws on text that is not a number.
         /// </summary>
         [DataMember(Name = "assMontantSaisi")]
         public string AssMontantSaisi
@@ -91,7 +92,7 @@ namespace SoltaZa.Entites.Dossier
                 else return this.AssMontantSaisiEnr.Value.ToString();
             }
             set {
-                if (!String.IsNullOrEmpty(value)) this.AssMontantSaisiEnr = Double.Parse(value); 
+                if (!String.IsNullOrEmpty(value)) this.AssMontantSaisiEnr = Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture); 
                 else this.AssMontantSaisiEnr = null;
             }
         }
@@ -142,7 +143,7 @@ namespace SoltaZa.Entites.Dossier
             }
             set {
                 // Null or empty removes the entry and CotMontant falls back to CotMontantCalc.
-                if (!String.IsNullOrEmpty(value)) this.CotMontantSaisiEnr = Double.Parse(value); 
+                if (!String.IsNullOrEmpty(value)) this.CotMontantSaisiEnr = Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture); 
                 else this.CotMontantSaisiEnr = null;
             }
         }

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Globalization;
 
 namespace SoltaZa.Entites.Dossier
 {
@@ -77,13 +78,13 @@ namespace SoltaZa.Entites.Dossier
         [DataMember(Name = "montantSaisi")]
         public string MontantSaisi
         {
-            // Null maps to an empty string. ToString and double.Parse use the current culture, so
-            // a value written as "12,5" under French settings fails or misreads under a culture
-            // using a dot.
+            // Null maps to an empty string. ToString uses the current culture, and the setter
+            // reads a comma or a dot as the decimal separator, so "12,5" written under French
+            // settings reads back under a culture using a dot.
             get => MontantSaisiEnr.HasValue ? MontantSaisiEnr.Value.ToString() : "";
             // Null or empty clears the manual amount; any other text that is not a number makes
             // double.Parse throw, leaving the previous value in place.
-            set => MontantSaisiEnr = (!string.IsNullOrEmpty(value)) ? (double?)double.Parse(value) : (double?)null;
+            set => MontantSaisiEnr = (!string.IsNullOrEmpty(value)) ? (double?)double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture) : (double?)null;
         }
         /// <summary>
         /// Manual amount wins over the calculated one; with MontantSaisiEnr 150 and MontantCalc

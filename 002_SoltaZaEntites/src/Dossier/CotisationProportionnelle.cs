@@ -3,6 +3,7 @@ using System.Dynamic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using System.Globalization;
 using SoltaZa.Entites.Autres.Dsn;
 
 namespace SoltaZa.Entites.Dossier
@@ -76,9 +77,9 @@ namespace SoltaZa.Entites.Dossier
                 else return this.AssMontantSaisiEnr.Value.ToString();
             }
             set {
-                // Empty or null clears the entry. Parsing follows the current culture and throws
+                // Empty or null clears the entry. Parsing takes a comma or a dot and throws
                 // on text that is not a number.
-                if (!String.IsNullOrEmpty(value)) this.AssMontantSaisiEnr = Double.Parse(value); 
+                if (!String.IsNullOrEmpty(value)) this.AssMontantSaisiEnr = Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture); 
                 else this.AssMontantSaisiEnr = null;
             }
         }
@@ -125,7 +126,7 @@ namespace SoltaZa.Entites.Dossier
                 else return this.CotMontantSaisiEnr.Value.ToString();
             }
             set {
-                if (!String.IsNullOrEmpty(value)) this.CotMontantSaisiEnr = Double.Parse(value); 
+                if (!String.IsNullOrEmpty(value)) this.CotMontantSaisiEnr = Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture); 
                 else this.CotMontantSaisiEnr = null;
             }
         }
@@ -199,7 +200,7 @@ namespace SoltaZa.Entites.Dossier
                 else return this.TxCotSaisiEnr.Value.ToString();
             }
             set {
-                if (!String.IsNullOrEmpty(value)) this.TxCotSaisiEnr = Double.Parse(value); 
+                if (!String.IsNullOrEmpty(value)) this.TxCotSaisiEnr = Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture); 
                 else this.TxCotSaisiEnr = null;
             }
         }

@@ -3,6 +3,7 @@ using System.Dynamic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using System.Globalization;
 using SoltaZa.Entites.Autres.Dsn;
 
 namespace SoltaZa.Entites.Dossier
@@ -62,7 +63,8 @@ namespace SoltaZa.Entites.Dossier
             }
         }
         /// <summary>
-        /// Empty string means no entry. Parsing follows the current culture and throws on bad text.
+        /// Empty string means no entry. Parsing reads a comma or a dot as the decimal separator
+        /// and throws on bad text.
         /// </summary>
         [DataMember(Name = "montantSaisi")]
         public string MontantSaisi
@@ -72,7 +74,7 @@ namespace SoltaZa.Entites.Dossier
                 else return this.MontantSaisiEnr.Value.ToString();
             }
             set {
-                if (!String.IsNullOrEmpty(value)) this.MontantSaisiEnr = Double.Parse(value); 
+                if (!String.IsNullOrEmpty(value)) this.MontantSaisiEnr = Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture); 
                 else this.MontantSaisiEnr = null;
             }
         }

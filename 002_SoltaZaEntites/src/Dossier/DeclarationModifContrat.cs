@@ -1,6 +1,7 @@
 using SoltaZa.Entites.Autres.Dsn;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 namespace SoltaZa.Entites.Dossier
 {
@@ -233,11 +234,10 @@ namespace SoltaZa.Entites.Dossier
 
         /// <summary>
         /// This is the only serialised form of TpsTvl. Null is written as "", and both "" and null
-        /// read back as null. ToString and double.Parse both use the current thread culture. For
-        /// example, 151.67 is written as "151,67" under a comma-decimal culture, and reading that
-        /// text back under en-US gives 15167, not 151.67. Writer and reader must therefore share a
-        /// culture. Text that is not a number throws FormatException, and the setter skips the
-        /// equality guard.
+        /// read back as null. ToString uses the current thread culture: 151.67 is written as
+        /// "151,67" under a comma-decimal culture. The setter reads a comma or a dot as the decimal
+        /// separator, so that text reads back as 151.67 under any culture. Text that is not a
+        /// number throws FormatException, and the setter skips the equality guard.
         /// </summary>
         [DataMember(Name = "tpsTvlStr")]
         public string TpsTvlStr
@@ -245,9 +245,8 @@ namespace SoltaZa.Entites.Dossier
             // A null value gives "", never null, so the serialised member is always present as a
             // string.
             get { return _TpsTvl.HasValue ? _TpsTvl.ToString() : ""; }
-            // double.Parse is called with no culture, so the decimal separator expected here is
-            // the thread's current one.
-            set { _TpsTvl = !string.IsNullOrEmpty(value) ? double.Parse(value) : (double?)null; }
+            // A comma or a dot is the decimal separator here, whatever the thread's culture.
+            set { _TpsTvl = !string.IsNullOrEmpty(value) ? double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture) : (double?)null; }
         }
 
         #endregion TpsTvl
@@ -362,7 +361,8 @@ namespace SoltaZa.Entites.Dossier
         }
 
         /// <summary>
-        /// Write and read use the current culture: 1.5 becomes "1,5" under a comma-decimal culture.
+        /// Write uses the current culture: 1.5 becomes "1,5" under a comma-decimal culture, which
+        /// reads back as 1.5 under any culture.
         /// An empty string clears the value to null, and a non-numeric string throws
         /// FormatException.
         /// </summary>
@@ -370,7 +370,7 @@ namespace SoltaZa.Entites.Dossier
         public string DedForfaitStr
         {
             get { return _DedForfait.HasValue ? _DedForfait.ToString() : ""; }
-            set { _DedForfait = !string.IsNullOrEmpty(value) ? double.Parse(value) : (double?)null; }
+            set { _DedForfait = !string.IsNullOrEmpty(value) ? double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture) : (double?)null; }
         }
 
         #endregion DedForfait
@@ -473,7 +473,7 @@ namespace SoltaZa.Entites.Dossier
         public string TpsTvlRefStr
         {
             get { return _TpsTvlRef.HasValue ? _TpsTvlRef.ToString() : ""; }
-            set { _TpsTvlRef = !string.IsNullOrEmpty(value) ? double.Parse(value) : (double?)null; }
+            set { _TpsTvlRef = !string.IsNullOrEmpty(value) ? double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture) : (double?)null; }
         }
         #endregion TpsTvlRef
 
@@ -728,14 +728,13 @@ namespace SoltaZa.Entites.Dossier
 
         /// <summary>
         /// The same rules as TpsTvlStr apply. Under a comma-decimal culture, 0.8 is written as
-        /// "0,8", and only a reader using the same culture gets 0.8 back. An empty string gives
-        /// null.
+        /// "0,8", and a reader of any culture gets 0.8 back. An empty string gives null.
         /// </summary>
         [DataMember(Name = "fpAncQuotTvlRefStr")]
         public string FpAncQuotTvlRefStr
         {
             get { return _FpAncQuotTvlRef.HasValue ? _FpAncQuotTvlRef.ToString() : ""; }
-            set { _FpAncQuotTvlRef = !string.IsNullOrEmpty(value) ? double.Parse(value) : (double?)null; }
+            set { _FpAncQuotTvlRef = !string.IsNullOrEmpty(value) ? double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture) : (double?)null; }
         }
 
         #endregion FpAncQuotTvlRef
@@ -939,14 +938,14 @@ namespace SoltaZa.Entites.Dossier
         }
 
         /// <summary>
-        /// The same culture-dependent round-trip as the other "Str" members applies. "" or null
+        /// The same round-trip as the other "Str" members applies. "" or null
         /// clears the value, and invalid text throws FormatException.
         /// </summary>
         [DataMember(Name = "ancTxSvcActifStr")]
         public string AncTxSvcActifStr
         {
             get { return _AncTxSvcActif.HasValue ? _AncTxSvcActif.ToString() : ""; }
-            set { _AncTxSvcActif = !string.IsNullOrEmpty(value) ? double.Parse(value) : (double?)null; }
+            set { _AncTxSvcActif = !string.IsNullOrEmpty(value) ? double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture) : (double?)null; }
         }
 
         #endregion AncTxSvcActif

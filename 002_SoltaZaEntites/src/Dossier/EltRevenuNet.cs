@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using Bridato.UtilsDivers;
 
 using System.Runtime.CompilerServices;
+using System.Globalization;
 using SoltaZa.Entites.Autres.Dsn;
 namespace SoltaZa.Entites.Dossier {
 	/// <summary>
@@ -116,9 +117,10 @@ namespace SoltaZa.Entites.Dossier {
 			}
 		}
 		/// <summary>
-		/// String view of MttSaisiEnr. Null becomes "", and "" or null sets it back to null. Both
-		/// directions use the current culture, so with a comma-decimal culture 12.5 is written
-		/// "12,5". A non-numeric string throws FormatException from double.Parse.
+		/// String view of MttSaisiEnr. Null becomes "", and "" or null sets it back to null. It is
+		/// written in the current culture, so with a comma-decimal culture 12.5 is written "12,5",
+		/// and read with a comma or a dot as the decimal separator. A non-numeric string throws
+		/// FormatException from double.Parse.
 		/// </summary>
 		[DataMember(Name="mttSaisi")]
 		public string MttSaisi {
@@ -130,7 +132,7 @@ namespace SoltaZa.Entites.Dossier {
 				return MttSaisiEnr.Value.ToString();
 			}
 			set {
-				MttSaisiEnr = string.IsNullOrEmpty(value) ? (double?)null : double.Parse(value);
+				MttSaisiEnr = string.IsNullOrEmpty(value) ? (double?)null : double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
 			}
 		}
 		/// <summary>

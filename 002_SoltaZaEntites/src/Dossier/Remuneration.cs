@@ -144,7 +144,7 @@ namespace SoltaZa.Entites.Dossier
             set
             {
                 double? d;
-                if (!string.IsNullOrEmpty(value)) d = double.Parse(value);
+                if (!string.IsNullOrEmpty(value)) d = double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     d = null;
                 MontantSaisiEnr = d;
@@ -223,7 +223,7 @@ namespace SoltaZa.Entites.Dossier
             set
             {
                 double? d;
-                if (!string.IsNullOrEmpty(value)) d = double.Parse(value);
+                if (!string.IsNullOrEmpty(value)) d = double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     d = null;
                 FpTxRemPosStatutSaisiEnr = d;
@@ -282,7 +282,7 @@ namespace SoltaZa.Entites.Dossier
             set
             {
                 double? d;
-                if (!string.IsNullOrEmpty(value)) d = double.Parse(value);
+                if (!string.IsNullOrEmpty(value)) d = double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     d = null;
                 TxCondCentNuclSaisiEnr = d;
@@ -339,7 +339,7 @@ namespace SoltaZa.Entites.Dossier
             set
             {
                 double? d;
-                if (!string.IsNullOrEmpty(value)) d = double.Parse(value);
+                if (!string.IsNullOrEmpty(value)) d = double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     d = null;
                 TxMajResidSaisiEnr = d;
@@ -396,7 +396,7 @@ namespace SoltaZa.Entites.Dossier
             set
             {
                 double? d;
-                if (!string.IsNullOrEmpty(value)) d = double.Parse(value);
+                if (!string.IsNullOrEmpty(value)) d = double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else d = null;
                 TxRemCotSaisiEnr = d;
             }

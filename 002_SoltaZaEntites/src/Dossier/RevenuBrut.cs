@@ -1,6 +1,7 @@
 using SoltaZa.Entites.Autres.Dsn;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using System.Globalization;
 
 namespace SoltaZa.Entites.Dossier
 {
@@ -73,7 +74,7 @@ namespace SoltaZa.Entites.Dossier
                 double? d;
                 // Null or "" clears the entry. Text that is not a number throws and leaves the
                 // previous entry in place.
-                if (!string.IsNullOrEmpty(value)) d = double.Parse(value);
+                if (!string.IsNullOrEmpty(value)) d = double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     d = null;
                 MontantSaisiEnr = d;

@@ -5,6 +5,7 @@ namespace SoltaZa.Entites.Dossier
     /// </summary>
     using System.Runtime.InteropServices;
     using System.Runtime.Serialization;
+    using System.Globalization;
     using SoltaZa.Entites.Autres.Dsn;
 
     /// <summary>
@@ -65,8 +66,8 @@ namespace SoltaZa.Entites.Dossier
         [DataMember(Name = "montantSaisi")]
         public string MontantSaisi
         {
-            // ToString and double.Parse below both use the current culture, so both ends must
-            // share one; "1,5" and "1.5" differ between cultures.
+            // ToString below uses the current culture; the setter reads a comma or a dot as the
+            // decimal separator, so "1,5" and "1.5" read the same.
             get => MontantSaisiEnr == null ? "" : MontantSaisiEnr.Value.ToString();
             set
             {
@@ -74,7 +75,7 @@ namespace SoltaZa.Entites.Dossier
                 // Empty or null text clears the typed amount; any other text that does not parse
                 // throws FormatException and leaves the old value.
                 if (!string.IsNullOrEmpty(value))
-                    v = double.Parse(value);
+                    v = double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 MontantSaisiEnr = v;
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using System.Globalization;
 using SoltaZa.Entites.Autres.Dsn;
 using Bridato.UtilsDivers;
 #region descendant
@@ -117,11 +118,10 @@ namespace SoltaZa.Entites.Dossier
             }
             set
             {
-                // Double.Parse uses the current culture, so the text must match the decimal
-                // separator of the machine; writing with ToString and reading back on a machine
-                // with another culture can fail or misread, and a non-numeric string throws.
+                // A comma or a dot is read as the decimal separator, so text written with ToString
+                // on a machine of another culture reads back; a non-numeric string throws.
                 if (!string.IsNullOrEmpty(value))
-                    NetVerseSaisiEnr = System.Double.Parse(value);
+                    NetVerseSaisiEnr = System.Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     NetVerseSaisiEnr = null;
             }
@@ -184,7 +184,7 @@ namespace SoltaZa.Entites.Dossier
             set
             {
                 if (!string.IsNullOrEmpty(value))
-                    NetFiscalSaisiEnr = System.Double.Parse(value);
+                    NetFiscalSaisiEnr = System.Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     NetFiscalSaisiEnr = null;
             }
@@ -320,7 +320,7 @@ namespace SoltaZa.Entites.Dossier
             set
             {
                 if (!string.IsNullOrEmpty(value))
-                    MttNonImposableSaisiEnr = System.Double.Parse(value);
+                    MttNonImposableSaisiEnr = System.Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     MttNonImposableSaisiEnr = null;
             }
@@ -378,7 +378,7 @@ namespace SoltaZa.Entites.Dossier
             set
             {
                 if (!string.IsNullOrEmpty(value))
-                    MttAbattementFiscalSaisiEnr = System.Double.Parse(value);
+                    MttAbattementFiscalSaisiEnr = System.Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     MttAbattementFiscalSaisiEnr = null;
             }
@@ -436,7 +436,7 @@ namespace SoltaZa.Entites.Dossier
             set
             {
                 if (!string.IsNullOrEmpty(value))
-                    MttSoumisPasSaisiEnr = System.Double.Parse(value);
+                    MttSoumisPasSaisiEnr = System.Double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 else
                     MttSoumisPasSaisiEnr = null;
             }

@@ -12,6 +12,7 @@
 namespace SoltaZa.Entites.Dossier
 {
     using System;
+    using System.Globalization;
     
     
     [System.Runtime.Serialization.DataContractAttribute(Namespace="SoltaZa.Entites.Dossier")]
@@ -121,7 +122,7 @@ namespace SoltaZa.Entites.Dossier
                 Nullable<double> montantSaisiEnr;
                 if (!string.IsNullOrEmpty(value))
                 {
-                    montantSaisiEnr = double.Parse(value);
+                    montantSaisiEnr = double.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
                 }
                 else
                 {
