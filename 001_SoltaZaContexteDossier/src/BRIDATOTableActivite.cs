@@ -366,9 +366,9 @@ namespace SoltaZa.Contexte.Dossier
             else
             {
                 // Compares with the entity's raw strings, while stored type and unit are cut to
-                // two characters and null becomes empty, so a longer or null entity value never
+                // two characters and null becomes empty, so a longer entity value never
                 // matches here.
-                return enregistrements.FirstOrDefault(enr => entite.TypeAct == enr.sType && entite.RemunerationId == enr.idRem && entite.Unite == enr.sUnite);
+                return enregistrements.FirstOrDefault(enr => (entite.TypeAct ?? "") == enr.sType && entite.RemunerationId == enr.idRem && (entite.Unite ?? "") == enr.sUnite);
             }
         }
 

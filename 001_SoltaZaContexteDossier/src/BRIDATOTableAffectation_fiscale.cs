@@ -280,7 +280,7 @@ namespace SoltaZa.Contexte.Dossier
                 return SelectUnEnregistrement(entite.DsnId, entite.NicFiscal, entite.InseeCommune, entite.TypePersonnel, entite.Millesime, entite.Prod);
 
             //lecture dans les enregistrements en mémoire.
-            return enregistrements.FirstOrDefault( enr => entite.DsnId == enr.idDsn && entite.NicFiscal == enr.sNicFiscal && entite.InseeCommune == enr.sInseeCommune && entite.TypePersonnel == enr.sTypePersonnel && entite.Millesime == enr.iMillesime && entite.Prod == enr.bProd );
+            return enregistrements.FirstOrDefault( enr => entite.DsnId == enr.idDsn && (entite.NicFiscal ?? "") == enr.sNicFiscal && (entite.InseeCommune ?? "") == enr.sInseeCommune && (entite.TypePersonnel ?? "") == enr.sTypePersonnel && entite.Millesime == enr.iMillesime && entite.Prod == enr.bProd );
         }
 
         #endregion

@@ -285,7 +285,7 @@ namespace SoltaZa.Contexte.Dossier
 		{
 			if (!enCache) return SelectUnEnregistrement(entite.TypeAnc, entite.DeclarationContratId);
 
-			return enregistrements.FirstOrDefault(enr => (entite.TypeAnc == enr.sType) && (entite.DeclarationContratId == enr.idDc));
+			return enregistrements.FirstOrDefault(enr => ((entite.TypeAnc ?? "") == enr.sType) && (entite.DeclarationContratId == enr.idDc));
 		}
 
 

@@ -335,7 +335,7 @@ public class BRIDATOTableAssujettissement_fiscal : BRIDATO.SQL.BRIDATOTable<BRID
         {
             // Compares against whatever is currently cached, so it only finds rows loaded
             // beforehand.
-            return enregistrements.FirstOrDefault(enr => entite.Code == enr.sCode && entite.DsnId == enr.idDsn);
+            return enregistrements.FirstOrDefault(enr => (entite.Code ?? "") == enr.sCode && entite.DsnId == enr.idDsn);
         }
     }
 

@@ -365,7 +365,7 @@ namespace SoltaZa.Contexte.Dossier
             if (!enCache)
             { return SelectUnEnregistrement(entite.Iban, entite.Bic); }
             else
-            { return enregistrements.FirstOrDefault(enr => { return (entite.Iban == enr.sIban) && (entite.Bic == enr.sBic); }); }
+            { return enregistrements.FirstOrDefault(enr => { return ((entite.Iban ?? "") == enr.sIban) && ((entite.Bic ?? "") == enr.sBic); }); }
         }
 
         #endregion

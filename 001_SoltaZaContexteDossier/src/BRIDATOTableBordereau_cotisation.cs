@@ -425,9 +425,9 @@ namespace SoltaZa.Contexte.Dossier
             return enregistrements.FirstOrDefault((enr) =>
             {
                 return (entite.DeclarationContratCaisseId == enr.idDcc) &&
-                       (entite.DateDebRatt == enr.dDateDebRatt) &&
-                       (entite.DateFinRatt == enr.dDateFinRatt) &&
-                       (entite.IdCrmReg == enr.sIdCrmReg);
+                       ((entite.DateDebRatt ?? "") == enr.dDateDebRatt) &&
+                       ((entite.DateFinRatt ?? "") == enr.dDateFinRatt) &&
+                       ((entite.IdCrmReg ?? "") == enr.sIdCrmReg);
             });
         }
 

@@ -418,7 +418,7 @@ public virtual BRIDATOEnrCotisation_etablissement[] SauvegardeEnregistrements(BR
         {
             return this.SelectUnEnregistrement(entite.DeclarationContratCaisseId, entite.Code, entite.DateDebRatt, entite.DateFinRatt, entite.IdCrmReg);
         }
-        return this.enregistrements.FirstOrDefault(enr => entite.DeclarationContratCaisseId == enr.idDcc && entite.Code == enr.sCode && entite.DateDebRatt == enr.dDateDebRatt && entite.DateFinRatt == enr.dDateFinRatt && entite.IdCrmReg == enr.sIdCrmReg);
+        return this.enregistrements.FirstOrDefault(enr => entite.DeclarationContratCaisseId == enr.idDcc && (entite.Code ?? "") == enr.sCode && (entite.DateDebRatt ?? "") == enr.dDateDebRatt && (entite.DateFinRatt ?? "") == enr.dDateFinRatt && (entite.IdCrmReg ?? "") == enr.sIdCrmReg);
     }
 
     /// <summary>

@@ -237,9 +237,9 @@ namespace SoltaZa.Contexte.Dossier
 	{
 		return enCache ? 
 			this.enregistrements.FirstOrDefault(enr =>
-				entite.TypeCba == enr.sType &&
+				(entite.TypeCba ?? "") == enr.sType &&
 				entite.BaseAssujettieId == enr.idBa &&
-				entite.IdCrmReg == enr.sIdCrmReg
+				(entite.IdCrmReg ?? "") == enr.sIdCrmReg
 			)
 			:
 			SelectUnEnregistrement(entite.TypeCba, entite.BaseAssujettieId, entite.IdCrmReg);

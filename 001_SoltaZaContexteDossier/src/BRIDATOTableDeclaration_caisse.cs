@@ -259,7 +259,7 @@ namespace SoltaZa.Contexte.Dossier
 				return this.SelectUnEnregistrement(entite.DsnId, entite.OpsId, entite.Delegataire);
 			// The in-memory path compares against rows already loaded, so it only sees what the
 			// last recupAll or select brought in. The strings are compared with ordinal ==.
-			return this.enregistrements.FirstOrDefault(enr => (entite.DsnId == enr.idDsn) && (entite.OpsId == enr.sOpsId) && (entite.Delegataire == enr.sDelegataire));
+			return this.enregistrements.FirstOrDefault(enr => (entite.DsnId == enr.idDsn) && ((entite.OpsId ?? "") == enr.sOpsId) && ((entite.Delegataire ?? "") == enr.sDelegataire));
 		}
 
 		/// <summary>

@@ -316,7 +316,7 @@ namespace SoltaZa.Contexte.Dossier {
 			// Without the cache this queries the database and replaces the loaded rows with the
 			// result; with the cache it only searches rows already loaded.
 			if(!enCache) return SelectUnEnregistrement(entite.DeclarationCaisseId, entite.Reference, entite.Entite, entite.TypePop);
-			return enregistrements.FirstOrDefault(enr => entite.DeclarationCaisseId == enr.idDc && entite.Reference == enr.sReference && entite.Entite == enr.sEntite && entite.TypePop == enr.sTypePop);
+			return enregistrements.FirstOrDefault(enr => entite.DeclarationCaisseId == enr.idDc && (entite.Reference ?? "") == enr.sReference && (entite.Entite ?? "") == enr.sEntite && (entite.TypePop ?? "") == enr.sTypePop);
 		}
 
 		/// <summary>

@@ -253,7 +253,7 @@ namespace SoltaZa.Contexte.Dossier
             // enCache true searches only the loaded records; false queries the database and
             // reloads them.
             if (!enCache) return SelectUnEnregistrement(entite.Code, entite.DsnId);
-            return enregistrements.FirstOrDefault(enr => entite.Code == enr.sCode && entite.DsnId == enr.idDsn);
+            return enregistrements.FirstOrDefault(enr => (entite.Code ?? "") == enr.sCode && entite.DsnId == enr.idDsn);
         }
 
         public override bool DeleteEnregistrement(BRIDATOEnrDeclaration_destinataire enregistrement)

@@ -438,10 +438,9 @@ namespace SoltaZa.Contexte.Dossier
         {
             if (!enCache)
                 return SelectUnEnregistrement(entite.DateModif, entite.SalarieId, entite.DsnId);
-            // This compares the raw strings. The record setter turns null into "", so an entity
-            // with a null date never matches a record here, while the database path above searches
-            // for "".
-            return enregistrements.FirstOrDefault(enr => entite.DateModif == enr.dDateModif  && entite.SalarieId == enr.idSal && entite.DsnId == enr.idDsn);
+            // The record setter turns null into "", so a null date is compared as "" here, as the
+            // database path above searches for "".
+            return enregistrements.FirstOrDefault(enr => (entite.DateModif ?? "") == enr.dDateModif  && entite.SalarieId == enr.idSal && entite.DsnId == enr.idDsn);
         }
 
         /// <summary>

@@ -376,7 +376,7 @@ namespace SoltaZa.Contexte.Dossier
 			// already loaded by recupAll.
 			if(!enCache)
 				return SelectUnEnregistrement(entite.DateDeb, entite.DateFin, entite.ContratId, entite.DsnId);
-			return enregistrements.FirstOrDefault(enr => entite.DateDeb == enr.dDateDeb && entite.DateFin == enr.dDateFin && entite.ContratId == enr.idCt && entite.DsnId == enr.idDsn);
+			return enregistrements.FirstOrDefault(enr => (entite.DateDeb ?? "") == enr.dDateDeb && (entite.DateFin ?? "") == enr.dDateFin && entite.ContratId == enr.idCt && entite.DsnId == enr.idDsn);
 		}		
 		
 		public override bool DeleteEnregistrement(BRIDATOEnrDeclaration_suspension_travail enregistrement)

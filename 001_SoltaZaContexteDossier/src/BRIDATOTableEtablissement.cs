@@ -409,7 +409,7 @@ namespace SoltaZa.Contexte.Dossier
             if (!enCache)
                 return SelectUnEnregistrement(entite.Code);
 
-            return enregistrements.FirstOrDefault(enr => entite.Code == enr.sCode);
+            return enregistrements.FirstOrDefault(enr => (entite.Code ?? "") == enr.sCode);
         }
 
         /// <summary>

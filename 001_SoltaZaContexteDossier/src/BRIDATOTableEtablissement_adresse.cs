@@ -380,7 +380,7 @@ namespace SoltaZa.Contexte.Dossier
             if (!enCache)
                 // Recup en base
                 return SelectUnEnregistrement(entite.DateDeb, entite.EtablissementId);
-            return enregistrements.FirstOrDefault(enr => entite.DateDeb == enr.dDateDeb && entite.EtablissementId == enr.idEta);
+            return enregistrements.FirstOrDefault(enr => (entite.DateDeb ?? "") == enr.dDateDeb && entite.EtablissementId == enr.idEta);
         }
 
         public override bool DeleteEnregistrement(BRIDATOEnrEtablissement_adresse enregistrement)

@@ -294,7 +294,7 @@ namespace SoltaZa.Contexte.Dossier
 			if (!enCache)
 				return SelectUnEnregistrement(entite.DateMois, entite.EtablissementId);
 
-			return enregistrements.FirstOrDefault(enr => entite.DateMois == enr.dDateMois && entite.EtablissementId == enr.idEta);
+			return enregistrements.FirstOrDefault(enr => (entite.DateMois ?? "") == enr.dDateMois && entite.EtablissementId == enr.idEta);
 		}
 
 		public override bool DeleteEnregistrement(BRIDATOEnrEtablissement_periode enregistrement)

@@ -56,7 +56,7 @@ namespace SoltaZa.Contexte.Dossier
             if (!enCache) return SelectUnEnregistrement(entite.TypeHonoraire, entite.Code, entite.BeneficiaireHonoraireId);
             // The in-memory search compares the untruncated entity values, so a type or code
             // longer than two characters never finds its stored record here.
-            return enregistrements.FirstOrDefault(enr => entite.TypeHonoraire == enr.sType && entite.Code == enr.sCode && entite.BeneficiaireHonoraireId == enr.idBh);
+            return enregistrements.FirstOrDefault(enr => (entite.TypeHonoraire ?? "") == enr.sType && (entite.Code ?? "") == enr.sCode && entite.BeneficiaireHonoraireId == enr.idBh);
         }
 
 		/// <summary>

@@ -309,7 +309,7 @@ namespace SoltaZa.Contexte.Dossier
 			if (enCache)
 			{
 				// Compares with C# string equality, so it is case-sensitive.
-				return enregistrements.FirstOrDefault(enr => entite.Code == enr.sCode);
+				return enregistrements.FirstOrDefault(enr => (entite.Code ?? "") == enr.sCode);
 			}
 			else
 			{

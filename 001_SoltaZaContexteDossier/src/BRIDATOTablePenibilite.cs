@@ -176,7 +176,7 @@ namespace SoltaZa.Contexte.Dossier
                     enr = SelectUnEnregistrementParIndex(entite, true);
                     if (enr == null)
                     {
-                        enr = enrs.FirstOrDefault(e => entite.Facteur == e.sFacteur && entite.AnneeRatt == e.iAnneeRatt && entite.DeclarationContratId == e.idDc);
+                        enr = enrs.FirstOrDefault(e => (entite.Facteur ?? "") == e.sFacteur && entite.AnneeRatt == e.iAnneeRatt && entite.DeclarationContratId == e.idDc);
                         if (enr != null)
                         {
                             CopieEntiteToEnr(entite, ref enr);
@@ -187,7 +187,7 @@ namespace SoltaZa.Contexte.Dossier
                 }
                 else if (entite.Id == 0)
                 {
-                    enr = SelectUnEnregistrementParIndex(entite, true) ?? enrs.FirstOrDefault(e => entite.Facteur == e.sFacteur && entite.AnneeRatt == e.iAnneeRatt && entite.DeclarationContratId == e.idDc);
+                    enr = SelectUnEnregistrementParIndex(entite, true) ?? enrs.FirstOrDefault(e => (entite.Facteur ?? "") == e.sFacteur && entite.AnneeRatt == e.iAnneeRatt && entite.DeclarationContratId == e.idDc);
                     if (enr != null) throw new Exception(string.Format("Penibilite déjà existant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) Penibilite avec ces valeurs", GetDetailsEnr(enr)));
                     enr = new BRIDATOEnrPenibilite { idId = 0 };
                 }
@@ -368,7 +368,7 @@ namespace SoltaZa.Contexte.Dossier
             { return SelectUnEnregistrement(entite.Facteur, entite.AnneeRatt, entite.DeclarationContratId); }
             // Compares with the factor as given, while stored factors are cut to two characters,
             // so a longer factor never matches here.
-            return enregistrements.FirstOrDefault(enr => { return entite.Facteur == enr.sFacteur && entite.AnneeRatt == enr.iAnneeRatt && entite.DeclarationContratId == enr.idDc; });
+            return enregistrements.FirstOrDefault(enr => { return (entite.Facteur ?? "") == enr.sFacteur && entite.AnneeRatt == enr.iAnneeRatt && entite.DeclarationContratId == enr.idDc; });
         }
         #region Delete
 

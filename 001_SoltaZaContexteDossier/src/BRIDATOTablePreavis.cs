@@ -401,7 +401,7 @@ namespace SoltaZa.Contexte.Dossier
 				return SelectUnEnregistrement(entite.DateDeb, entite.ContratId, entite.DsnId);
 			else
 				return enregistrements.FirstOrDefault((enr) =>
-				(entite.DateDeb == enr.dDateDeb)
+				((entite.DateDeb ?? "") == enr.dDateDeb)
 				&& (entite.ContratId == enr.idCt)
 				&& (entite.DsnId == enr.idDsn)
 				);

@@ -349,7 +349,7 @@ namespace SoltaZa.Contexte.Dossier
 
             // In-memory comparison uses plain string equality, so it matches only rows already
             // loaded into the table.
-            return enregistrements.FirstOrDefault(enr => (entite.TypePrime == enr.sType) && (entite.DateDebRatt == enr.dDateDebRatt) && (entite.DateFinRatt == enr.dDateFinRatt) && (entite.DateVersOrigine == enr.dDateVersOrigine) && (entite.VersementId == enr.idVer));
+            return enregistrements.FirstOrDefault(enr => ((entite.TypePrime ?? "") == enr.sType) && ((entite.DateDebRatt ?? "") == enr.dDateDebRatt) && ((entite.DateFinRatt ?? "") == enr.dDateFinRatt) && ((entite.DateVersOrigine ?? "") == enr.dDateVersOrigine) && (entite.VersementId == enr.idVer));
         }
 
 

@@ -568,7 +568,7 @@ namespace SoltaZa.Contexte.Dossier
                 return SelectUnEnregistrement(entite.TypeRem, entite.DateDeb, entite.DateFin, entite.VersementId, entite.LigneServiceId);
             // In-memory lookup compares the date strings and ids exactly and returns the first
             // match; it assumes the records were loaded beforehand.
-            return enregistrements.FirstOrDefault(enr => entite.TypeRem == enr.sType && entite.DateDeb == enr.dDateDeb && entite.DateFin == enr.dDateFin && entite.VersementId == enr.idVer && entite.LigneServiceId == enr.idLs);
+            return enregistrements.FirstOrDefault(enr => (entite.TypeRem ?? "") == enr.sType && (entite.DateDeb ?? "") == enr.dDateDeb && (entite.DateFin ?? "") == enr.dDateFin && entite.VersementId == enr.idVer && entite.LigneServiceId == enr.idLs);
         }
 
         #endregion

@@ -333,7 +333,7 @@ namespace SoltaZa.Contexte.Dossier
             if (!enCache)
                 return SelectUnEnregistrement(entite.TypeRevenu, entite.DateDebRatt, entite.DateFinRatt, entite.VersementId);
             else
-                return enregistrements.FirstOrDefault(enr => entite.TypeRevenu == enr.sType && entite.DateDebRatt == enr.dDateDebRatt && entite.DateFinRatt == enr.dDateFinRatt && entite.VersementId == enr.idVer);
+                return enregistrements.FirstOrDefault(enr => (entite.TypeRevenu ?? "") == enr.sType && (entite.DateDebRatt ?? "") == enr.dDateDebRatt && (entite.DateFinRatt ?? "") == enr.dDateFinRatt && entite.VersementId == enr.idVer);
         }
 
         #endregion

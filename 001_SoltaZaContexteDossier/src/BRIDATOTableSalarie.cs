@@ -375,8 +375,8 @@ namespace SoltaZa.Contexte.Dossier
 			}
 			
 			// In a batch the lookup reads the records loaded by recupAll; a null Code matches a
-			// record whose sCode is null.
-			return enregistrements.FirstOrDefault(enr => (entite.Code == enr.sCode));
+			// record whose sCode is empty.
+			return enregistrements.FirstOrDefault(enr => ((entite.Code ?? "") == enr.sCode));
 		}
 
 		private void SupprimerEnregistrementsLies(long id)

@@ -467,8 +467,8 @@ namespace SoltaZa.Contexte.Dossier
             else
             {
                 return enregistrements.FirstOrDefault(enr =>
-                    entite.DateDeb == enr.dDateDeb &&
-                    entite.DateFin == enr.dDateFin &&
+                    (entite.DateDeb ?? "") == enr.dDateDeb &&
+                    (entite.DateFin ?? "") == enr.dDateFin &&
                     entite.ContratId == enr.idCt
                     );
             }

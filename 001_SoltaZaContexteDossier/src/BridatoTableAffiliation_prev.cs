@@ -420,8 +420,8 @@ namespace SoltaZa.Contexte.Dossier
         // On recherche dans le cache
         return enregistrements.FirstOrDefault(enr => 
             entite.DeclarationContratCaisseId == enr.idDcc
-        &&  entite.Option == enr.sOption
-        &&  entite.Population == enr.sPopulation
+        &&  (entite.Option ?? "") == enr.sOption
+        &&  (entite.Population ?? "") == enr.sPopulation
         &&  entite.DeclarationContratId == enr.idDc
         );
       }
