@@ -60,6 +60,8 @@ namespace Tests.Base
 
             byte[] blob = BRIDATOCryptographie.BRIDATOCompressCrypteDocument(source);
             FileInfo depuisBlob = new FileInfo(source.FullName + ".blob");
+            // Written over an older, longer file, only the document remains.
+            File.WriteAllText(depuisBlob.FullName, "une version précédente, plus longue, du document");
             BRIDATOCryptographie.BRIDATODecompressDecrypteDocument(blob, depuisBlob);
             Assert.Equal("contenu du document", File.ReadAllText(depuisBlob.FullName));
         }

@@ -71,6 +71,22 @@ namespace Tests.Controle
         }
 
         [Fact]
+        public void UneAnomalieDUnMatriculeAbsentDeLaDeclarationEstGardee()
+        {
+            var d = new DossierDsn();
+            string fichier = FichierPropre(d, out string[] lignes);
+            // The second employee, with a NIR, has a matricule that is none of the declaration's,
+            // and a malformed name.
+            lignes[Array.IndexOf(lignes, "S21.G00.30.019,'0002'")] = "S21.G00.30.019,'9999'";
+            lignes[Array.IndexOf(lignes, "S21.G00.30.002,'NOM1'")] = "S21.G00.30.001,'180017501001234'\nS21.G00.30.002,'NOM1";
+            File.WriteAllLines(fichier, lignes, System.Text.Encoding.GetEncoding(1252));
+
+            d.Dsn.ControlerFichiers(new[] { fichier }, false);
+
+            Assert.StartsWith("Nom de famille (S21.G00.30.002", Resultats(d, d.Janvier.Id).Single(r => r.Segment == "S21.G00.30.002").Msg);
+        }
+
+        [Fact]
         public void ControlerLaDsnLaGenereLaControleEtEnEffaceLeFichier()
         {
             var d = new DossierDsn();

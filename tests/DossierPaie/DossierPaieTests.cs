@@ -148,6 +148,23 @@ namespace Tests.DossierPaie
         }
 
         [Fact]
+        public void UneSauvegardeParLotRetrouveLesLignesDejaEnregistrees()
+        {
+            using (ContexteDossierPaie ctx = Ouvrir(NomBase()))
+            {
+                ctx.TableSalarie.SauvegardeEnregistrement(new Salarie { Code = "A", NomFam = "A" });
+                Salarie b = ctx.TableSalarie.SauvegardeEnregistrement(new Salarie { Code = "B", NomFam = "B" });
+                // A row renamed by its id leaves the others found by their code later in the batch.
+                ctx.TableSalarie.SauvegardeEnregistrements(new[] { new Salarie { Id = b.Id, Code = "B2", NomFam = "B" }, new Salarie { Id = -1, Code = "A", NomFam = "A2" } });
+                Assert.Equal(new[] { "A/A2", "B2/B" }, ctx.TableSalarie.RecupererToutesEntites().Select(s => s.Code + "/" + s.NomFam));
+                // A key field left null finds the row that stored it empty.
+                ctx.TableCaisse.SauvegardeEnregistrement(new Caisse { OpsId = "78300000000000", Libelle = "URSSAF" });
+                ctx.TableCaisse.SauvegardeEnregistrements(new[] { new Caisse { Id = -1, OpsId = "78300000000000", Libelle = "URSSAF LYON" } });
+                Assert.Equal("URSSAF LYON", ctx.TableCaisse.RecupererToutesEntites().Single().Libelle);
+            }
+        }
+
+        [Fact]
         public void SupprimerEnCascade()
         {
             using (ContexteDossierPaie ctx = Ouvrir(NomBase()))

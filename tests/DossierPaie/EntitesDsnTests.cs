@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using SoltaZa.Entites.Autres;
 using SoltaZa.Entites.Autres.Dsn;
 using SoltaZa.Entites.Dossier;
@@ -24,6 +26,25 @@ namespace Tests.DossierPaie
             Assert.Equal(TypeCaisse.CrpCen, "7".ToTypeCaisse());
             Assert.Throws<Exception>(() => "23".ToTypeCaisse());
             Assert.Throws<Exception>(() => "AB".ToTypeCaisse());
+        }
+
+        [Fact]
+        public void UnMontantSaisiEnTexteSeLitAvecUneVirguleOuUnPointQuelleQueSoitLaCulture()
+        {
+            CultureInfo avant = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                foreach (string culture in new[] { "fr-FR", "" })
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+                    Assert.Equal(12.5, new Prime { MontantSaisi = "12,5" }.MontantSaisiEnr);
+                    Assert.Equal(12.5, new Prime { MontantSaisi = "12.5" }.MontantSaisiEnr);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = avant;
+            }
         }
 
         [Fact]

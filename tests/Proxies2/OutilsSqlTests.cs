@@ -16,14 +16,14 @@ namespace Tests.Proxies2
     public class OutilsSqlTests
     {
         /// <summary>A gzipped dump in mariadb-dump's layout and in latin1 (the backup's character set), three tables.</summary>
-        private static string Sauvegarde()
+        private static string Sauvegarde(string factures = "(10,1),(11,2),(12,1)")
         {
             string table(string nom, string colonnes, string valeurs) =>
                 "--\n-- Table structure for table `" + nom + "`\n--\n\nDROP TABLE IF EXISTS `" + nom + "`;\nCREATE TABLE `" + nom + "` (" + colonnes + ") DEFAULT CHARSET=latin1;\n\n" +
                 "LOCK TABLES `" + nom + "` WRITE;\nINSERT INTO `" + nom + "` VALUES " + valeurs + ";\nUNLOCK TABLES;\n\n";
             string dump = "-- MariaDB dump 10.19  Distrib 10.11\n/*!40014 SET @OLD_FOREIGN_KEY_CHECKS=@@FOREIGN_KEY_CHECKS, FOREIGN_KEY_CHECKS=0 */;\n\n" +
                 table("client", "`CLI_ID` int NOT NULL PRIMARY KEY, `CLI_NOM` varchar(60)", "(1,'Société Générale'),(2,'Café du Marché')") +
-                table("facture", "`FAC_ID` int NOT NULL PRIMARY KEY, `CLI_ID` int", "(10,1),(11,2),(12,1)") +
+                table("facture", "`FAC_ID` int NOT NULL PRIMARY KEY, `CLI_ID` int", factures) +
                 table("produit", "`PRO_ID` int NOT NULL PRIMARY KEY", "(100)");
             string fichier = Path.Combine(BRIDATOFile.getRepertoireTemporaire().FullName, "sauvegarde.sql.gz");
             using (GZipStream gz = new GZipStream(File.Create(fichier), CompressionMode.Compress))
@@ -64,6 +64,10 @@ namespace Tests.Proxies2
             Assert.Equal("Erreur Lors de la restauration partielle: ", outils.errmsg);
             Assert.Contains("Aucune tables demandées trouvées", outils.errmsgcomplet);
             Assert.Equal("", Tables(nom));
+
+            // A statement the server refuses is reported, not taken for a restore done.
+            Assert.False(outils.RestaurationPartielle(Sauvegarde("(10,1,9)"), "facture", nom));
+            Assert.Contains("Column count doesn't match", outils.errmsgcomplet);
 
             // An administrator login only (root, admin or acdsys*).
             Exception refus = Assert.Throws<Exception>(() => new ProxyOutilsSQL("dupont", MariaDb.MotDePasse, MariaDb.Serveur, nom));
