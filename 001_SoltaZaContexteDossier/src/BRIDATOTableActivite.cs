@@ -204,7 +204,7 @@ namespace SoltaZa.Contexte.Dossier
                             }
                             else
                             {
-                                enr = SelectUnEnregistrement(entite.Id);
+                                enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                                 if (enr == null) { throw new Exception(String.Format("Activite inexistant(e) {0}" + Environment.NewLine + "Impossible de créer un(e) Activite avec ces valeurs", GetDetailsEntite(entite))); }
                             }
                         }
@@ -366,9 +366,9 @@ namespace SoltaZa.Contexte.Dossier
             else
             {
                 // Compares with the entity's raw strings, while stored type and unit are cut to
-                // two characters and null becomes empty, so a longer or null entity value never
+                // two characters and null becomes empty, so a longer entity value never
                 // matches here.
-                return enregistrements.FirstOrDefault(enr => entite.TypeAct == enr.sType && entite.RemunerationId == enr.idRem && entite.Unite == enr.sUnite);
+                return enregistrements.FirstOrDefault(enr => (entite.TypeAct ?? "") == enr.sType && entite.RemunerationId == enr.idRem && (entite.Unite ?? "") == enr.sUnite);
             }
         }
 

@@ -165,7 +165,7 @@ namespace SoltaZa.Contexte.Dossier
                     else
                     {
                         // on recherche l'enr original
-                        enr = SelectUnEnregistrement(entite.Id);
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                             throw new Exception(string.Format("AffectationFiscale inexistant(e) {0}{1}Impossible de créer un(e) AffectationFiscale avec ces valeurs", GetDetailsEntite(entite), Environment.NewLine));
                     }
@@ -280,7 +280,7 @@ namespace SoltaZa.Contexte.Dossier
                 return SelectUnEnregistrement(entite.DsnId, entite.NicFiscal, entite.InseeCommune, entite.TypePersonnel, entite.Millesime, entite.Prod);
 
             //lecture dans les enregistrements en mémoire.
-            return enregistrements.FirstOrDefault( enr => entite.DsnId == enr.idDsn && entite.NicFiscal == enr.sNicFiscal && entite.InseeCommune == enr.sInseeCommune && entite.TypePersonnel == enr.sTypePersonnel && entite.Millesime == enr.iMillesime && entite.Prod == enr.bProd );
+            return enregistrements.FirstOrDefault( enr => entite.DsnId == enr.idDsn && (entite.NicFiscal ?? "") == enr.sNicFiscal && (entite.InseeCommune ?? "") == enr.sInseeCommune && (entite.TypePersonnel ?? "") == enr.sTypePersonnel && entite.Millesime == enr.iMillesime && entite.Prod == enr.bProd );
         }
 
         #endregion

@@ -159,7 +159,7 @@ namespace SoltaZa.Contexte.Dossier
 						}
 						else
 						{
-							enr = SelectUnEnregistrement(entite.Id);
+							enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 							if (enr == null)
 								throw new Exception($"Anciennete inexistant(e) {GetDetailsEntite(entite)}{Environment.NewLine}Impossible de créer un(e) Anciennete avec ces valeurs");
 						}
@@ -285,7 +285,7 @@ namespace SoltaZa.Contexte.Dossier
 		{
 			if (!enCache) return SelectUnEnregistrement(entite.TypeAnc, entite.DeclarationContratId);
 
-			return enregistrements.FirstOrDefault(enr => (entite.TypeAnc == enr.sType) && (entite.DeclarationContratId == enr.idDc));
+			return enregistrements.FirstOrDefault(enr => ((entite.TypeAnc ?? "") == enr.sType) && (entite.DeclarationContratId == enr.idDc));
 		}
 
 

@@ -216,7 +216,7 @@ namespace SoltaZa.Contexte.Dossier
                     else
                     {
                         // on cherche l'enregistrement correspondant à l'entité. ( réécriture pour reprendre les autres valeurs)
-                        enr = SelectUnEnregistrement(entite.Id);
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                         {
                             throw new Exception(string.Format("Banque inexistant(e) {0}\r\nImpossible de créer un(e) Banque avec ces valeurs", GetDetailsEntite(entite)));
@@ -365,7 +365,7 @@ namespace SoltaZa.Contexte.Dossier
             if (!enCache)
             { return SelectUnEnregistrement(entite.Iban, entite.Bic); }
             else
-            { return enregistrements.FirstOrDefault(enr => { return (entite.Iban == enr.sIban) && (entite.Bic == enr.sBic); }); }
+            { return enregistrements.FirstOrDefault(enr => { return ((entite.Iban ?? "") == enr.sIban) && ((entite.Bic ?? "") == enr.sBic); }); }
         }
 
         #endregion

@@ -217,7 +217,7 @@ namespace SoltaZa.Contexte.Dossier {
 							throw new Exception($"DeclarationContratCaisse déjà existant(e) {GetDetailsEnr(enr)}{Environment.NewLine}Impossible de créer un(e) DeclarationContratCaisse avec ces valeurs");
 						}
 					} else {
-						enr = SelectUnEnregistrement(entite.Id);
+						enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 						if(enr == null) {
 							throw new Exception($"DeclarationContratCaisse inexistant(e) {GetDetailsEntite(entite)}{Environment.NewLine}Impossible de créer un(e) DeclarationContratCaisse avec ces valeurs");
 						}
@@ -316,7 +316,7 @@ namespace SoltaZa.Contexte.Dossier {
 			// Without the cache this queries the database and replaces the loaded rows with the
 			// result; with the cache it only searches rows already loaded.
 			if(!enCache) return SelectUnEnregistrement(entite.DeclarationCaisseId, entite.Reference, entite.Entite, entite.TypePop);
-			return enregistrements.FirstOrDefault(enr => entite.DeclarationCaisseId == enr.idDc && entite.Reference == enr.sReference && entite.Entite == enr.sEntite && entite.TypePop == enr.sTypePop);
+			return enregistrements.FirstOrDefault(enr => entite.DeclarationCaisseId == enr.idDc && (entite.Reference ?? "") == enr.sReference && (entite.Entite ?? "") == enr.sEntite && (entite.TypePop ?? "") == enr.sTypePop);
 		}
 
 		/// <summary>

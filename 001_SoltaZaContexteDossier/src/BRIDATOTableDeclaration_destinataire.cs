@@ -149,9 +149,9 @@ namespace SoltaZa.Contexte.Dossier
                         }
                         else
                         {
-                            // This call reloads the records from the database, so later in-memory
-                            // lookups in the loop search a different set.
-                            enr = SelectUnEnregistrement(entite.Id);
+                            // The row is taken from the records loaded by recupAll, so later
+                            // in-memory lookups in the loop search the same set.
+                            enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                             if (enr == null) throw new Exception($"DeclarationDestinataire inexistant(e) {GetDetailsEntite(entite)}{Environment.NewLine}Impossible de créer un(e) DeclarationDestinataire avec ces valeurs");
                         }
                     }
@@ -253,7 +253,7 @@ namespace SoltaZa.Contexte.Dossier
             // enCache true searches only the loaded records; false queries the database and
             // reloads them.
             if (!enCache) return SelectUnEnregistrement(entite.Code, entite.DsnId);
-            return enregistrements.FirstOrDefault(enr => entite.Code == enr.sCode && entite.DsnId == enr.idDsn);
+            return enregistrements.FirstOrDefault(enr => (entite.Code ?? "") == enr.sCode && entite.DsnId == enr.idDsn);
         }
 
         public override bool DeleteEnregistrement(BRIDATOEnrDeclaration_destinataire enregistrement)

@@ -248,9 +248,9 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        // This database lookup may change the loaded records that the next
-                        // in-memory lookups read.
-                        nouvenr = SelectUnEnregistrement(entite.Id);
+                        // This lookup reads the loaded records and leaves them all for the next
+                        // in-memory lookups.
+                        nouvenr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (nouvenr == null)
                             throw new Exception("EtablissementAdresse inexistant(e) " + GetDetailsEntite(entite) + Environment.NewLine + "Impossible de créer un(e) EtablissementAdresse avec ces valeurs");
                     }
@@ -380,7 +380,7 @@ namespace SoltaZa.Contexte.Dossier
             if (!enCache)
                 // Recup en base
                 return SelectUnEnregistrement(entite.DateDeb, entite.EtablissementId);
-            return enregistrements.FirstOrDefault(enr => entite.DateDeb == enr.dDateDeb && entite.EtablissementId == enr.idEta);
+            return enregistrements.FirstOrDefault(enr => (entite.DateDeb ?? "") == enr.dDateDeb && entite.EtablissementId == enr.idEta);
         }
 
         public override bool DeleteEnregistrement(BRIDATOEnrEtablissement_adresse enregistrement)

@@ -167,7 +167,7 @@ namespace SoltaZa.Contexte.Dossier
 					}
 					else
 					{
-						enr = SelectUnEnregistrement(entite.Id);
+						enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 						if (enr == null)
 						{
 							throw new Exception($"EtablissementPeriode inexistant(e) {GetDetailsEntite(entite)}{Environment.NewLine}Impossible de créer un(e) EtablissementPeriode avec ces valeurs");
@@ -294,7 +294,7 @@ namespace SoltaZa.Contexte.Dossier
 			if (!enCache)
 				return SelectUnEnregistrement(entite.DateMois, entite.EtablissementId);
 
-			return enregistrements.FirstOrDefault(enr => entite.DateMois == enr.dDateMois && entite.EtablissementId == enr.idEta);
+			return enregistrements.FirstOrDefault(enr => (entite.DateMois ?? "") == enr.dDateMois && entite.EtablissementId == enr.idEta);
 		}
 
 		public override bool DeleteEnregistrement(BRIDATOEnrEtablissement_periode enregistrement)

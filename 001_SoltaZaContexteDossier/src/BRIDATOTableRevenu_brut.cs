@@ -201,7 +201,7 @@ namespace SoltaZa.Contexte.Dossier
                     }
                     else
                     {
-                        enr = SelectUnEnregistrement(entite.Id);
+                        enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
                         if (enr == null)
                             throw new Exception("RevenuBrut inexistant(e) " + GetDetailsEntite(entite) + Environment.NewLine + "Impossible de créer un(e) RevenuBrut avec ces valeurs");
                     }
@@ -333,7 +333,7 @@ namespace SoltaZa.Contexte.Dossier
             if (!enCache)
                 return SelectUnEnregistrement(entite.TypeRevenu, entite.DateDebRatt, entite.DateFinRatt, entite.VersementId);
             else
-                return enregistrements.FirstOrDefault(enr => entite.TypeRevenu == enr.sType && entite.DateDebRatt == enr.dDateDebRatt && entite.DateFinRatt == enr.dDateFinRatt && entite.VersementId == enr.idVer);
+                return enregistrements.FirstOrDefault(enr => (entite.TypeRevenu ?? "") == enr.sType && (entite.DateDebRatt ?? "") == enr.dDateDebRatt && (entite.DateFinRatt ?? "") == enr.dDateFinRatt && entite.VersementId == enr.idVer);
         }
 
         #endregion

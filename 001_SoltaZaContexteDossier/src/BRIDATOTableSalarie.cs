@@ -259,7 +259,7 @@ namespace SoltaZa.Contexte.Dossier
 					else
 					{
 						// Il n'existe pas encore, il faut vérifier que l'Id ne pointe pas sur un autre.
-						enr = SelectUnEnregistrement(entite.Id);
+						enr = enregistrements.FirstOrDefault(e => e.idId == entite.Id);
 						if (enr == null)
 						{
 							throw new Exception("Salarie inexistant(e) " + GetDetailsEntite(entite) + Environment.NewLine + "Impossible de créer un(e) Salarie avec ces valeurs");
@@ -375,8 +375,8 @@ namespace SoltaZa.Contexte.Dossier
 			}
 			
 			// In a batch the lookup reads the records loaded by recupAll; a null Code matches a
-			// record whose sCode is null.
-			return enregistrements.FirstOrDefault(enr => (entite.Code == enr.sCode));
+			// record whose sCode is empty.
+			return enregistrements.FirstOrDefault(enr => ((entite.Code ?? "") == enr.sCode));
 		}
 
 		private void SupprimerEnregistrementsLies(long id)

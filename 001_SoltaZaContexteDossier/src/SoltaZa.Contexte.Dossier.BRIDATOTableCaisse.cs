@@ -242,7 +242,7 @@ namespace SoltaZa.Contexte.Dossier
                         }
 						else
                         {
-							enr = SelectUnEnregistrement( entite.Id );
+							enr = enregistrements.FirstOrDefault( e => e.idId == entite.Id );
 
 							if ( enr == null )
                             {
@@ -364,8 +364,8 @@ namespace SoltaZa.Contexte.Dossier
 			// database path uses the SQL filter instead.
 			var enr = enCache ?
 				this.enregistrements.FirstOrDefault( enregistrement =>
-					( entite.OpsId == enregistrement.sOpsId ) &&
-					( entite.Delegataire == enregistrement.sDelegataire ) )
+					( ( entite.OpsId ?? string.Empty ) == ( enregistrement.sOpsId ?? string.Empty ) ) &&
+					( ( entite.Delegataire ?? string.Empty ) == ( enregistrement.sDelegataire ?? string.Empty ) ) )
 				: SelectUnEnregistrement( entite.OpsId, entite.Delegataire );
 			return enr;
 		}
