@@ -88,7 +88,7 @@ CREATE TABLE IF NOT EXISTS WEBUSER_ISUITE (
   UNIQUE KEY WUI_EMAIL (WUI_EMAIL)
 );
 
--- ProxyPlanning, ProxyMail, ProxyCompta (issue 16).
+-- ProxyPlanning, ProxyMail, ProxyCompta.
 -- Planning des dossiers : un rendez-vous par ligne, en heure locale, exporté en iCalendar.
 CREATE TABLE IF NOT EXISTS PLANNING (
   PLA_ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -134,7 +134,7 @@ CREATE TABLE IF NOT EXISTS POLE (
   POL_CODEPRODCOMPTA VARCHAR(30) NOT NULL DEFAULT ''
 );
 
--- ProxyiSuite (issue 20). Correspondants d'un dossier (leur email est leur login iSuite), avec leur
+-- ProxyiSuite. Correspondants d'un dossier (leur email est leur login iSuite), avec leur
 -- titre et leur critère de classement.
 CREATE TABLE IF NOT EXISTS TITRE (
   TIT_CODE VARCHAR(18) NOT NULL PRIMARY KEY,
@@ -270,7 +270,7 @@ CREATE TABLE IF NOT EXISTS ARBOIGED_ARBOGED (
   PRIMARY KEY (AIG_ID, ARB_ID)
 );
 
--- ProxyMeg, ProxyAVC, ProxyiDepot (016, issue 17).
+-- ProxyMeg, ProxyAVC, ProxyiDepot (016).
 -- ProxyMeg : les établissements des dossiers, envoyés à MEG comme sites de l'entreprise du dossier
 -- (le compte MEG du cabinet est dans PARAMETRE, section MEG : IDENTIFIANT, MOTDEPASSE, URL).
 CREATE TABLE IF NOT EXISTS ETABLISSEMENT (

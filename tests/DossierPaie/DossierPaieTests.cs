@@ -31,7 +31,7 @@ namespace Tests.DossierPaie
             return "dossier_" + Guid.NewGuid().ToString("N").Substring(0, 10);
         }
 
-        /// <summary>The DSN of the issue: one establishment, two employees with a contract, a payment and a
+        /// <summary>A DSN with one establishment, two employees with a contract, a payment and a
         /// remuneration each, and a work stoppage with its therapeutic part time for the first.</summary>
         private sealed class Jeu
         {
