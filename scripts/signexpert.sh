@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts (or stops) the stand-in of the remote signing service of 007_MelneNex
+# Starts (or stops) the stand-in of the remote signing service of MelneNex
 # (stubs/SignExpert/service.py) on 127.0.0.1:8741, for the tests and runs; the host points
 # ACDAPISignExpert at it with the appSettings key BRIDATO.Url.SignExpert = http://127.0.0.1:8741.
 # Editor known to it: shortcut BRIDATO, secret bridato-secret. Pid and log in .run/signexpert/.

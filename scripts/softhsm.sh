@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# PKCS#11 token for 011_BRIDATOSign: a SoftHSM2 token "BRIDATO" (user PIN 1234) in .run/softhsm/
+# PKCS#11 token for BRIDATOSign: a SoftHSM2 token "BRIDATO" (user PIN 1234) in .run/softhsm/
 # holding an RSA key and its certificate (CN=Jeton BRIDATO, id 01), made here. The token's
 # certificate goes into Mono's "My" store (as Windows' store gets it from the card's middleware), and
 # a software certificate with its private key (CN=Logiciel BRIDATO) too.

@@ -1,5 +1,5 @@
 -- Three SQL-log rows for systeme.txt, run after the schema of bridato_systeme:
---   cat 015_BRIDATOBaseSytemeGestion/bridato_systeme.sql example/scripts/systeme.sql | mariadb --no-defaults -h127.0.0.1 -P3307 -uroot -pbridato
+--   cat BRIDATOBaseSytemeGestion/bridato_systeme.sql example/scripts/systeme.sql | mariadb --no-defaults -h127.0.0.1 -P3307 -uroot -pbridato
 USE bridato_systeme;
 DELETE FROM LOG_SQL WHERE LGS_ID IN (9001, 9002, 9003);
 INSERT INTO LOG_SQL (LGS_ID, LGS_BASE, LGS_TABLE, LGS_UTILISATEUR, LGS_ACTION, LGS_CLE_PRIMAIRE) VALUES

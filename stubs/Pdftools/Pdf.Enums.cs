@@ -1,5 +1,5 @@
 // Stand-in for the enums of namespace Pdftools.Pdf of the commercial Pdftools PDF SDK (no package
-// served): only the values that 004_BRIDATOPdfTools and 011_BRIDATOSign name, plus the codes this
+// served): only the values that BRIDATOPdfTools and BRIDATOSign name, plus the codes this
 // stand-in reports itself. The numbers are this stand-in's own, except those the callers test as raw
 // codes (0x80410104 not a PDF, 0x80410112 password, 0x80410401-07 page tree, 0x8041010B href).
 using System;

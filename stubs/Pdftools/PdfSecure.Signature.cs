@@ -1,4 +1,4 @@
-// Stand-in for the signing part of the commercial Pdftools SDK (PdfSecure), what 011_BRIDATOSign
+// Stand-in for the signing part of the commercial Pdftools SDK (PdfSecure), what BRIDATOSign
 // calls: Secure.AddStamps, AddSignature, AddDocMDPSignature, BeginSession/EndSession, SaveAs, Close
 // and Terminate, and the signer's properties of Signature. The signature is made for real: a detached CMS (SHA-256 with RSA) built
 // with BouncyCastle, signed with the private key of the certificate of Mono's "My" store whose SHA-1

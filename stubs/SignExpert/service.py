@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stand-in for the remote signing service that 007_MelneNex's ACDAPISignExpert calls (the editor
+"""Stand-in for the remote signing service that MelneNex's ACDAPISignExpert calls (the editor
 API of the signing platform): the calls the client makes, on 127.0.0.1.
 
 - Sign-in: POST .../token/officeAndUser/auth/{idRequest}/{hmac}?ts= checks the HMAC-SHA256 of

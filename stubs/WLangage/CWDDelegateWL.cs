@@ -1,6 +1,6 @@
 // Stand-in for WinDev's WLangage.Runtime (the WinDev runtime, which can't be had here): the base
-// class of the delegate wrappers that WinDev generates (010_WL) so that a .NET event calls a
-// WLangage procedure. Only the members 010_WL calls; the WLangage procedure is played by a .NET
+// class of the delegate wrappers that WinDev generates (WL) so that a .NET event calls a
+// WLangage procedure. Only the members WL calls; the WLangage procedure is played by a .NET
 // delegate that the host hands in (ProcedureWL).
 using System;
 using System.Collections.Generic;
@@ -46,7 +46,7 @@ namespace WLangage.Runtime
 
         /// <summary>
         /// Calls the procedure with the parameters added. valeurRetour receives the procedure's
-        /// result: null for a procedure that returns nothing, the only kind 010_WL calls.
+        /// result: null for a procedure that returns nothing, the only kind WL calls.
         /// </summary>
         protected void ExecuteDelegate(object valeurRetour)
         {

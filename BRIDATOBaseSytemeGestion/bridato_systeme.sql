@@ -1,8 +1,8 @@
--- Schema of the system database bridato_systeme (015_BRIDATOBaseSytemeGestion, VersionBase 4):
+-- Schema of the system database bridato_systeme (BRIDATOBaseSytemeGestion, VersionBase 4):
 -- the SQL log LOG_SQL, its settings PARAM_LOG_SQL and the parameters PARAMETRE (retention of the
 -- SQL log under ADMIN_SQL / DELAIS_SUP_LOG_SQL). The code reads no description of this base, and
 -- BRIDATOTableParam deletes from bridato_systeme.log_sql by that name, so the base keeps this name.
--- mariadb --no-defaults -h127.0.0.1 -P3307 -uroot -pbridato < 015_BRIDATOBaseSytemeGestion/bridato_systeme.sql
+-- mariadb --no-defaults -h127.0.0.1 -P3307 -uroot -pbridato < BRIDATOBaseSytemeGestion/bridato_systeme.sql
 CREATE DATABASE IF NOT EXISTS bridato_systeme;
 USE bridato_systeme;
 

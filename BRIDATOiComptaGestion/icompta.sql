@@ -1,4 +1,4 @@
--- Tables of the iCompta database that 006_BRIDATOiComptaGestion maps: the functions FONCTION and
+-- Tables of the iCompta database that BRIDATOiComptaGestion maps: the functions FONCTION and
 -- the user rights WUSER_DROIT (WUSERDRT_I_TYPE 1 = functions), with PARAMETRE, where the ORM reads
 -- the schema version (VERSION / VERSION_BASE) for every table. The code reads no description of
 -- this base; run this in the iCompta database.
