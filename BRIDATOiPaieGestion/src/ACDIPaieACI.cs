@@ -417,11 +417,11 @@ namespace BRIDATO.iPaie.Gestion {
         }
 
         /// <summary>
-        /// Récupère les fonctionnaités interdites pour l'utilisateur 
+        /// Récupère les fonctionnalités autorisées pour l'utilisateur 
         /// </summary>
-        public BRIDATOEnrWuser_droit[] getFonctionsInterdit(Int64 userISuiteID) {
-            // Type 1 rows hold the functions that are forbidden to the user. The loaded records
-            // are replaced by this query's result.
+        public BRIDATOEnrWuser_droit[] getFonctionsAutorisees(Int64 userISuiteID) {
+            // Type 1 rows hold the functions allowed to the user, as gestionSecurite writes them.
+            // The loaded records are replaced by this query's result.
             SQLSelectEnregistrements("WUSERDRT_I_TYPE=1 AND WUSER_ID=" + userISuiteID.ToString(), "", "");
             return enregistrements;
         }
@@ -430,7 +430,7 @@ namespace BRIDATO.iPaie.Gestion {
         /// Retourne true si la fonctionnalité est autorisée pour l'utilisateur 
         /// </summary>
         public Boolean isFonctionAutorise(Int64 userISuiteID,BRIDATOEnumSecuriteFct myFct) {
-            BRIDATOEnrWuser_droit[] lstFct = getFonctionsInterdit(userISuiteID);
+            BRIDATOEnrWuser_droit[] lstFct = getFonctionsAutorisees(userISuiteID);
             if (lstFct.Length == 0) return true;
             return lstFct.Where(T => T.sCode == myFct.ToString()).ToArray().Length>0;
         }
