@@ -63,7 +63,7 @@ namespace ProxyWdl
             try
             {
                 // vérifie qu'une connexion existe bien
-                if (((BRIDATOBddMySQLCnx)cnx).isConnecte()==false)
+                if (cnx.isConnecte()==false)
                 {
                     // With no connection this sets the message and returns null.
                     errmsg = "aucune connexion";
@@ -84,7 +84,7 @@ namespace ProxyWdl
             try
             {
                 // vérifie qu'une connexion existe bien
-                if (((BRIDATOBddMySQLCnx)cnx).isConnecte() == false)
+                if (cnx.isConnecte() == false)
                 {
                     errmsg = "aucune connexion";
                     return false;

@@ -72,7 +72,7 @@ namespace ProxyWdl
             {
                 // The cast assumes a MySQL connection. Any other connection type throws
                 // InvalidCastException here, which the catch below turns into an error message.
-                if (((BRIDATOBddMySQLCnx)cnx).isConnecte())
+                if (cnx.isConnecte())
                 {
                     BRIDATOMetierDossier metier = new BRIDATOMetierDossier(cnx);
                     BRIDATOEnrAdresse adresse = metier.getDossier(code, false);
@@ -417,7 +417,7 @@ namespace ProxyWdl
             // The connection parameter is only read when the connection and its web settings exist.
             // Otherwise the check below returns the configuration message.
             if (cnx != null && cnx.parametresWeb != null)
-                url += "cnx=" + ((BRIDATOParametres)cnx.parametresWeb).getParam("GENERAL", "CNX");
+                url += "cnx=" + cnx.parametresWeb.getParam("GENERAL", "CNX");
 
             url += "&identifiant=" + webDocId;
 
@@ -442,7 +442,7 @@ namespace ProxyWdl
 
             try
             {
-                if (!((BRIDATOBddMySQLCnx)cnx).isConnecte())
+                if (!cnx.isConnecte())
                 { errmsg = "aucune connexion";
                     return 0;
                 }
@@ -485,7 +485,7 @@ namespace ProxyWdl
 
             try
             {
-                if (!((BRIDATOBddMySQLCnx)cnx).isConnecte())
+                if (!cnx.isConnecte())
                 { errmsg = "aucune connexion";
                     return null;
                 }
@@ -526,7 +526,7 @@ namespace ProxyWdl
 
             try
             {
-                if (!((BRIDATOBddMySQLCnx)cnx).isConnecte())
+                if (!cnx.isConnecte())
                 {
                     errmsg = "aucune connexion";
                     return new BRIDATOCorresp[0];
@@ -621,7 +621,7 @@ namespace ProxyWdl
 
             try
             {
-                if (!((BRIDATOBddMySQLCnx)cnx).isConnecte())
+                if (!cnx.isConnecte())
                 {
                     errmsg = "aucune connexion";
                     return false;

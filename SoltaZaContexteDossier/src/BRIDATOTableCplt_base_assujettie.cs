@@ -64,25 +64,25 @@ namespace SoltaZa.Contexte.Dossier
 		// A negative Id keeps the idId already on the record: the matched record's own id, or 0
 		// for a new one.
 		if(entite.Id>=0)
-			enr.idId = (long) entite.Id;
+			enr.idId = entite.Id;
 		enr.rMontantCalc = entite.MontantCalc;
 		if(copiePropSaisie)
 			enr.rMontantSaisi =  entite.MontantSaisiEnr == entite.MontantCalc? null: entite.MontantSaisiEnr;
-		enr.bExclure = (bool) entite.Exclure;
-		enr.sType = (string) entite.TypeCba;
-		enr.idBa = (long) entite.BaseAssujettieId;
-		enr.sIdCrmReg = (string) entite.IdCrmReg;
+		enr.bExclure = entite.Exclure;
+		enr.sType = entite.TypeCba;
+		enr.idBa = entite.BaseAssujettieId;
+		enr.sIdCrmReg = entite.IdCrmReg;
 	}
 
 	private static void CopieEnrToEntite(BRIDATOEnrCplt_base_assujettie enr, ref  CpltBaseAssujettie entite)
 	{
-		entite.Id = (long) enr.idId;
+		entite.Id = enr.idId;
 		entite.MontantCalc = (double) enr.rMontantCalc;
 		entite.MontantSaisiEnr = enr.rMontantSaisi;
-		entite.Exclure = (bool) enr.bExclure;
-		entite.TypeCba = (string) enr.sType;
-		entite.BaseAssujettieId = (long) enr.idBa;
-		entite.IdCrmReg = (string) enr.sIdCrmReg;
+		entite.Exclure = enr.bExclure;
+		entite.TypeCba = enr.sType;
+		entite.BaseAssujettieId = enr.idBa;
+		entite.IdCrmReg = enr.sIdCrmReg;
 	}
 
 	public BRIDATOEnrCplt_base_assujettie EntiteToEnr(CpltBaseAssujettie entite, bool copiePropSaisie)

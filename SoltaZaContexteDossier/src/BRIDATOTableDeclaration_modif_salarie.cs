@@ -122,7 +122,7 @@ namespace SoltaZa.Contexte.Dossier
         /// <summary>
         /// Retourne tous les enregistrements en local de la table triés par idId
         /// </summary>
-        public new BRIDATOEnrDeclaration_modif_salarie[] enregistrements { get { return ((IEnumerable<BRIDATOEnrDeclaration_modif_salarie>)base.enregistrements).OrderBy(enr => enr.idId).ToArray(); } }
+        public new BRIDATOEnrDeclaration_modif_salarie[] enregistrements { get { return base.enregistrements.OrderBy(enr => enr.idId).ToArray(); } }
 
         /// <summary>
         /// Sauvegarde les enregistrements en paramètres
@@ -132,7 +132,7 @@ namespace SoltaZa.Contexte.Dossier
         public new virtual BRIDATOEnrDeclaration_modif_salarie[] SauvegardeEnregistrements(BRIDATOEnrDeclaration_modif_salarie[] enrs)
         {
             // The saved records are returned sorted by idId, whatever order they were passed in.
-            return ((IEnumerable<BRIDATOEnrDeclaration_modif_salarie>)base.SauvegardeEnregistrements(enrs)).OrderBy(enr => enr.idId).ToArray();
+            return base.SauvegardeEnregistrements(enrs).OrderBy(enr => enr.idId).ToArray();
         }
         /// <summary>
         /// Recupère tous les enregistrements sauvegardés dans la base.
@@ -162,7 +162,7 @@ namespace SoltaZa.Contexte.Dossier
             // A negative Id marks a forced creation, so it is not copied and the record keeps the
             // id already set, either 0 for a new record or the id of the record found by index.
             if (entite.Id >= 0 )
-                enr.idId = (long)entite.Id;
+                enr.idId = entite.Id;
             enr.sNir = entite.Nir;
             enr.sNomFam = entite.NomFam;
             enr.sPrenom = entite.Prenom;
@@ -175,7 +175,7 @@ namespace SoltaZa.Contexte.Dossier
         {
             // The cast to long does not change anything since idId is already Int64. Negative ids
             // never come back from the record side.
-            entite.Id = (long)enr.idId;
+            entite.Id = enr.idId;
             entite.Nir = enr.sNir;
             entite.NomFam = enr.sNomFam;
             entite.Prenom = enr.sPrenom;

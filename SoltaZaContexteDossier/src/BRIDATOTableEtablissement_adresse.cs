@@ -52,7 +52,7 @@ namespace SoltaZa.Contexte.Dossier
             {
                 // Hides the base property to return a typed array sorted by idId, so callers see a
                 // stable order whatever order the base collection keeps.
-                return ((IEnumerable<BRIDATOEnrEtablissement_adresse>)base.enregistrements)
+                return base.enregistrements
                     .OrderBy(enr => enr.idId).ToArray();
             }
         }
@@ -63,7 +63,7 @@ namespace SoltaZa.Contexte.Dossier
         public virtual new BRIDATOEnrEtablissement_adresse[] SauvegardeEnregistrements(BRIDATOEnrEtablissement_adresse[] enrs)
         {
             // Same sorting as the enregistrements property, applied to what the base save returns.
-            return ((IEnumerable<BRIDATOEnrEtablissement_adresse>)base.SauvegardeEnregistrements(enrs))
+            return base.SauvegardeEnregistrements(enrs)
                 .OrderBy(enr => enr.idId).ToArray();
         }
 

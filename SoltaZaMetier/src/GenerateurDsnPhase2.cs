@@ -166,7 +166,7 @@ namespace SoltaZa.Metier
                     {
                         // Only attributes targeting this exact block count, so one property may
                         // carry rubrics for several blocks.
-                        IEnumerable<RubriqueDsnAttribute> rdAttributs = ((IEnumerable)pi.GetCustomAttributes(typeof(RubriqueDsnAttribute), true)).Cast<RubriqueDsnAttribute>().Where(rdattr => rdattr.Bloc == bloc);
+                        IEnumerable<RubriqueDsnAttribute> rdAttributs = pi.GetCustomAttributes(typeof(RubriqueDsnAttribute), true).Cast<RubriqueDsnAttribute>().Where(rdattr => rdattr.Bloc == bloc);
                         if (rdAttributs.Count() > 1)
                         {
                             throw new Exception($"la propriété {pi.PropertyType} de la classe {entite.GetType()} possèdent plusieurs attribut dsn portant sur le bloc {bloc}");

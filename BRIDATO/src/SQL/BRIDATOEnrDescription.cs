@@ -117,7 +117,7 @@ namespace BRIDATO.SQL
                     }
                     try
                     {
-                        addBlob((Object)1, "DESC_BLOB", ficini);
+                        addBlob(1, "DESC_BLOB", ficini);
                     }
                     catch (Exception)
                     {

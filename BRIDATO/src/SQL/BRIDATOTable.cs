@@ -657,7 +657,7 @@ namespace BRIDATO.SQL
                 }
                 foreach (T setdata in enregistrements)
                 {
-                    BRIDATOEnr setenr = (BRIDATOEnr)setdata;
+                    BRIDATOEnr setenr = setdata;
                     BRIDATOEnr ret;
                     if (copieenregistrements.TryGetValue(setenr.ToString(), out ret))
                     {
@@ -825,7 +825,7 @@ namespace BRIDATO.SQL
             {
                 string s = cnx.construitRequeteInsert(enregistrement, schemaAUtiliser);
                 sql.ExecClose(s);
-                object longnull = (int)0;
+                object longnull = 0;
                 object valnull = 0L;
                 if (schemaAUtiliser.rubriqueClePrimaire.property.FieldType == typeof(int) || schemaAUtiliser.rubriqueClePrimaire.property.FieldType == typeof(long))
                 {
@@ -851,7 +851,7 @@ namespace BRIDATO.SQL
                 {
                     schemaAUtiliser.enregistrements = new Dictionary<string, BRIDATOEnr>();
                 }
-                schemaAUtiliser.enregistrements[enregistrement.ToString()] = (BRIDATOEnr)enregistrement;
+                schemaAUtiliser.enregistrements[enregistrement.ToString()] = enregistrement;
             }
         }
 
@@ -915,7 +915,7 @@ namespace BRIDATO.SQL
                                 }
                                 cle++;
                                 // et on ajoute en cache la valeur qu'elle qu'elle soit aussi sinon file des exceptions après
-                                schemaAUtiliser.enregistrements[((object)entite).ToString()] = (BRIDATOEnr)entite;
+                                schemaAUtiliser.enregistrements[entite.ToString()] = entite;
                             }
                         }
                     }
@@ -964,11 +964,11 @@ namespace BRIDATO.SQL
                 {
                     schemaAUtiliser.enregistrements = new Dictionary<string, BRIDATOEnr>();
                 }
-                if (schemaAUtiliser.enregistrements.ContainsKey(((object)enregistrement).ToString()))
+                if (schemaAUtiliser.enregistrements.ContainsKey(enregistrement.ToString()))
                 {
-                    schemaAUtiliser.enregistrements.Remove(((object)enregistrement).ToString());
+                    schemaAUtiliser.enregistrements.Remove(enregistrement.ToString());
                 }
-                schemaAUtiliser.enregistrements.Add(((object)enregistrement).ToString(), (BRIDATOEnr)enregistrement);
+                schemaAUtiliser.enregistrements.Add(enregistrement.ToString(), enregistrement);
             }
         }
 
@@ -1012,9 +1012,9 @@ namespace BRIDATO.SQL
                 {
                     schemaAUtiliser.enregistrements = new Dictionary<string, BRIDATOEnr>();
                 }
-                if (schemaAUtiliser.enregistrements.ContainsKey(((object)enregistrement).ToString()))
+                if (schemaAUtiliser.enregistrements.ContainsKey(enregistrement.ToString()))
                 {
-                    schemaAUtiliser.enregistrements.Remove(((object)enregistrement).ToString());
+                    schemaAUtiliser.enregistrements.Remove(enregistrement.ToString());
                 }
 
                 enregistrement = null;
@@ -1059,9 +1059,9 @@ namespace BRIDATO.SQL
                 for (int index = 0; index < enregistrements.Length; index++)
                 {
                     T entite = enregistrements[index];
-                    if (schemaAUtiliser.enregistrements.ContainsKey(((object)entite).ToString()))
+                    if (schemaAUtiliser.enregistrements.ContainsKey(entite.ToString()))
                     {
-                        schemaAUtiliser.enregistrements.Remove(((object)entite).ToString());
+                        schemaAUtiliser.enregistrements.Remove(entite.ToString());
                     }
 
                     entite = null;
@@ -1581,9 +1581,9 @@ namespace BRIDATO.SQL
                 enregistrement.gestionEnr.bFromBDD = true;
                 enregistrement.gestionEnr.bAnalyseSynchroBddEffectue = false;
                 //on déconecte car il y a du zero pointeur
-                if (shemaAUtiliser.enregistrements.ContainsKey(((object)enregistrement).ToString()))
+                if (shemaAUtiliser.enregistrements.ContainsKey(enregistrement.ToString()))
                 {
-                    shemaAUtiliser.enregistrements.Remove(((object)enregistrement).ToString());
+                    shemaAUtiliser.enregistrements.Remove(enregistrement.ToString());
                 }
                 shemaAUtiliser.enregistrements.Add(enregistrement.ToString(), enregistrement);
             }
@@ -1741,16 +1741,16 @@ namespace BRIDATO.SQL
 
                     if (colReferences.ContainsKey(sCle))
                     {
-                        BRIDATOEnr val = (BRIDATOEnr)colReferences[sCle];
+                        BRIDATOEnr val = colReferences[sCle];
 
                         Char cAlias = 'A';
                         BRIDATOAttributTableBdd shemaAUtiliser = BRIDATOTable<T>.getShemaClass(val.GetType(), ref cAlias, bRecuperesLesValeursDesTablesLies);
 
-                        copieEnrToEnr(val, shemaAUtiliser, (BRIDATOEnr)entite, shemaHistorique, cnx);
+                        copieEnrToEnr(val, shemaAUtiliser, entite, shemaHistorique, cnx);
                     }
                     else
                     {
-                        nouvelleEnregistrementDansLaBase((BRIDATOEnr)entite, shemaHistorique);
+                        nouvelleEnregistrementDansLaBase(entite, shemaHistorique);
                         TenregistrementsNouveaux.Add(entite);
                     }
                 }
@@ -2304,7 +2304,7 @@ namespace BRIDATO.SQL
             string condition = "";
             foreach (T item in enrsFiltre)
             {
-                BRIDATOEnr entite = (BRIDATOEnr)item;
+                BRIDATOEnr entite = item;
                 condition = outilSQL.ajouteCondition(condition, "(" + cnx.construitConditionFiltre(shema, entite) + ")", "OR");
             }
             return SQLSelectEnregistrements(condition, psOrderBy, psLimit);

@@ -491,7 +491,7 @@ namespace BRIDATO.Util
             // including the last one. An empty result means nothing matched.
             foreach (Enum value in Enum.GetValues(myEnum))
             {
-                if (BRIDATOBitMask.IsSet((int)myValeur, Convert.ToInt32(value)))
+                if (BRIDATOBitMask.IsSet(myValeur, Convert.ToInt32(value)))
                 {
                     sRetour = sRetour + getEnumDescription(value) + "\r\n";
                 }
