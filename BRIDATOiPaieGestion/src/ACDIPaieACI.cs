@@ -422,7 +422,7 @@ namespace BRIDATO.iPaie.Gestion {
         public BRIDATOEnrWuser_droit[] getFonctionsAutorisees(Int64 userISuiteID) {
             // Type 1 rows hold the functions allowed to the user, as gestionSecurite writes them.
             // The loaded records are replaced by this query's result.
-            SQLSelectEnregistrements("WUSERDRT_I_TYPE=1 AND WUSER_ID=" + userISuiteID.ToString(), "", "");
+            SQLSelectEnregistrements("WUSERDRT_I_TYPE=" + ((int)CodeSecuriteTable.Fonctions).ToString() + " AND WUSER_ID=" + userISuiteID.ToString(), "", "");
             return enregistrements;
         }
 
