@@ -19,9 +19,9 @@ namespace ProxyWdl
 
         private List<BRIDATOScelleFileJSE> scelleFiles;
 
-        private List<ZalraLineFileJSE> signeFiles;
+        private List<BRIDATOSigneFileJSE> signeFiles;
 
-        private List<ZalraLinataireJSE> signataires;
+        private List<BRIDATOSignataireJSE> signataires;
 
         private BRIDATOPositionTamponJSE positionTampon;
 
@@ -164,14 +164,14 @@ namespace ProxyWdl
                 }
                 if (signataires == null)
                 {
-                    signataires = new List<ZalraLinataireJSE>();
+                    signataires = new List<BRIDATOSignataireJSE>();
                 }
-                else if (signataires.Where((ZalraLinataireJSE T) => T.email == email).FirstOrDefault() != null)
+                else if (signataires.Where((BRIDATOSignataireJSE T) => T.email == email).FirstOrDefault() != null)
                 {
                     errmsg = "Le signataire a déjà été ajouté";
                     return false;
                 }
-                signataires.Add(new ZalraLinataireJSE(prenom, nom, email, mobile));
+                signataires.Add(new BRIDATOSignataireJSE(prenom, nom, email, mobile));
                 return true;
             }
             catch (Exception ex)
@@ -223,11 +223,11 @@ namespace ProxyWdl
                 fileInfo = BRIDATOMetierJSE.VerifieReparePDF(fileInfo);
                 if (signeFiles == null)
                 {
-                    signeFiles = new List<ZalraLineFileJSE>();
+                    signeFiles = new List<BRIDATOSigneFileJSE>();
                 }
                 // Keeps document.idId, the id at the end of the version chain, not the daaId the
                 // caller supplied.
-                signeFiles.Add(new ZalraLineFileJSE(document.oDocument.sNom, fileInfo, document.idId));
+                signeFiles.Add(new BRIDATOSigneFileJSE(document.oDocument.sNom, fileInfo, document.idId));
                 return true;
             }
             catch (Exception ex)

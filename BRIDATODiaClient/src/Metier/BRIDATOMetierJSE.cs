@@ -86,11 +86,11 @@ namespace BRIDATO.DiaClient.Metier
         /// par signataire à la position du tampon, les signataires, puis le brouillon, envoyé aux
         /// signataires sauf si brouillon. Chaque transaction est gardée, en attente, dans TRANSACTION_JSE.
         /// </summary>
-        public BRIDATORetourSignature[] SigneDocuments(ZalraLineFileJSE[] fichiers, ZalraLinataireJSE[] signataires, BRIDATOPositionTamponJSE position, bool brouillon)
+        public BRIDATORetourSignature[] SigneDocuments(BRIDATOSigneFileJSE[] fichiers, BRIDATOSignataireJSE[] signataires, BRIDATOPositionTamponJSE position, bool brouillon)
         {
             BRIDATOInfoDerniereDemande jetons = Jetons();
             List<BRIDATORetourSignature> retours = new List<BRIDATORetourSignature>();
-            foreach (ZalraLineFileJSE fichier in fichiers)
+            foreach (BRIDATOSigneFileJSE fichier in fichiers)
             {
                 BRIDATORetourSignature retour = new BRIDATORetourSignature { daaId = fichier.daaId, sNom = fichier.nom, urlsSignature = new string[0] };
                 try

@@ -33,14 +33,14 @@ namespace BRIDATO.DiaClient.Metier
     /// <summary>
     /// Un signataire : le service de signature lui envoie le lien où il signe.
     /// </summary>
-    public class ZalraLinataireJSE
+    public class BRIDATOSignataireJSE
     {
         public string prenom { get; private set; }
         public string nom { get; private set; }
         public string email { get; private set; }
         public string mobile { get; private set; }
 
-        public ZalraLinataireJSE(string prenom, string nom, string email, string mobile)
+        public BRIDATOSignataireJSE(string prenom, string nom, string email, string mobile)
         {
             this.prenom = prenom;
             this.nom = nom;
@@ -52,13 +52,13 @@ namespace BRIDATO.DiaClient.Metier
     /// <summary>
     /// Un document de la GED à faire signer : son nom, son fichier PDF vérifié et son identifiant.
     /// </summary>
-    public class ZalraLineFileJSE
+    public class BRIDATOSigneFileJSE
     {
         public string nom { get; private set; }
         public FileInfo fichier { get; private set; }
         public long daaId { get; private set; }
 
-        public ZalraLineFileJSE(string nom, FileInfo fichier, long daaId)
+        public BRIDATOSigneFileJSE(string nom, FileInfo fichier, long daaId)
         {
             this.nom = nom;
             this.fichier = fichier;
