@@ -7,7 +7,7 @@ using PdfSharp.Pdf;
 using ProxyWdl;
 using Xunit;
 
-namespace Tests.Proxies2
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxySign as the WinDev program calls it, with the SoftHSM2 token of scripts/softhsm.sh (token

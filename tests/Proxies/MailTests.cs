@@ -5,11 +5,10 @@ using BRIDATO.DiaClient.Gestion;
 using MimeKit;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 using Tests.Services;
 using Xunit;
 
-namespace Tests.Proxies3
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyMail as the WinDev program calls it: the web mail templates of MODELE_EMAIL (a default

@@ -1,10 +1,9 @@
 using System.Text.RegularExpressions;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 using Xunit;
 
-namespace Tests.Proxies3
+namespace Tests.Proxies
 {
     /// <summary>ProxyPlanning as the WinDev program calls it: a planning entry of the DiaClient base as iCalendar text.</summary>
     public class PlanningTests

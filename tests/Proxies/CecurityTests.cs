@@ -5,10 +5,9 @@ using BRIDATO.DiaClient.Metier;
 using Newtonsoft.Json.Linq;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 using Xunit;
 
-namespace Tests.Proxies5
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyCecurity as the WinDev program calls it, against the archiving stand-in of

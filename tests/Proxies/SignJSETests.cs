@@ -8,10 +8,9 @@ using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 using Xunit;
 
-namespace Tests.Proxies5
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxySignJSE as the WinDev program calls it, against the signing stand-in of

@@ -4,10 +4,9 @@ using BRIDATO.DiaClient.Metier;
 using BRIDATO.Util;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 using Xunit;
 
-namespace Tests.Proxies4
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyAVC as the WinDev program calls it: production values of the dossiers (AVCPRODUCTIONADR)

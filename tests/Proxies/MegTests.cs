@@ -3,10 +3,9 @@ using System.Linq;
 using System.Net;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 using Xunit;
 
-namespace Tests.Proxies4
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyMeg as the WinDev program calls it, over the stand-in of the MEG web API (scripts/meg.sh,

@@ -5,9 +5,8 @@ using BRIDATO.Util;
 using PdfSharp.Pdf;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 
-namespace Tests.Proxies5
+namespace Tests.Proxies
 {
     /// <summary>
     /// A new DiaClient base (Tests.Proxies.DiaClient) with the dossier 1 of the cabinet CAB, the GED's

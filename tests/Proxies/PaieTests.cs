@@ -4,10 +4,9 @@ using BRIDATO.SQL;
 using BRIDATO.Util;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 using Xunit;
 
-namespace Tests.Proxies2
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyBRIDATOPaie as the WinDev program calls it (administrator login): the payroll database

@@ -7,10 +7,9 @@ using BRIDATO.Util;
 using MySqlConnector;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 using Xunit;
 
-namespace Tests.Proxies6
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyiSuite as the WinDev program calls it, against the iSuite portal stand-in

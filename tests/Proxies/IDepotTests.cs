@@ -8,10 +8,9 @@ using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 using Xunit;
 
-namespace Tests.Proxies4
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyiDepot as the WinDev program calls it: the iDepot basket of a dossier (PANIERE_DOC, files

@@ -4,7 +4,7 @@ using ProxyWdl;
 using Tests.Commun;
 using Xunit;
 
-namespace Tests.Proxies2
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyBaseSysteme as the WinDev program calls it: the SQL log of bridato_systeme (its name is

@@ -1,11 +1,10 @@
 using System.Linq;
 using ProxyWdl;
 using Tests.Commun;
-using Tests.Proxies;
 using Tests.Services;
 using Xunit;
 
-namespace Tests.Proxies3
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyCompta as the WinDev program calls it: the environment code is a production pole (POLE)

@@ -7,7 +7,7 @@ using ProxyWdl;
 using Tests.Commun;
 using Xunit;
 
-namespace Tests.Proxies2
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyOutilsSQL as the WinDev program calls it: partial restore of a .gz dump through Debian's

@@ -10,7 +10,7 @@ using PdfSharp.Pdf;
 using ProxyWdl;
 using Xunit;
 
-namespace Tests.Proxies2
+namespace Tests.Proxies
 {
     /// <summary>
     /// ProxyPDF as the WinDev program calls it: paths in, paths or flags out, errors in errmsg /
