@@ -413,8 +413,8 @@ namespace SoltaZa.Contexte.Dossier
 		{
 		    var condition = $@"({BridatoEntityExtension.ChampPourRequete(typeof(BRIDATOEnrBase_assujettie), "idVer")}={versementId})";
 			SQLSelectEnregistrements(condition);
-		    // Returns the whole sorted cache after the select, not only the rows matching this
-		    // condition.
+		    // The select replaced the cache, so this returns exactly the rows matching this
+		    // condition, sorted.
 		    return enregistrements;
 		}
 		
