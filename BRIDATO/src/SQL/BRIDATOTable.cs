@@ -2489,7 +2489,6 @@ namespace BRIDATO.SQL
                 using (System.IO.FileStream so = new System.IO.FileStream(fichierResultat.FullName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                 {
                     so.Write(LesOctets, 0, LesOctets.Length);
-                    so.Close();
                 }
                 return true;
             }
