@@ -194,8 +194,7 @@ namespace BRIDATO.SQL
         /// <returns></returns>
         public long getIdConnection()
         {
-            Int64 idconnection = 0;
-            return idconnection;
+            return 0;
         }
 
         /// <summary>

@@ -266,8 +266,7 @@ namespace BRIDATO.SQL
         /// <returns></returns>
         public override string getNomColonne(int iindex)
         {
-            string s = dataReader.GetName(iindex);
-            return s;
+            return dataReader.GetName(iindex);
         }
 
         /// <summary>

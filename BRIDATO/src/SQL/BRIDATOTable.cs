@@ -2438,8 +2438,7 @@ namespace BRIDATO.SQL
                     if (sql.Suivant())
                     {
                         int iTaille = sql.ColInt(0);
-                        byte[] LesOctets = sql.ColBytes(1, iTaille);
-                        return LesOctets;
+                        return sql.ColBytes(1, iTaille);
                     }
                 }
             }

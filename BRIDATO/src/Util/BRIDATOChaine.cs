@@ -367,8 +367,7 @@ namespace BRIDATO.Util
                     }
                 }
             }
-            bool istrue = (isAlpha && isNumeric);
-            return istrue;
+            return (isAlpha && isNumeric);
         }
 
 

@@ -104,8 +104,7 @@ namespace BRIDATO.Util
         /// </summary>
         public static double TimeSpanToReel(TimeSpan timespan)
         {
-            double dfraction = timespan.TotalHours;
-            return dfraction;
+            return timespan.TotalHours;
         }
         public static TimeSpan ReelToTimeSpan(Double dDuree)
         {          
