@@ -375,12 +375,10 @@ namespace SoltaZa.Contexte.Dossier {
         #endregion
 
         public string GetDetailsEntite(BeneficiaireHonoraire entite) {
-            string resultat = "";
-            return resultat;
+            return "";
         }
         public string GetDetailsEnr(BRIDATOEnrBeneficiaire_honoraire enr) {
-            string resultat = "";
-            return resultat;
+            return "";
         }
     }
 }

@@ -23,8 +23,7 @@ namespace SoltaZa.Contexte.Dossier
 
 			private BRIDATOEnrContact_dsn SelectUnEnregistrementParIndex(ContactDsn c, bool enCache)
 			{
-				BRIDATOEnrContact_dsn enr = null;
-				return enr;
+				return null;
 			}
 
 			public BRIDATOEnrContact_dsn[] enregistrements
@@ -331,14 +330,12 @@ namespace SoltaZa.Contexte.Dossier
 			
 		public string GetDetailsEntite(ContactDsn entite)
 		{
-			string details = "";
-			return details;
+			return "";
 		}
 
 		public string GetDetailsEnr(BRIDATOEnrContact_dsn enr)
 		{
-			string details = "";
-			return details;
+			return "";
 		}
 	}
 }

@@ -500,8 +500,7 @@ namespace SoltaZa.Contexte.Dossier
 		}
 		public string GetDetailsEnr (BRIDATOEnrDeclaration_salarie enr)
 		{
-			string strDetail = "";
-			return strDetail;
+			return "";
 		}
 
 		#endregion Détails entités pour TryCatch

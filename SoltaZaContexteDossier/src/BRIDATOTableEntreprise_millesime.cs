@@ -361,14 +361,12 @@ namespace SoltaZa.Contexte.Dossier
 
         public string GetDetailsEntite(EntrepriseMillesime entite)
         {
-            var resultat = "";
-            return resultat;
+            return "";
         }
 
         public string GetDetailsEnr(BRIDATOEnrEntreprise_millesime enr)
         {
-            var resultat = "";
-            return resultat;
+            return "";
         }
 		
         #endregion

@@ -443,8 +443,7 @@ namespace SoltaZa.Contexte.Dossier
         {
             // Always returns the empty string, so the error messages above carry no details about
             // the entity.
-            string s = "";
-            return s;
+            return "";
         }
 
         /// <summary>
@@ -454,8 +453,7 @@ namespace SoltaZa.Contexte.Dossier
         /// <returns></returns>
         public string GetDetailsEnr(BRIDATOEnrResultat_ctrl enr)
         {
-            string s = "";
-            return s;
+            return "";
 
         }
 

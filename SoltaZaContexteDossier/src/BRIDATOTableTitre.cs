@@ -486,15 +486,13 @@ namespace SoltaZa.Contexte.Dossier
         public string GetDetailsEntite(Titre entite)
         {
             if (entite == null) return "";
-            string sDetailEntite = "";
-            return sDetailEntite;
+            return "";
         }
 
         public string GetDetailsEnr(BRIDATOEnrTitre enr)
         {
             if (enr == null) return "";
-            string sDetailEnr = "";
-            return sDetailEnr;
+            return "";
         }
         #endregion
     }

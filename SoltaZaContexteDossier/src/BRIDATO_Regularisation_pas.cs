@@ -341,8 +341,7 @@ namespace SoltaZa.Contexte.Dossier
 
         public string GetDetailsEnr(BRIDATOEnrRegularisation_pas enr)
         {
-            string message = "";
-            return message;
+            return "";
         }
 
         #endregion

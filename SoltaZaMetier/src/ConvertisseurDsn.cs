@@ -71,8 +71,7 @@ namespace SoltaZa.Metier
 			{
 				// Reorders yyyyMMdd to ddMMyyyy, e.g. "20240315" gives "15032024". A value shorter
 				// than 8 loses the day part, and one shorter than 6 throws.
-				string text = ((s.Length < 8) ? "" : s.Substring(6, 2)) + s.Substring(4, 2) + s.Substring(0, 4);
-				return text;
+				return ((s.Length < 8) ? "" : s.Substring(6, 2)) + s.Substring(4, 2) + s.Substring(0, 4);
 			}
 			return "";
 		}
@@ -83,8 +82,7 @@ namespace SoltaZa.Metier
 			{
 				// Reverses ConvertirDate: ddMMyyyy back to yyyyMMdd, e.g. "15032024" gives
 				// "20240315".
-				string text = ((s.Length < 8) ? "" : s.Substring(4, 4)) + s.Substring(2, 2) + s.Substring(0, 2);
-				return text;
+				return ((s.Length < 8) ? "" : s.Substring(4, 4)) + s.Substring(2, 2) + s.Substring(0, 2);
 			}
 			return "";
 		}
