@@ -9,8 +9,7 @@ namespace BRIDATO.BaseSyteme.Gestion
         /// </summary>
         public String GenereDescription_INI()
         {
-            String s = "";
-            return s;
+            return "";
         }
     }
 }

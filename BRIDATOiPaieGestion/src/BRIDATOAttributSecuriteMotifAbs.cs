@@ -25,8 +25,7 @@ namespace BRIDATO.iPaie.Gestion
             {
                 // Rebuilt on every call, unlike the other security attributes, which keep the last
                 // condition in a static field.
-                string sSql = BRIDATOTableWuser_droit.genereConditionSQLSecurite(cnx, c.UserIdISuite, CodeSecuriteTable.Motif_Absence);
-                return sSql;
+                return BRIDATOTableWuser_droit.genereConditionSQLSecurite(cnx, c.UserIdISuite, CodeSecuriteTable.Motif_Absence);
             }
             else
                 return "";

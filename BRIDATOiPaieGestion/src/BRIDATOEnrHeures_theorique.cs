@@ -532,8 +532,7 @@ namespace BRIDATO.iPaie.Gestion
 			// Every record is checked against its stored row before anything is saved, so one
 			// invalid record cancels the whole batch.
 			heures = heures.Select(verifieEnregistrementAvantSauvegarde).ToArray();
-			BRIDATOEnrHeures_theorique[] heuresReturned = SauvegardeEnregistrements(heures);
-			return heuresReturned;
+			return SauvegardeEnregistrements(heures);
 		}
 
 		/// <summary>

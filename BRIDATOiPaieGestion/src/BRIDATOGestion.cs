@@ -341,8 +341,7 @@ namespace BRIDATO.iPaie.Gestion
       /// </summary>
       public IACDEnrParametre[] recupParametres()
       {
-        IACDEnrParametre[] oParametres = enregistrements;
-        return oParametres;
+        return enregistrements;
       }
 
 
@@ -1160,8 +1159,7 @@ namespace BRIDATO.iPaie.Gestion
             /// </summary>
             public IACDEnrParametre[] recupParametres()
             {
-                IACDEnrParametre[] oParametres = enregistrements;
-                return oParametres;
+                return enregistrements;
             }
 
 
