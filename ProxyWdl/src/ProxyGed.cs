@@ -105,8 +105,7 @@ namespace ProxyWdl
 
             MemoryStream MyStream = new MemoryStream(myByte);
             BinaryFormatter Formatter = new BinaryFormatter();
-            BRIDATOGedFiltre filtre = (BRIDATOGedFiltre)Formatter.Deserialize(MyStream);
-            return filtre;
+            return (BRIDATOGedFiltre)Formatter.Deserialize(MyStream);
         }
 
         /// <summary>
@@ -1266,8 +1265,7 @@ namespace ProxyWdl
 
         public BRIDATOArbreWindev.BRIDATOBrancheArbre GetBrancheParent(string sid)
         {
-            BRIDATOArbreWindev.BRIDATOBrancheArbre parentrow = arbreWindev.trouveBranche(sid);
-            return parentrow;
+            return arbreWindev.trouveBranche(sid);
         }
         public BRIDATOEnrArboged GetArboged(long piarbogedid, string codecrit, string valcrit)
         {

@@ -103,8 +103,7 @@ namespace ProxyWdl
                 }
                 // Only modele.iType is read from the argument, cast to the template enum. A null
                 // modele throws, and the catch turns that into a null result.
-                BRIDATOModeleEmailModele res = metierEmail.RecupererModeleEmailDefaut((BRIDATOEnumModeleEmail)modele.iType);
-                return res;
+                return metierEmail.RecupererModeleEmailDefaut((BRIDATOEnumModeleEmail)modele.iType);
             }
             catch (Exception err)
             {
@@ -129,8 +128,7 @@ namespace ProxyWdl
                 }
                 // The template is reset by its type alone, so every other field of modele is
                 // ignored.
-                BRIDATOModeleEmailModele res = metierEmail.ReinitialiserModeleEmail((BRIDATOEnumModeleEmail)modele.iType);
-                return res;
+                return metierEmail.ReinitialiserModeleEmail((BRIDATOEnumModeleEmail)modele.iType);
             }
             catch (Exception err)
             {

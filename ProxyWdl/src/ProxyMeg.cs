@@ -98,8 +98,7 @@ namespace ProxyWdl
                 {
                     return false;
                 }
-                bool exist = metierMeg.isEntrepriseExiste();
-                return exist;
+                return metierMeg.isEntrepriseExiste();
             }
             catch (Exception err)
             {
@@ -138,8 +137,7 @@ namespace ProxyWdl
                 }
                 // The result of API authentication is the accessibility answer. The flag value
                 // passed in is kept as it is.
-                bool connexion = metierMeg.authentificationApi(false);
-                return connexion;
+                return metierMeg.authentificationApi(false);
             }
             catch (Exception err)
             {
@@ -177,8 +175,7 @@ namespace ProxyWdl
                 {
                     return "";
                 }
-                string res = metierMeg.getUrlSso(email);
-                return res;
+                return metierMeg.getUrlSso(email);
             }
             catch (Exception err)
             {
@@ -214,8 +211,7 @@ namespace ProxyWdl
                 }
                 // A call counts as successful only when creeModifEntreprise returns a positive
                 // value.
-                bool cree = metierMeg.creeModifEntreprise(true) > 0;
-                return cree;
+                return metierMeg.creeModifEntreprise(true) > 0;
             }
             catch (Exception err)
             {

@@ -302,8 +302,7 @@ namespace ProxyWdl
             try
             {
                 // Any failure returns 0, and no error message is recorded.
-                int res = pdfTools.getNbPages(new FileInfo(pathFile),"");
-                return res;
+                return pdfTools.getNbPages(new FileInfo(pathFile),"");
             }
             catch
             {

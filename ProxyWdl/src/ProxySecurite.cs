@@ -69,8 +69,7 @@ namespace ProxyWdl
                     errmsg = "aucune connexion";
                     return null;
                 }
-                BRIDATOReglesSecurite tbTmp = new BRIDATOReglesSecurite();
-                return tbTmp;
+                return new BRIDATOReglesSecurite();
             }
             catch (Exception ex) { errmsg = ex.Message + errmsg; return null; }
         }

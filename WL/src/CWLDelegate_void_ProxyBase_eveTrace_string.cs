@@ -13,8 +13,7 @@ namespace WL {
             this.Exit();
         }
         public override object GetDelegate() {
-            ProxyWdl.ProxyBase.eveTrace wdl = new ProxyWdl.ProxyBase.eveTrace(this.fWLDelegate);
-            return wdl;
+            return new ProxyWdl.ProxyBase.eveTrace(this.fWLDelegate);
         }
     }
 }
