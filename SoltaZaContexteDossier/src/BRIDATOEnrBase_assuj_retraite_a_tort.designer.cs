@@ -153,7 +153,7 @@ namespace SoltaZa.Contexte.Dossier
 				if (value != this.private_dDateDebRatt)
 				{
                     // Contrôle de validité de date
-                    if (!String.IsNullOrEmpty(value) && !BRIDATODate.DateValide(value, BRIDATODate.Format.JJMMAAAA))
+                    if (!String.IsNullOrEmpty(value) && !BRIDATODate.DateValide(value, BRIDATODate.Format.AAAAMMJJ))
 				    {
 					  throw new BRIDATOEnrExceptionDateInvalide("Date invalide  ");
 				    }
@@ -182,7 +182,7 @@ namespace SoltaZa.Contexte.Dossier
 				if (value != this.private_dDateFinRatt)
 				{
                     // Contrôle de validité de date
-                    if (!String.IsNullOrEmpty(value) && !BRIDATODate.DateValide(value, BRIDATODate.Format.JJMMAAAA))
+                    if (!String.IsNullOrEmpty(value) && !BRIDATODate.DateValide(value, BRIDATODate.Format.AAAAMMJJ))
 				    {
 					  throw new BRIDATOEnrExceptionDateInvalide("Date invalide  ");
 				    }

@@ -87,14 +87,14 @@ namespace SoltaZa.Contexte.Dossier
         {
             get { return private_dDateDebRatt; }
             // Null becomes an empty string, and an empty value is allowed. Any other value must be
-            // a valid JJMMAAAA date, or an exception is thrown and the field is left as it was.
+            // a valid AAAAMMJJ date, or an exception is thrown and the field is left as it was.
             set
             {
                 if (value == null)
                     value = "";
                 if (value != private_dDateDebRatt)
                 {
-                    if (!string.IsNullOrEmpty(value) && !BRIDATODate.DateValide(value, BRIDATODate.Format.JJMMAAAA))
+                    if (!string.IsNullOrEmpty(value) && !BRIDATODate.DateValide(value, BRIDATODate.Format.AAAAMMJJ))
                         throw new BRIDATOEnrExceptionDateInvalide("Date invalide  ");
                     private_dDateDebRatt = value;
                     AjouteHistoriqueModification("private_dDateDebRatt");
@@ -106,14 +106,14 @@ namespace SoltaZa.Contexte.Dossier
         {
             get { return private_dDateFinRatt; }
             // Same rule as the start date: empty is allowed, and anything else must be a valid
-            // JJMMAAAA date. No check is made that the end date comes after the start date.
+            // AAAAMMJJ date. No check is made that the end date comes after the start date.
             set
             {
                 if (value == null)
                     value = "";
                 if (value != private_dDateFinRatt)
                 {
-                    if (!string.IsNullOrEmpty(value) && !BRIDATODate.DateValide(value, BRIDATODate.Format.JJMMAAAA))
+                    if (!string.IsNullOrEmpty(value) && !BRIDATODate.DateValide(value, BRIDATODate.Format.AAAAMMJJ))
                         throw new BRIDATOEnrExceptionDateInvalide("Date invalide  ");
                     private_dDateFinRatt = value;
                     AjouteHistoriqueModification("private_dDateFinRatt");

@@ -75,10 +75,13 @@ namespace Tests.Base
             Assert.True(BRIDATODate.DateValide("20240229"));
             Assert.False(BRIDATODate.DateValide("20230229"));
             Assert.False(BRIDATODate.DateValide("2024022"));
+            Assert.False(BRIDATODate.DateValide("31022024", BRIDATODate.Format.JJMMAAAA));
+            Assert.True(BRIDATODate.DateValide("290224", BRIDATODate.Format.JJMMAA));
             Assert.Equal(new DateTime(2024, 2, 29, 13, 5, 0), BRIDATODate.DateChaineVersDateTime("202402291305", BRIDATODate.Format.YYYYMMDD_HH24MI));
 
             Assert.True(BRIDATOHeure.HeureValide("0930"));
             Assert.False(BRIDATOHeure.HeureValide("930"));
+            Assert.False(BRIDATOHeure.HeureValide("9h30"));
             Assert.Equal(new TimeSpan(9, 30, 0), BRIDATOHeure.HeureToTimeSpan("0930"));
             Assert.Equal("0930", BRIDATOHeure.DateTimeToHeure(new DateTime(2024, 1, 1, 9, 30, 0), BRIDATOHeure.Format.HH24MI));
             Assert.Equal(new TimeSpan(7, 45, 0), BRIDATOHeure.ReelToTimeSpan(BRIDATOHeure.TimeSpanToReel(new TimeSpan(7, 45, 0))));

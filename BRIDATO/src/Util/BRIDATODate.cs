@@ -283,10 +283,10 @@ namespace BRIDATO.Util
 						break;
 					case BRIDATODate.Format.JJMMAAAA:
 						sDate = sDate.Substring(4,4) + sDate.Substring(2,2) + sDate.Substring(0,2);
-						return true;
+						break;
 					case BRIDATODate.Format.JJMMAA:
 						BRIDATODate.DateChaineVersDateTime(sDate,BRIDATODate.Format.JJMMAA);
-						break;                    
+						return true;                    
 				}
 				BRIDATODate.DateChaineVersDateTime(sDate,BRIDATODate.Format.AAAAMMJJ);
 			}

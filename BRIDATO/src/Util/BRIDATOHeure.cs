@@ -11,8 +11,7 @@ namespace BRIDATO.Util
         }
         /// <summary>
         /// Only the length is checked per format; HHHMM has no length rule, so its value is read as
-        /// HHMM from the first four characters. Non-digit text makes Convert.ToInt16 throw a
-        /// FormatException instead of returning false.
+        /// HHMM from the first four characters. Non-digit text returns false.
         /// </summary>
         public static bool HeureValide(String sVal, Format format = Format.HHMM)
         {
@@ -34,12 +33,12 @@ namespace BRIDATO.Util
                     break;
             }            
             // Validation de l'heure
-            Int16 iHH = Convert.ToInt16(sVal.Substring(0, 2));
+            if (!Int16.TryParse(sVal.Substring(0, 2), out Int16 iHH)) return false;
             // Controle du format de l'heure
             if (iHH < 0 || iHH > 23)
                 return false;
             // Controle du format des minutes
-            Int16 iMM = Convert.ToInt16(sVal.Substring(2, 2));
+            if (!Int16.TryParse(sVal.Substring(2, 2), out Int16 iMM)) return false;
             if (iMM < 0 || iMM > 59)
                 return false;
             // Seconds are checked for any value longer than four characters, so an HHMMSSCC value
@@ -47,7 +46,7 @@ namespace BRIDATO.Util
             if (sVal.Length > 4)
             {
                 // Controle du format des secondes
-                Int16 iSS = Convert.ToInt16(sVal.Substring(4, 2));
+                if (!Int16.TryParse(sVal.Substring(4, 2), out Int16 iSS)) return false;
                 if (iSS < 0 || iSS > 59)
                     return false;
             }
