@@ -80,6 +80,9 @@ namespace Tests.Base
             table.SauvegardeLog(new BRIDATOEnrLog { sTable = "SALARIE", iTypereq = 2, sDate = "20240106" });
             table.SauvegardeLog(new BRIDATOEnrLog { sTable = "CONTRAT", iTypereq = 3, sDate = "20240107" });
             Assert.True(premier.idId > 0);
+            // A value of the wrong type for a column is refused, and the field keeps its value.
+            Assert.ThrowsAny<ArgumentException>(() => premier.setRubrique("LOG_I_TYPEREQ", "deux"));
+            Assert.Equal(1, premier.iTypereq);
 
             // The log record has plain fields, so no change is tracked on it: the update goes by condition.
             table.UpdateEnregistrements("LOG_NOM_PRIMARY", "'SAL_ID'", "LOG_ID = " + premier.idId);

@@ -393,7 +393,8 @@ namespace BRIDATO.SQL
         public void setRubrique(String snomrubrique, Object valeur)
         {
             // The history is updated only after a successful set. For a foreign key the value must
-            // be a BRIDATOEnr; otherwise the error is swallowed and the search goes on.
+            // be a BRIDATOEnr; otherwise the search goes on, and when no field takes the value the
+            // last error is thrown.
             Type type = GetType();
 
             //la rubrique doit etre dans la table pour exister
@@ -402,6 +403,7 @@ namespace BRIDATO.SQL
                 throw new BRIDATOExceptionRubriqueInexistante("La rubrique " + snomrubrique + " n'existe pas dans un " + type.ToString());
             }
             FieldInfo[] champs = type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Public);
+            Exception erreur = null;
 
 
 
@@ -423,13 +425,14 @@ namespace BRIDATO.SQL
                             //ajoute dans l'historique des modification
 
                             AjouteHistoriqueModification(champ.Name);
-                            // Leaves the loop after the first matching plain field; if the set
-                            // fails, the same field is still tested as a foreign key.
-                            break;
+                            // Leaves after the first matching plain field; if the set fails, the
+                            // same field is still tested as a foreign key.
+                            return;
                         }
-                        catch
+                        catch (Exception ex)
                         {
                             //on continue avec les clés externes
+                            erreur = ex;
                         }
                     }
                 }
@@ -466,15 +469,17 @@ namespace BRIDATO.SQL
                             }
                             
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            erreur = ex;
                             continue;
                         }
-                        break;
+                        return;
                     }
                 }
 
             }
+            if (erreur != null) throw erreur;
         }
 
 
