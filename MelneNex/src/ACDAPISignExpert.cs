@@ -40,10 +40,10 @@ namespace MelneNex
         {
             try
             {
-                // Loads the values saved by the last successful fetch from the temp file before
-                // the checks below. Without this step, a new instance would have no idRequest or
-                // ts and would return false.
-                getInfoDerniereDemande();
+                // An instance with no request of its own (authApiJse not called) loads the values
+                // saved by the last successful fetch from the temp file before the checks below.
+                // Without this step, a new instance would have no idRequest or ts and would return false.
+                if (string.IsNullOrEmpty(_idRequest)) getInfoDerniereDemande();
                 if (string.IsNullOrEmpty(_shortcut)) return false;
                 if (string.IsNullOrEmpty(_idRequest)) return false;
                 if (string.IsNullOrEmpty(_ts)) return false;
@@ -123,7 +123,7 @@ namespace MelneNex
             if (string.IsNullOrEmpty(_shortcut)) throw new Exception("Aucun shortcut");
             if (string.IsNullOrEmpty(_officeToken)) throw new Exception("Un token office est obligatoire");
 
-            // Files that do not exist on disk map to null entries.
+            // Files that do not exist on disk map to null entries, which the loop skips.
             BRIDATOScellementDoc[] scellementDocuments = files.Select<FileInfo, BRIDATOScellementDoc>(
                 T => {
                     return T.Exists ? new BRIDATOScellementDoc(T) : null;           
@@ -133,6 +133,7 @@ namespace MelneNex
 
             foreach (var doc in scellementDocs.documents)
             {
+                if (doc == null) continue;
                 //creation du dossier de signature
                 paramUrl = new ParamUrl();
                 paramUrl.paramUri.Add("shortcut", _shortcut);
@@ -180,7 +181,7 @@ namespace MelneNex
                         Thread.Sleep(500);
                     }
 
-                    if (wsstatus.state == Enum.GetName(typeof(BRIDATOEnumEtat),BRIDATOEnumEtat.FINISHED).ToLower())
+                    if (wsstatus.state.ToLower() == Enum.GetName(typeof(BRIDATOEnumEtat),BRIDATOEnumEtat.FINISHED).ToLower())
                     {
                         doc.etat = BRIDATOEnumEtat.FINISHED;
                         string file = getResponse(ACDAPISignExpertEnum.FILE, null, paramUrl);

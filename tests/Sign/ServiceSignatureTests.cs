@@ -41,6 +41,13 @@ namespace Tests.Sign
 
             Assert.True(new ACDAPISignExpert(Shortcut, Secret).isAuthApiJse());
             Assert.ThrowsAny<Exception>(() => new ACDAPISignExpert(Shortcut, "faux").authApiJse());
+
+            // A new sign-in checks its own request, not the one a former session left in JSE.json.
+            File.WriteAllText(Path.Combine(Path.GetTempPath(), "JSE.json"), "{\"idRequest\":\"ancienne\",\"hamac\":\"0\",\"ts\":\"1\"}");
+            ACDAPISignExpert api = new ACDAPISignExpert(Shortcut, Secret);
+            Uri url = api.authApiJse();
+            using (WebClient navigateur = new WebClient()) navigateur.DownloadString(url);
+            Assert.True(api.isAuthApiJse());
         }
 
         [Fact]
@@ -55,7 +62,10 @@ namespace Tests.Sign
             document.Save(chemin);
             byte[] original = File.ReadAllBytes(chemin);
 
-            BRIDATOScellementDoc doc = api.scellement(new[] { new FileInfo(chemin) }).documents.Single();
+            // A file missing from the disk gives no document, and the others are sealed.
+            BRIDATOScellementDoc[] docs = api.scellement(new[] { new FileInfo(Path.Combine(dossier, "absent.pdf")), new FileInfo(chemin) }).documents;
+            Assert.Null(docs[0]);
+            BRIDATOScellementDoc doc = docs[1];
 
             Assert.Equal(BRIDATOEnumEtat.FINISHED, doc.etat);
             Assert.Equal(Path.Combine(dossier, "releve_signed.pdf"), doc.fileSign.FullName);
