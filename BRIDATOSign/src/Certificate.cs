@@ -72,7 +72,7 @@ namespace BRIDATO.Sign
         public List<Certificate> getPublicCertificatesToken(ISlot slot, List<IObjectAttribute> certSearchTemplate, List<CKA> certAttributes)
         {
             List<Certificate> certificates = new List<Certificate>();
-            var session = slot.OpenSession(SessionType.ReadWrite);
+            using (var session = slot.OpenSession(SessionType.ReadWrite))
             if (session != null)
             {
                 List<IObjectHandle> foundCertificates = session.FindAllObjects(certSearchTemplate);

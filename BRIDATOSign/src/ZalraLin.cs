@@ -161,7 +161,7 @@ namespace BRIDATO.Sign
         internal List<Certificate> getPublicCertificatesDongle(ISlot slot,List<IObjectAttribute> certSearchTemplate, List<CKA> certAttributes)
         {
             List<Certificate> certificates = new List<Certificate>();
-            ISession session = slot.OpenSession(SessionType.ReadWrite);
+            using (ISession session = slot.OpenSession(SessionType.ReadWrite))
             if (session != null) {
                 List<IObjectHandle> foundCertificates = session.FindAllObjects(certSearchTemplate);
                 foreach (IObjectHandle certificate in foundCertificates)

@@ -140,7 +140,7 @@ namespace BRIDATO.Sign
                     case BRIDATO.Sign.Enum.BRIDATOEnumRelativePosition.BAS_DROITE: positionattribut = "-10 10"; break;
                     case BRIDATO.Sign.Enum.BRIDATOEnumRelativePosition.HAUT_CENTRE: positionattribut = "-10 -10"; alignattribut = "center"; break;
                     case BRIDATO.Sign.Enum.BRIDATOEnumRelativePosition.BAS_CENTRE: positionattribut = "10 10"; alignattribut = "center"; break;
-                    case BRIDATO.Sign.Enum.BRIDATOEnumRelativePosition.MILLIEU_DROITE:
+                    case BRIDATO.Sign.Enum.BRIDATOEnumRelativePosition.MILLIEU_DROITE: positionattribut = "-10 -10"; alignattribut = "middle"; break;
                     case BRIDATO.Sign.Enum.BRIDATOEnumRelativePosition.MILLIEU_GAUCHE: alignattribut = "middle"; break;
                     case BRIDATO.Sign.Enum.BRIDATOEnumRelativePosition.MILLIEU_CENTRE: alignattribut = "center middle"; break;
                 }

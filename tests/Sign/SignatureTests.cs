@@ -139,6 +139,30 @@ namespace Tests.Sign
             }
         }
 
+        [Fact]
+        public void Un_tampon_au_milieu_a_droite_se_pose_au_bord_droit_de_la_page()
+        {
+            string dossier = NouveauDossier();
+            string image = Path.Combine(dossier, "tampon.png");
+            File.WriteAllBytes(image, Convert.FromBase64String(Tampon));
+            ZalraLin sign = NouveauZalraLin();
+            ZalraLinParam param = new ZalraLinParam(sign.getCertificates().Single(c => c.thumbprint == Empreinte("jeton.cer")));
+            param.setParamPin("1234", DateTime.MaxValue);
+            param.setStamp(new FileInfo(image), BRIDATOEnumPagination.FIRST, BRIDATOEnumRelativePosition.MILLIEU_DROITE, 120, 40);
+            BRIDATOFileSign fichier = new BRIDATOFileSign(new FileInfo(NouveauPdf(dossier, "m.pdf", 1)), new FileInfo(Path.Combine(dossier, "m_signe.pdf")));
+
+            sign.signeDocuments(new[] { fichier }, param);
+
+            using (PdfDocument signe = PdfReader.Open(fichier.Fileout.FullName, PdfDocumentOpenMode.Import))
+            {
+                PdfPage page = signe.Pages[0];
+                string dessin = string.Concat(page.Contents.Elements.Select(e => Encoding.ASCII.GetString(((PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)e).Value).Stream.UnfilteredValue)));
+                Match cm = Regex.Match(dessin, @"q 120 0 0 40 (\S+) (\S+) cm");
+                Assert.Equal(page.Width.Point - 10 - 120, double.Parse(cm.Groups[1].Value, CultureInfo.InvariantCulture), 3);
+                Assert.Equal((page.Height.Point - 40) / 2, double.Parse(cm.Groups[2].Value, CultureInfo.InvariantCulture), 3);
+            }
+        }
+
         /// <summary>The exit code then the output of a program of the machine (pdfsig, qpdf).</summary>
         private static string Lancer(string programme, string arguments)
         {
