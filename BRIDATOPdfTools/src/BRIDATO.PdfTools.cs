@@ -258,7 +258,7 @@ namespace BRIDATO.PdfTools
                 throw new BRIDATOException("Le fichier " + file.FullName + " n'est pas un pdf");
             if (alreadySigned(file, ""))
                 throw new PDFisSigned("Traitement impossible, le fichier est signé");
-            if (isSecure(file, ""))
+            if (isSecure(file, password))
                 throw new PDFisSecure("Traitement impossible, le fichier est protégé");
             if (param == null)
                 throw new BRIDATOException("Aucun paramettre de traitement n'est difini");
@@ -525,12 +525,12 @@ namespace BRIDATO.PdfTools
                     if (isErrorHref(err))
                     {
                         pdfRp.RecoveryOptions = Pdftools.Pdf.PDFRecoveryOption.DiscardBrokenHyps;
-                        pdfRp.Repair(file.FullName, tmp.FullName, "");
+                        if (!pdfRp.Repair(file.FullName, tmp.FullName, "")) throw new BRIDATOException(pdfRp.ErrorCode.ToString() + " " + pdfRp.ErrorMessage);
                     }
                     else if (isErrorPage(err))
                     {
                         pdfRp.RecoveryOptions = Pdftools.Pdf.PDFRecoveryOption.ReconstructPageTree;
-                        pdfRp.Repair(file.FullName, tmp.FullName, "");
+                        if (!pdfRp.Repair(file.FullName, tmp.FullName, "")) throw new BRIDATOException(pdfRp.ErrorCode.ToString() + " " + pdfRp.ErrorMessage);
                     }
                     else
                     {

@@ -101,6 +101,7 @@ namespace Tests.PdfTools
             Assert.StartsWith("E_PDF_FILE_IS_ENCRYPTED", Assert.Throws<BRIDATOException>(() => pdf.getNbPages(protege)).Message);
             Assert.Equal(2, pdf.getNbPages(protege, "secret"));
             Assert.Throws<PribeVia.PDFisSecure>(() => pdf.traiteDocument(pdf.getParamOptimize(BRIDATOEnumProfileOptimize.HAUTE_QUALITE), protege, Fichier("t.pdf")));
+            Assert.True(pdf.traiteDocument(pdf.getParamOptimize(BRIDATOEnumProfileOptimize.HAUTE_QUALITE), protege, Fichier("t.pdf"), "secret"));
         }
 
         [Fact]
