@@ -525,7 +525,7 @@ namespace ProxyWdl
         /// <returns></returns>
         public BRIDATOEnrDoc_arbo_adr[] getdocPDC(BRIDATOEnrArboged planDeClassement)
         {
-            var alldoc = new System.Collections.Generic.List<BRIDATOEnrDoc_arbo_adr>(planDeClassement.documents);
+            var alldoc = new System.Collections.Generic.List<BRIDATOEnrDoc_arbo_adr>(planDeClassement.documents ?? new BRIDATOEnrDoc_arbo_adr[0]);
             if (planDeClassement.fils != null)
             {
                 foreach (BRIDATOEnrArboged arbogedfils in planDeClassement.fils)
