@@ -107,13 +107,18 @@ namespace BRIDATO.Secu
                 }
                 else
                 {
-                    bStarted = false;
+                    // Under the semaphore, so that a command added meanwhile is still seen.
+                    sem.WaitOne();
+                    if ((Commands == null) || (Commands.Count == 0))
+                        bStarted = false;
+                    sem.Release();
                 }
             }
 
         }
         public static bool isTerminated(WDCommand myCommand)
         {
+            sem.WaitOne();
             try
             {
                 WDCommand found = Commands.Where(T => T.UID == myCommand.UID).First();
@@ -122,6 +127,10 @@ namespace BRIDATO.Secu
             }
             catch
             {
+            }
+            finally
+            {
+                sem.Release();
             }
             return true;
         }
