@@ -78,7 +78,8 @@ namespace Tests.Ged
             // The dossier's documents, and with them in the tree, each under its rubric.
             Assert.Equal(new[] { "declaration", "bilan", "bulletin", "recolte" }, gd.getListeDocuments().Select(d => d.oDocument.sNom));
             gd.paramPDC.bAvecDocuments = true;
-            Assert.Empty(gd.getListeDocuments());
+            // Asked before the tree is read again: the documents it holds, those of the branch opened.
+            Assert.Equal(new[] { "declaration" }, gd.getListeDocuments().Select(d => d.oDocument.sNom));
             gd.getListeDossier();
             Assert.Contains("Boulangerie Martin/Fiscal (1)/TVA (1)/declaration", Chemins(gd));
             Assert.Equal(new[] { "bilan", "declaration", "bulletin" }, gd.getListeDocuments().Select(d => d.oDocument.sNom));
