@@ -1349,6 +1349,7 @@ namespace ProxyWdl
                     if (((BRIDATOEnrArboged)parentrow.data).idId != piarbogedid)
                     {
                         idBrancheParent = "";
+                        parentrow = null;
                     }
                 }
 
@@ -1385,6 +1386,7 @@ namespace ProxyWdl
                     if (((BRIDATOGedPlanDeClassementCritere)parentrow.data).arboged.idId != piarbogedid)
                     {
                         idBrancheParent = "";
+                        parentrow = null;
                     }
                 }
                 if (pidaaid != 0)

@@ -68,6 +68,8 @@ namespace Tests.Ged
             // Without documents in the tree, a branch reads its own when the host opens it.
             string tva = gd.arbreWindev.branches.Single(b => b.sLibelle == "TVA (1)").id;
             Assert.Equal(ProxyGed._TYPE_ARBOGED, gd.getfromIndex(tva));
+            // Another rubric's branch given as parent is passed over: the rubric asked for is found.
+            Assert.Equal("Boulangerie Martin\tSocial (1)", gd.GetCheminArbre(3, 0, tva));
             Assert.Equal("declaration", gd.getListeDocumentsBranche(tva).Single().oDocument.sNom);
             Assert.Equal(1, gd.getNbdocPDCencours());
             string perdus = gd.arbreWindev.branches.Single(b => b.iType == ProxyGed._TYPE_DOCLOST).id;
