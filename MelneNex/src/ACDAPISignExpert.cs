@@ -102,11 +102,12 @@ namespace MelneNex
             paramUrl.paramUri.Add("hmac", _hamac);
             paramUrl.paramQuery.Add("ts", _ts);
 
-            WsOfficeUserAuth officeUserAuth = JsonConvert.DeserializeObject<WsOfficeUserAuth>(getResponse(ACDAPISignExpertEnum.OFFICE_USER_AUTH, null, paramUrl));
+            WsOfficeUserAuth officeUserAuth = JsonConvert.DeserializeObject<WsOfficeUserAuth>(getResponse(ACDAPISignExpertEnum.OFFICE_USER_AUTH, null, paramUrl) ?? "");
             if (officeUserAuth != null)
             {
                 // The service returns a URL in which the sign-in continues. Null comes back when
-                // the response cannot be read.
+                // the request fails (getResponse gives null, read as an empty body) or the response
+                // cannot be read.
                 return new Uri(officeUserAuth.url);
             }
             return null;
@@ -115,7 +116,8 @@ namespace MelneNex
         /// <summary>
         /// Seals each document in its own transaction. The steps run in a fixed order: create,
         /// organization signature, upload, draft, send, poll status, download. Each step relies on
-        /// the state the previous one left on the server.
+        /// the state the previous one left on the server, so a step that fails leaves the document in
+        /// ERROR and its later steps are not run.
         /// </summary>
         public BRIDATOScellementDocs scellement(FileInfo[] files)
         {
@@ -140,7 +142,7 @@ namespace MelneNex
                 paramUrl.paramHeader.Add("JSE-EDITOR-TOKEN-OFFICE", _officeToken);
                 WsTransactionInfo wsTransactionInfo = new WsTransactionInfo();
 
-                WsTransaction wsTransaction = JsonConvert.DeserializeObject<WsTransaction>(getResponse(ACDAPISignExpertEnum.TRANSACTION, wsTransactionInfo, paramUrl));
+                WsTransaction wsTransaction = JsonConvert.DeserializeObject<WsTransaction>(getResponse(ACDAPISignExpertEnum.TRANSACTION, wsTransactionInfo, paramUrl) ?? "");
                 if (wsTransaction != null)
                 {
                     // All later steps for this document address the transaction through this id.
@@ -149,6 +151,7 @@ namespace MelneNex
                     //introduire la signature office sur le dossier
                     paramUrl.paramUri.Add("id", doc.idTransaction);
                     string organizationSignature = getResponse(ACDAPISignExpertEnum.ORGANISATION_SIGNATURE, null, paramUrl);
+                    if (organizationSignature == null) { doc.etat = BRIDATOEnumEtat.ERROR; continue; }
 
                     doc.infoSign = new SignField(10, 10, 1, 1);
                     WsSignFields signFields = new WsSignFields();
@@ -157,29 +160,33 @@ namespace MelneNex
                     // upload request.
                     paramUrl.paramQuery.Add("SignFields", JsonConvert.SerializeObject(signFields));
                     string uploadFile = getResponse(ACDAPISignExpertEnum.UPLOAD_FILE_ORDER, doc, paramUrl);
+                    if (uploadFile == null) { doc.etat = BRIDATOEnumEtat.ERROR; continue; }
 
                     // The query is cleared so that draft, send, status and file requests carry no
                     // SignFields parameter.
                     paramUrl.paramQuery.Clear();
                     string draft = getResponse(ACDAPISignExpertEnum.DRAFT, null, paramUrl);
+                    if (draft == null) { doc.etat = BRIDATOEnumEtat.ERROR; continue; }
 
                     //verrou le scellement vers le jse
                     paramUrl.paramHeader.Add("JSE-EDITOR-TOKEN-USER", _userToken);
                     string send = getResponse(ACDAPISignExpertEnum.SEND, null, paramUrl);
+                    if (send == null) { doc.etat = BRIDATOEnumEtat.ERROR; continue; }
 
                     //verification etat
-                    WsStatus wsstatus = JsonConvert.DeserializeObject<WsStatus>(getResponse(ACDAPISignExpertEnum.STATUS, null, paramUrl));
+                    WsStatus wsstatus = JsonConvert.DeserializeObject<WsStatus>(getResponse(ACDAPISignExpertEnum.STATUS, null, paramUrl) ?? "");
                     // The state text is lowercased and compared with the enum name, so renaming
                     // INPROGRESS changes what the loop waits on.
-                    while (wsstatus.state.ToLower() == Enum.GetName(typeof(BRIDATOEnumEtat), BRIDATOEnumEtat.INPROGRESS).ToLower())
+                    while (wsstatus != null && wsstatus.state.ToLower() == Enum.GetName(typeof(BRIDATOEnumEtat), BRIDATOEnumEtat.INPROGRESS).ToLower())
                     {
                         doc.etat = BRIDATOEnumEtat.INPROGRESS;
-                        wsstatus = JsonConvert.DeserializeObject<WsStatus>(getResponse(ACDAPISignExpertEnum.STATUS, null, paramUrl));
+                        wsstatus = JsonConvert.DeserializeObject<WsStatus>(getResponse(ACDAPISignExpertEnum.STATUS, null, paramUrl) ?? "");
 
                         // Waits half a second between status requests. There is no upper bound on
                         // the number of polls.
                         Thread.Sleep(500);
                     }
+                    if (wsstatus == null) { doc.etat = BRIDATOEnumEtat.ERROR; continue; }
 
                     if (wsstatus.state.ToLower() == Enum.GetName(typeof(BRIDATOEnumEtat),BRIDATOEnumEtat.FINISHED).ToLower())
                     {

@@ -40,7 +40,7 @@ namespace Tests.Sign
             Connecte();
 
             Assert.True(new ACDAPISignExpert(Shortcut, Secret).isAuthApiJse());
-            Assert.ThrowsAny<Exception>(() => new ACDAPISignExpert(Shortcut, "faux").authApiJse());
+            Assert.Null(new ACDAPISignExpert(Shortcut, "faux").authApiJse());
 
             // A new sign-in checks its own request, not the one a former session left in JSE.json.
             File.WriteAllText(Path.Combine(Path.GetTempPath(), "JSE.json"), "{\"idRequest\":\"ancienne\",\"hamac\":\"0\",\"ts\":\"1\"}");
