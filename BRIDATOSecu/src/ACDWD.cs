@@ -174,7 +174,7 @@ namespace BRIDATO.Secu
                 for (int i = 0; i < byteChaine.Length; i++)
                 {
                     valeur = byteChaine[i];
-                    valeur += -i + cle + Convert.ToChar(alphabet.Substring(i, 1)) - 1;
+                    valeur += -i + cle + Convert.ToChar(alphabet.Substring(i % alphabet.Length, 1)) - 1;
                     if (valeur < 0 || valeur > 255)
                     {
                         valeur = byteChaine[i];
@@ -231,7 +231,7 @@ namespace BRIDATO.Secu
                 for (i = 0; i < byteChaine.Length; i++)
                 {
                     valeur = byteChaine[i];
-                    valeur += i - cle - Convert.ToChar(alphabet.Substring(i, 1)) + 1;
+                    valeur += i - cle - Convert.ToChar(alphabet.Substring(i % alphabet.Length, 1)) + 1;
                     if (valeur < 0)
                     {
                         valeur = valeur + 256;
