@@ -69,6 +69,8 @@ namespace Tests.Base
             Assert.Equal(3, cnx.getVersionBase(true));
             Assert.Equal("C1", MariaDb.Lire("SELECT COL_CODE FROM LOG_CLES WHERE LOGCLES_PRIMARY_VAL = '42'", cnx.database));
             Assert.Equal(0L, Convert.ToInt64(MariaDb.Lire("SELECT COUNT(*) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = '" + cnx.database + "' AND TABLE_NAME = 'log_cles' AND COLUMN_NAME = 'EXO_CODE'", cnx.database)));
+            // Whole rows copied by position into a table of another shape: the copy fails, and says so.
+            Assert.Throws<BRIDATO.Util.BRIDATOException>(() => cnx.copietable("LOG", "LOG_CLES", new string[0]));
         }
 
         [Fact]

@@ -565,8 +565,8 @@ namespace BRIDATO.SQL
             try
             {
                 string sSQLcopy;
-                // With no column list, whole rows are copied by position. Errors here are
-                // swallowed and true is still returned.
+                // With no column list, whole rows are copied by position. An error here ends in
+                // the exception below, as with a column list.
                 if (tabrubrique.Length == 0)
                 {
                     try
@@ -579,6 +579,7 @@ namespace BRIDATO.SQL
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                     return true;
                 }
