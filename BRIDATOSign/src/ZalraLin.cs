@@ -404,7 +404,7 @@ namespace BRIDATO.Sign
                             }
                             try
                             {
-                                if (!securePDF.SaveAs(file.Fileout.FullName, "", ""))
+                                if (!securePDF.SaveAs(file.Fileout.FullName, "", param.owner))
                                 {
                                     if ((int)securePDF.ErrorCode == ERREUR_CODE_PIN)
                                     {

@@ -219,6 +219,14 @@ namespace Tests.Sign
             sign.signeDocuments(new[] { fichier }, param);
 
             Assert.Equal(Empreinte("logiciel.cer"), Empreinte(VerifieSignature(fichier.Fileout.FullName)));
+
+            // A file protected by an owner password keeps its protection once signed.
+            string protege = NouveauPdf(dossier, "p.pdf", 1);
+            using (PdfDocument document = PdfReader.Open(protege, PdfDocumentOpenMode.Modify)) { document.SecuritySettings.OwnerPassword = "proprio"; document.Save(protege); }
+            param.setOwnerPass("proprio");
+            BRIDATOFileSign fichierProtege = new BRIDATOFileSign(new FileInfo(protege), new FileInfo(Path.Combine(dossier, "p_signe.pdf")));
+            sign.signeDocuments(new[] { fichierProtege }, param);
+            Assert.StartsWith("0\n", Lancer("qpdf", "--is-encrypted \"" + fichierProtege.Fileout.FullName + "\""));
         }
 
         [Fact]
