@@ -23,7 +23,7 @@ namespace Tests.Base
             Assert.Equal(BRIDATOCryptographie._MDPERRONE, BRIDATOCryptographie.BRIDATODecrypte("pas crypte"));
             Assert.Equal("secret", BRIDATOCryptographie.BRIDATODeCrypteWD(BRIDATOCryptographie.BRIDATOCrypteWD("secret")));
             Assert.Equal("TEXTE55", BRIDATOCryptographie.AZDecrypte55(BRIDATOCryptographie.AZCrypte55("texte55")).Trim());
-            Assert.Equal("UN MOT DE PASSE DE VINGT-HUIT", BRIDATOCryptographie.AZDecrypte55(BRIDATOCryptographie.AZCrypte55("un mot de passe de vingt-huit")));
+            Assert.Equal("UN MOT DE PASSE DE VINGT-NEUF", BRIDATOCryptographie.AZDecrypte55(BRIDATOCryptographie.AZCrypte55("un mot de passe de vingt-neuf")));
 
             foreach (BRIDATOWdCrypt.TypeCryptage mode in new[] { BRIDATOWdCrypt.TypeCryptage.cryptFast, BRIDATOWdCrypt.TypeCryptage.cryptSecure })
                 foreach (string texte in new[] { "a", "exactement16car.", "une phrase de dix-neuf" })
